@@ -1,0 +1,44 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using Z_Publish;
+
+public partial class Article : System.Web.UI.Page
+{
+    /// <summary>
+    /// Only the first GET renders the page; postbacks write nothing.
+    /// </summary>
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!IsPostBack)
+        {
+            // Convert.ToInt32 returns 0 for a missing parameter, so a missing ClassID selects the
+            // channel index below. A non-numeric value throws FormatException.
+            int ClassID = Convert.ToInt32(Request.QueryString["ClassID"]);
+            int ChannelID = Convert.ToInt32(Request.QueryString["ChannelID"]);
+            int Page;
+            // Page numbers are 1-based, and page 1 is the default.
+            if (Request.QueryString["Page"] == null)
+                Page = 1;
+            else
+                Page = Convert.ToInt32(Request.QueryString["Page"]);
+            Template template = new Template();
+            // ClassID 0 means no class was chosen, so the channel's article index is shown instead
+            // of one class's list.
+            if (ClassID == 0)
+            {
+
+                Response.Write(template.ArticleIndex(ChannelID, Page));
+            }
+            else
+            {
+
+                Response.Write(template.ArticleList(ClassID, Page));
+            }
+        }
+    }
+}

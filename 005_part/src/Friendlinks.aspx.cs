@@ -1,0 +1,22 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using Z_Publish;
+
+public partial class Friendlinks : System.Web.UI.Page
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!IsPostBack)
+        {
+            int CurrentPageIndex;
+            if (Request.QueryString["Page"] == null) CurrentPageIndex = 1; else CurrentPageIndex = Convert.ToInt32(Request.QueryString["Page"]);
+            Template T = new Template();
+            Response.Write(T.FriendLinkContent(CurrentPageIndex));
+        }
+    }
+}

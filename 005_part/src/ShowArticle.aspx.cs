@@ -1,0 +1,31 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using Z_Common;
+using Z_BLL;
+using Z_Model;
+using Z_Publish;
+public partial class ShowArticle : System.Web.UI.Page
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!IsPostBack)
+        {
+            // A missing ID shows an error. A non-numeric ID throws at the conversion below.
+            if (Request.QueryString["ID"] == null)
+                page.ShowErr("你在浏览新闻的时候出现了以下错误", "<li>参数错误</li><li>请不要手动修改各项参数</li>");
+            else
+            {
+                int ArticleID = Convert.ToInt32(Request.QueryString["ID"]);
+                // The view count is updated before rendering, once per non-postback load.
+                Z_BLL.Article.updateHits(ArticleID);
+                Template template = new Template();
+                Response.Write(template.ShowArticle(ArticleID));
+            }
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using Z_Common;
+using Z_BLL;
+using Z_Model;
+using Z_Publish;
+
+public partial class ShowProduct : System.Web.UI.Page
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!IsPostBack)
+        {
+            // A missing ID is rejected here. A present but non-numeric ID still throws in
+            // Convert.ToInt32.
+            if (Request.QueryString["ID"] == null)
+                page.ShowErr("你在浏览产品的时候出现了以下错误", "<li>参数错误</li><li>请不要手动修改各项参数</li>");
+            else
+            {
+                int ProductID = Convert.ToInt32(Request.QueryString["ID"]);
+                // The hit count rises on every first load, before the page is rendered.
+                Z_BLL.Product.upHits(ProductID);
+                Template template = new Template();
+                Response.Write(template.ShowProduct(ProductID));
+            }
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using Z_Common;
+using Z_BLL;
+using Z_Model;
+using Z_Publish;
+
+public partial class _Default : System.Web.UI.Page
+{
+    /// <summary>
+    /// Every request, postbacks included, writes the whole home page from the template.
+    /// </summary>
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        Template template = new Template();
+        Response.Write(template.ShowIndex());
+    }
+}
