@@ -109,7 +109,7 @@ namespace Z_BLL
 		/// 验证是否登录
 		/// </summary>
 		/// <param name="purview">权限设置</param>
-		public static void islogin(int purview)
+		public static bool islogin(int purview)
         {
 
             string SitePath = System.Configuration.ConfigurationManager.AppSettings["SitePath"].ToString();
@@ -135,6 +135,7 @@ namespace Z_BLL
 
             if ((int)dr["Purview"] < purview)
                 Z_Common.page.ShowErr("你在访问页面时出现了以下错误", "<li>你不具备该页的管理权限</li><li>请联系管理员获得更高管理权限</li>");
+            return true;
         }
 
 

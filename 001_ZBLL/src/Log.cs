@@ -23,10 +23,14 @@ namespace Z_BLL
         /// </summary>
         /// <param name="content">日志内容</param>
         /// <param name="type">日志类型</param>
+        public static void insertLog(string content)
+        {
+            insertLog(content, 1);
+        }
         public static void insertLog(string content,int type)
         {
             System.Web.HttpRequest Request = System.Web.HttpContext.Current.Request; //创建Request对象
-            string Cookie = Request.ServerVariables["server_name"].Replace(".", "").Replace("/", ""); //自定义COOKIE验证变量名称
+            string Cookie = System.Configuration.ConfigurationManager.AppSettings["SiteCookie"]; //自定义COOKIE验证变量名称
             System.Web.HttpCookie AdminCookies = Request.Cookies[Cookie]; //从客户端读取COOKIE
             Z_Model.Log l=new Z_Model.Log();
             l.content = content;

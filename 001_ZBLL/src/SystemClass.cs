@@ -164,7 +164,7 @@ namespace Z_BLL
             {
                 strSQL += Drv[0].ToString() + ",";
             }
-            return strSQL;
+            return strSQL + "0";
         }
 
         /// <summary>

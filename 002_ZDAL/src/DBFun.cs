@@ -52,7 +52,7 @@ public class DBFun
     /// <returns></returns>
     public static string SqlText(object value)
     {
-        return Convert.ToString(value).Replace("'", "''");
+        return (value is DateTime ? ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss") : Convert.ToString(value)).Replace("'", "''");
     }
 
     /// <summary>

@@ -161,8 +161,8 @@ namespace Z_DAL
         public static bool SetState(string OrderID,int state,string UserName)
         {
             // Applies the same state to every order in the list. StateTime is the server's current
-            // time, turned into text with the current culture's format.
-            sSql = "update  [OrderForm] set State=" + state + ",StateUserName='" + SqlSafe.Quote(UserName) + "',StateTime='" + DateTime.Now + "' Where OrderID in (" + SqlSafe.IdList(OrderID) + ")";
+            // time, written as yyyy-MM-dd HH:mm:ss.
+            sSql = "update  [OrderForm] set State=" + state + ",StateUserName='" + SqlSafe.Quote(UserName) + "',StateTime='" + SqlSafe.Quote(DateTime.Now) + "' Where OrderID in (" + SqlSafe.IdList(OrderID) + ")";
             if (DBFun.ExecuteUpdate(sSql))
                 return true;
             else

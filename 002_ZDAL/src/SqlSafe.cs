@@ -17,8 +17,8 @@ namespace Z_DAL
         {
             // Doubling each single quote keeps the value inside its SQL string literal. A null
             // value becomes an empty string, because Convert.ToString(object) returns that for
-            // null.
-            return Convert.ToString(value).Replace("'", "''");
+            // null. A DateTime is written as yyyy-MM-dd HH:mm:ss.
+            return (value is DateTime ? ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss") : Convert.ToString(value)).Replace("'", "''");
         }
         /// <summary>
         /// ID列表只保留数字和逗号

@@ -1618,10 +1618,10 @@ public class Template
                         }
                         else
                         {
-                            newText = Replace(newText, @"\[Z:Order_StateYear\]", DateTime.Parse(dr["ReplyTime"].ToString()).Year.ToString());
-                            newText = Replace(newText, @"\[Z:Order_StateMonth\]", DateTime.Parse(dr["ReplyTime"].ToString().ToString()).Month.ToString());
-                            newText = Replace(newText, @"\[Z:Order_StateDay\]", DateTime.Parse(dr["ReplyTime"].ToString()).Day.ToString());
-                            newText = Replace(newText, @"\[Z:Order_StateTime\]", dr["ReplyTime"].ToString());
+                            newText = Replace(newText, @"\[Z:Order_StateYear\]", DateTime.Parse(dr["StateTime"].ToString()).Year.ToString());
+                            newText = Replace(newText, @"\[Z:Order_StateMonth\]", DateTime.Parse(dr["StateTime"].ToString().ToString()).Month.ToString());
+                            newText = Replace(newText, @"\[Z:Order_StateDay\]", DateTime.Parse(dr["StateTime"].ToString()).Day.ToString());
+                            newText = Replace(newText, @"\[Z:Order_StateTime\]", dr["StateTime"].ToString());
                         }
                         LoopValue = LoopValue + newText;
                     }
@@ -1746,10 +1746,10 @@ public class Template
                         }
                         else
                         {
-                            newText = Replace(newText, @"\[Z:Order_StateYear\]", DateTime.Parse(dr["ReplyTime"].ToString()).Year.ToString());
-                            newText = Replace(newText, @"\[Z:Order_StateMonth\]", DateTime.Parse(dr["ReplyTime"].ToString().ToString()).Month.ToString());
-                            newText = Replace(newText, @"\[Z:Order_StateDay\]", DateTime.Parse(dr["ReplyTime"].ToString()).Day.ToString());
-                            newText = Replace(newText, @"\[Z:Order_StateTime\]", dr["ReplyTime"].ToString());
+                            newText = Replace(newText, @"\[Z:Order_StateYear\]", DateTime.Parse(dr["StateTime"].ToString()).Year.ToString());
+                            newText = Replace(newText, @"\[Z:Order_StateMonth\]", DateTime.Parse(dr["StateTime"].ToString().ToString()).Month.ToString());
+                            newText = Replace(newText, @"\[Z:Order_StateDay\]", DateTime.Parse(dr["StateTime"].ToString()).Day.ToString());
+                            newText = Replace(newText, @"\[Z:Order_StateTime\]", dr["StateTime"].ToString());
                         }
                         LoopValue = LoopValue + newText;
                     }
@@ -1832,10 +1832,10 @@ public class Template
             }
             else
             {
-                template = Replace(template, @"\[Z:Order_StateYear\]", DateTime.Parse(ShopDr["ReplyTime"].ToString()).Year.ToString());
-                template = Replace(template, @"\[Z:Order_StateMonth\]", DateTime.Parse(ShopDr["ReplyTime"].ToString().ToString()).Month.ToString());
-                template = Replace(template, @"\[Z:Order_StateDay\]", DateTime.Parse(ShopDr["ReplyTime"].ToString()).Day.ToString());
-                template = Replace(template, @"\[Z:Order_StateTime\]", ShopDr["ReplyTime"].ToString());
+                template = Replace(template, @"\[Z:Order_StateYear\]", DateTime.Parse(ShopDr["StateTime"].ToString()).Year.ToString());
+                template = Replace(template, @"\[Z:Order_StateMonth\]", DateTime.Parse(ShopDr["StateTime"].ToString().ToString()).Month.ToString());
+                template = Replace(template, @"\[Z:Order_StateDay\]", DateTime.Parse(ShopDr["StateTime"].ToString()).Day.ToString());
+                template = Replace(template, @"\[Z:Order_StateTime\]", ShopDr["StateTime"].ToString());
             }
             #endregion    
 
@@ -1985,10 +1985,10 @@ public class Template
                         }
                         else
                         {
-                            newText = Replace(newText, @"\[Z:Order_StateYear\]", DateTime.Parse(dr["ReplyTime"].ToString()).Year.ToString());
-                            newText = Replace(newText, @"\[Z:Order_StateMonth\]", DateTime.Parse(dr["ReplyTime"].ToString().ToString()).Month.ToString());
-                            newText = Replace(newText, @"\[Z:Order_StateDay\]", DateTime.Parse(dr["ReplyTime"].ToString()).Day.ToString());
-                            newText = Replace(newText, @"\[Z:Order_StateTime\]", dr["ReplyTime"].ToString());
+                            newText = Replace(newText, @"\[Z:Order_StateYear\]", DateTime.Parse(dr["StateTime"].ToString()).Year.ToString());
+                            newText = Replace(newText, @"\[Z:Order_StateMonth\]", DateTime.Parse(dr["StateTime"].ToString().ToString()).Month.ToString());
+                            newText = Replace(newText, @"\[Z:Order_StateDay\]", DateTime.Parse(dr["StateTime"].ToString()).Day.ToString());
+                            newText = Replace(newText, @"\[Z:Order_StateTime\]", dr["StateTime"].ToString());
                         }
                         LoopValue = LoopValue + newText;
                     }

@@ -15,7 +15,7 @@ public partial class Admin_LeftTree : System.Web.UI.Page
     {
         if (!IsPostBack)
         {
-            DataTable dt = Channel.allchannel();
+            DataTable dt = Z_BLL.Channel.allchannel();
             dt = Inc.TableSearch(dt, " [type]<>0", 0, "");//获取系统功能频道
             lefttree.DataSource = dt.DefaultView;
             lefttree.DataBind();
@@ -94,8 +94,8 @@ public partial class Admin_LeftTree : System.Web.UI.Page
                         break;
                 }
 
-                Label eContent = (Label)e.Item.FindControl("eContent");
-                Label eChannelName = (Label)e.Item.FindControl("channelname");
+                System.Web.UI.WebControls.Label eContent = (System.Web.UI.WebControls.Label)e.Item.FindControl("eContent");
+                System.Web.UI.WebControls.Label eChannelName = (System.Web.UI.WebControls.Label)e.Item.FindControl("channelname");
                 eChannelName.Text = channelName;
                 eContent.Text = temp;
             }

@@ -16,7 +16,7 @@ public partial class Admin_LoginOut : System.Web.UI.Page
     }
     private void AdminLoginOut()
         {
-        string server_name = Request.ServerVariables["server_name"].Replace(".", "").Replace("/", ""); 
+        string server_name = System.Configuration.ConfigurationManager.AppSettings["SiteCookie"];
          HttpCookie cookie = Request.Cookies[server_name];
          if (cookie != null)
          {
