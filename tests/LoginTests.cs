@@ -5,6 +5,7 @@ using Xunit;
 [Collection("site")]
 public class LoginTests
 {
+    private const string NotLoggedIn = "你还没有登陆";
     private readonly Site site;
     public LoginTests(Site site) { this.site = site; }
 
@@ -17,14 +18,66 @@ public class LoginTests
     }
 
     [Fact]
-    public void AdminLogsInAndSeesTheFrames()
+    public void AdminLogsInLogsItAndSeesTheFrames()
     {
         Browser b = site.Client();
         string html = b.Login("admin", "admin");
         Assert.EndsWith("/Admin/default.aspx", b.LastUrl);
         Assert.Contains("LeftTree.aspx", html);
-        Assert.Contains("admin", b.Get("Admin/Top.aspx"));
-        Assert.Contains("Admin_Config.aspx", b.Get("Admin/LeftTree.aspx"));
-        Assert.Contains("登陆成功", string.Join("|", site.Query("select LogContent from Log")));
+        Assert.Contains("M_Default.aspx", html);
+        Assert.Contains(">admin<", b.Get("Admin/Top.aspx"));
+        string menu = b.Get("Admin/LeftTree.aspx");
+        Assert.Contains("Admin_Config.aspx", menu);
+        Assert.Contains("sysLog.aspx", menu);
+        Assert.DoesNotContain(NotLoggedIn, b.Get("Admin/M_Default.aspx"));
+        Assert.Contains("登陆成功", site.Query("select LogContent from Log").Cast<string>());
+    }
+
+    [Fact]
+    public void WrongPasswordWrongCodeOrEmptyFieldGiveTheErrorPageAndNoLogin()
+    {
+        Browser b = site.Client();
+        string wrongPassword = b.Login("admin", "wrong");
+        Assert.Contains("用户名或者密码不对", wrongPassword);
+        Assert.DoesNotContain("<form", wrongPassword);
+        Assert.Contains("使用账号admin登陆失败！", site.Query("select LogContent from Log where LogType=2").Cast<string>());
+
+        Assert.Contains("验证码输入错误", b.Login("admin", "admin", "x"));
+        Assert.Contains("请输入用户名", b.Login("", "admin"));
+        Assert.Contains(NotLoggedIn, b.Get("Admin/Top.aspx"));
+    }
+
+    [Fact]
+    public void AdminPagesRefuseAVisitorWhoIsNotLoggedIn()
+    {
+        string html = site.Client().Get("Admin/Top.aspx");
+        Assert.Contains(NotLoggedIn, html);
+        Assert.DoesNotContain("adminusername", html);
+    }
+
+    [Fact]
+    public void AnotherCheckCodeEndsTheSession()
+    {
+        Browser b = site.Admin();
+        b.GetBytes("A/CheckCode.aspx");
+        Assert.Contains("你长时间没有执行任何操作", b.Get("Admin/M_Default.aspx"));
+    }
+
+    [Fact]
+    public void AnAccountWithoutMultiLoginIsUsedByTheLastLoginOnly()
+    {
+        site.Execute("insert into Admin(UserName,Password,Purview,MultiLogin) values('single','D033E22AE348AEB5660FC2140AEC35850C4DA997',2,0)");
+        Browser first = site.Admin("single", "admin");
+        Browser second = site.Admin("single", "admin");
+        Assert.Contains("该账号不允许多人同时登陆", first.Get("Admin/M_Default.aspx"));
+        Assert.DoesNotContain("错误", second.Get("Admin/M_Default.aspx"));
+    }
+
+    [Fact]
+    public void LogoutClearsTheLogin()
+    {
+        Browser b = site.Admin();
+        Assert.Contains("你已成功退出登陆", b.Get("Admin/LoginOut.aspx"));
+        Assert.Contains(NotLoggedIn, b.Get("Admin/Top.aspx"));
     }
 }

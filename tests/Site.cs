@@ -94,6 +94,20 @@ public class Site : IDisposable
         return values;
     }
 
+    /// <summary>Runs a statement on the site's database (to set up what a test needs).</summary>
+    public void Execute(string sql)
+    {
+        using (SqliteConnection conn = new SqliteConnection("Data Source=" + InRoot("App_Data/site.db") + ";Version=3;"))
+        {
+            conn.Open();
+            using (SqliteCommand c = conn.CreateCommand())
+            {
+                c.CommandText = sql;
+                c.ExecuteNonQuery();
+            }
+        }
+    }
+
     public void Dispose()
     {
         try
