@@ -35,6 +35,16 @@ http {
     server {
         listen 127.0.0.1:$PORT;
         root $SITE_ROOT;
+        # The static-looking links of Z_Publish's HTML mode (isHtml=1, extension HtmlName), served on
+        # IIS by URL-rewrite rules: mapped here to their pages and query (_N after a list = page N).
+        rewrite "^/(Article|Product|Simple)_C_(\d+)\.\w+\$" /\$1.aspx?ChannelID=\$2 last;
+        rewrite "^/(Article|Product)_C_(\d+)_(\d+)\.\w+\$" /\$1.aspx?ChannelID=\$2&Page=\$3 last;
+        rewrite "^/(Article|Product)_(\d+)\.\w+\$" /\$1.aspx?ClassID=\$2 last;
+        rewrite "^/(Article|Product)_(\d+)_(\d+)\.\w+\$" /\$1.aspx?ClassID=\$2&Page=\$3 last;
+        rewrite "^/(ShowArticle|ShowProduct|Simple)_(\d+)\.\w+\$" /\$1.aspx?ID=\$2 last;
+        rewrite "^/(GuestBook|FriendLinks|Order)_(\d+)\.\w+\$" /\$1.aspx?Page=\$2 last;
+        rewrite "^/(GuestBook|FriendLinks|Order|Write|ShowOrder|ShowProduct|Simple)\.\w+\$" /\$1.aspx last;
+        location ~* ^/(app_data|bin)(/|\$) { return 404; }
         location / {
             fastcgi_pass 127.0.0.1:$FCGI_PORT;
             include /etc/nginx/fastcgi_params;
