@@ -40,7 +40,7 @@ public class Site : IDisposable
         psi.EnvironmentVariables["PORT"] = Port.ToString();
         psi.EnvironmentVariables["FCGI_PORT"] = FreePort().ToString();
         psi.EnvironmentVariables["SITE_ROOT"] = Root;
-        psi.EnvironmentVariables["RUN_DIR"] = Path.Combine(Root, "..", Path.GetFileName(Root) + "-run");
+        psi.EnvironmentVariables["RUN_DIR"] = Root + "-run";
         process = Process.Start(psi);
         process.OutputDataReceived += delegate { };
         process.ErrorDataReceived += delegate { };
@@ -51,13 +51,16 @@ public class Site : IDisposable
         {
             try
             {
-                if (Client().Get("Admin/M_Default.aspx").Length > 0)
-                    break;
+                using (HttpClient http = new HttpClient())
+                    if (http.GetAsync(Url("Admin/M_Default.aspx")).Result.StatusCode == HttpStatusCode.OK)
+                        break;
             }
             catch (Exception) when (DateTime.Now < until && !process.HasExited)
             {
-                Thread.Sleep(500);
             }
+            if (DateTime.Now > until || process.HasExited)
+                throw new Exception("the site did not start");
+            Thread.Sleep(500);
         }
     }
 
@@ -117,6 +120,8 @@ public class Site : IDisposable
         }
         catch (Exception) { }
         process.WaitForExit(10000);
+        Directory.Delete(Root, true);
+        Directory.Delete(Root + "-run", true);
     }
 
     private static int FreePort()
@@ -177,6 +182,33 @@ public class Browser
     /// <summary>Posts the page's form back: its hidden and filled fields, with the given ones set.</summary>
     public string Submit(string html, string path, params string[] fields)
     {
+        Dictionary<string, string> form = Fields(html);
+        for (int i = 0; i + 1 < fields.Length; i += 2)
+        {
+            if (fields[i + 1] == null)
+                form.Remove(fields[i]);
+            else
+                form[fields[i]] = fields[i + 1];
+        }
+        return Post(path, form);
+    }
+
+    /// <summary>Presses the upload control's button with a file chosen: the form posted as multipart.</summary>
+    public string Upload(string html, string path, string fileName, string contentType, byte[] data)
+    {
+        MultipartFormDataContent content = new MultipartFormDataContent();
+        foreach (KeyValuePair<string, string> field in Fields(html))
+            content.Add(new StringContent(field.Value), field.Key);
+        content.Add(new StringContent("上传"), "ImgUpload1$Button3");
+        ByteArrayContent file = new ByteArrayContent(data);
+        file.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(contentType);
+        content.Add(file, "ImgUpload1$FileUpload1", fileName);
+        return Read(http.PostAsync(site.Url(path), content).Result);
+    }
+
+    /// <summary>The fields that a browser would post with the form, as it stands.</summary>
+    private static Dictionary<string, string> Fields(string html)
+    {
         Dictionary<string, string> form = new Dictionary<string, string>();
         foreach (Match m in Regex.Matches(html, "<input[^>]*>", RegexOptions.IgnoreCase))
         {
@@ -197,14 +229,7 @@ public class Browser
         }
         foreach (Match m in Regex.Matches(html, "<textarea[^>]*name=\"([^\"]+)\"[^>]*>(.*?)</textarea>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
             form[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value.TrimStart('\r', '\n'));
-        for (int i = 0; i + 1 < fields.Length; i += 2)
-        {
-            if (fields[i + 1] == null)
-                form.Remove(fields[i]);
-            else
-                form[fields[i]] = fields[i + 1];
-        }
-        return Post(path, form);
+        return form;
     }
 
     public string Post(string path, Dictionary<string, string> form)

@@ -157,7 +157,7 @@ public partial class Admin_Template_Label : System.Web.UI.Page
         // display.
         label.LabelName = "[Z:User_" + Inc.Htmls(title.Text) + "]";
         label.Sort = Convert.ToInt32(labelsort.Text);
-        if (string.IsNullOrEmpty(label.LabelName) || string.IsNullOrEmpty(label.LabelContent))
+        if (string.IsNullOrEmpty(title.Text) || string.IsNullOrEmpty(label.LabelContent))
             page.ShowErr("你添加标签时出现了以下错误！", "<li>标签名称和标签内容不能为空</li>");
         else
         {

@@ -10,6 +10,7 @@ using Z_Common;
 using Z_BLL;
 using Z_Model;
 using Admin = Z_BLL.Admin;
+using Log = Z_BLL.Log;
 public partial class Admin_M_Admin : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)

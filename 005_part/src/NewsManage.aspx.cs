@@ -42,7 +42,7 @@ public partial class Admin_News_NewsManage : System.Web.UI.Page
         int id = Convert.ToInt32(Request.QueryString["id"]);
         if (id == 0)
             page.ShowErr("你在修改文章的时候出现了以下错误", "<li>参数错误</li><li>请不要手动修改各项参数</li>");
-        DataRow dr = Article.oneNews(id);
+        DataRow dr = Z_BLL.Article.oneNews(id);
         eTitle.Text = "修改新闻";
         SystemClass.GetCategories(this.classid, 0, ChannelID);
         classid.SelectedValue = dr["classid"].ToString();
@@ -110,7 +110,7 @@ public partial class Admin_News_NewsManage : System.Web.UI.Page
         article.metakey = Inc.Htmls(metakey.Text);
         if (Button1.Text == " 添　　加 ")
         {
-            if (Article.insert(article))
+            if (Z_BLL.Article.insert(article))
             {
                 Log.insertLog("成功发布了新闻" + article.title, 1);
                 page.ShowRight("新闻发布成功", "<li>你发布的新闻" + article.title + "发布成功</li>", "NewsAdd.aspx?ChannelID=" + ChannelID);
@@ -130,7 +130,7 @@ public partial class Admin_News_NewsManage : System.Web.UI.Page
                 Log.insertLog("修改新闻参数出错", 2);
                 page.ShowErr("你在修改文章的时候出现了以下错误", "<li>参数错误</li><li>请不要手动修改各项参数</li>");
             }
-            if (Article.modify(article, id))
+            if (Z_BLL.Article.modify(article, id))
             {
                 Log.insertLog("修改新闻 " + article.title + " 成功", 1);
                 page.ShowRight("新闻修改成功", "<li>新闻" + article.title + "修改成功</li>", "NewsAdd.aspx?ChannelID=" + ChannelID);

@@ -70,7 +70,7 @@ public partial class Admin_News_NewsManage1 : Page
                             sWhere += " And Content Like '%" + sSafeKey + "%' ";
                             break;
                         case "5":
-                            sWhere += " And CoptFrom Like '%" + sSafeKey + "%' ";
+                            sWhere += " And CopyFrom Like '%" + sSafeKey + "%' ";
                             break;
                     }
                 }

@@ -20,7 +20,7 @@ public partial class Order : System.Web.UI.Page
     /// </summary>
     protected void Page_Load(object sender, EventArgs e)
     {
-        Template template = new Template();
+        Z_Publish.Template template = new Z_Publish.Template();
         int Page;
         if (Request.QueryString["Page"] == null)
             Page = 1;

@@ -44,13 +44,13 @@ public partial class Admin_Order_OrderForm : System.Web.UI.Page
             case "删除":
                 if (Z_BLL.Shop.DelCart(e.CommandArgument.ToString()) == true)
                 {
-                    Z_Common.page.ShowRight("删除订单成功", "<li>你已成功的删除了该订单信息</li>", "OrderForm.aspx");
                     Z_BLL.Log.insertLog("成功删除了ID为" + e.CommandArgument.ToString() + "的订单", 1);
+                    Z_Common.page.ShowRight("删除订单成功", "<li>你已成功的删除了该订单信息</li>", "OrderForm.aspx");
                 }
                 else
                 {
-                    Z_Common.page.ShowErr("删除订单失败", "<li>删除该订单失败</li><li>请确保该订单存在在操作</li><li>如有疑问请资讯<a href='http://forum.example' target='_blank'>蓝海科技官方论坛</li");
                     Z_BLL.Log.insertLog("删除ID为" + e.CommandArgument.ToString() + "的订单失败", 2);
+                    Z_Common.page.ShowErr("删除订单失败", "<li>删除该订单失败</li><li>请确保该订单存在在操作</li><li>如有疑问请资讯<a href='http://forum.example' target='_blank'>蓝海科技官方论坛</li");
                 }
                 break;
         }
@@ -63,13 +63,13 @@ public partial class Admin_Order_OrderForm : System.Web.UI.Page
         {
             if (Z_BLL.Shop.DelCart(Request.Form["delid"].ToString()) == true)
             {
-                Z_Common.page.ShowRight("删除订单成功", "<li>你已成功的删除了该订单信息</li>", "OrderForm.aspx");
                 Z_BLL.Log.insertLog("成功删除了ID为" + Request.Form["delid"].ToString() + "的订单", 1);
+                Z_Common.page.ShowRight("删除订单成功", "<li>你已成功的删除了该订单信息</li>", "OrderForm.aspx");
             }
             else
             {
-                Z_Common.page.ShowErr("删除订单失败", "<li>删除该订单失败</li><li>请确保该订单存在在操作</li><li>如有疑问请资讯<a href='http://forum.example' target='_blank'>蓝海科技官方论坛</li");
                 Z_BLL.Log.insertLog("删除ID为" + Request.Form["delid"].ToString() + "的订单失败", 2);
+                Z_Common.page.ShowErr("删除订单失败", "<li>删除该订单失败</li><li>请确保该订单存在在操作</li><li>如有疑问请资讯<a href='http://forum.example' target='_blank'>蓝海科技官方论坛</li");
             }
         }
     }

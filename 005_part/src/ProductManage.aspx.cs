@@ -27,7 +27,7 @@ public partial class Admin_Product_ProductManage : System.Web.UI.Page
                 page.ShowErr("你在访问新闻系统出现了以下错误", "<li>该频道不存在</li><li>你输入了错误的频道ID</li><li>请不要手动修改各项参数</li>");    
             Admin.islogin(1);
             eTitle.Text = "产品管理";
-            DataTable dt=Product.allProduct(ChannelID);
+            DataTable dt=Z_BLL.Product.allProduct(ChannelID);
             PagedDataSource pd = new PagedDataSource();
             pd.DataSource = dt.DefaultView;
             pd.AllowPaging = true;
@@ -56,7 +56,7 @@ public partial class Admin_Product_ProductManage : System.Web.UI.Page
     {
         if (e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem)
         {
-            Label eClassName = (Label)e.Item.FindControl("eClassName");
+            System.Web.UI.WebControls.Label eClassName = (System.Web.UI.WebControls.Label)e.Item.FindControl("eClassName");
             // A product may still point at a category that no longer exists; the null row is shown
             // as a red marker instead of failing the bind.
             DataRow dr = SystemClass.oneClass((int)DataBinder.Eval(e.Item.DataItem, "classid"));
@@ -157,7 +157,7 @@ public partial class Admin_Product_ProductManage : System.Web.UI.Page
         }
         // Product.isRecycle takes the whole comma-separated list in one call, so one result covers
         // every selected product.
-        if (Product.isRecycle(id))
+        if (Z_BLL.Product.isRecycle(id))
         {
             Log.insertLog("将ID为" + id + "的产品放入回收站成功", 1);
             page.ShowRight("删除产品成功", "<li>你已经成功删除所选产品</li><li>所选产品已经放入了回收站</li>", "productManage.aspx?ChannelID=" + ChannelID);
@@ -178,7 +178,7 @@ public partial class Admin_Product_ProductManage : System.Web.UI.Page
             Log.insertLog("审核产品出错，没有选者需要审核的产品", 2);
             page.ShowErr("你在审核产品出现了一下错误", "<li>请选者需要审核的产品</li>");
         }
-        if (Product.isChecked(id))
+        if (Z_BLL.Product.isChecked(id))
         {
             Log.insertLog("审核ID:" + id + "的产品成功", 1);
             page.ShowRight("审核产品成功", "<li>你已成功审核了所选产品</li>", "Productmanage.aspx?ChannelID=" + ChannelID);
@@ -198,7 +198,7 @@ public partial class Admin_Product_ProductManage : System.Web.UI.Page
             Log.insertLog("取消审核产品出错，没有选者需要取消审核的产品", 2);
             page.ShowErr("你在取消审核产品出现了一下错误", "<li>请选者需要取消审核的产品</li>");
         }
-        if (Product.noChecked(id))
+        if (Z_BLL.Product.noChecked(id))
         {
             Log.insertLog("取消审核ID:" + id + "的产品成功", 1);
             page.ShowRight("取消审核产品成功", "<li>你已成功取消审核了所选产品</li>", "Productmanage.aspx?ChannelID=" + ChannelID);

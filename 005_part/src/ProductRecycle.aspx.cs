@@ -24,7 +24,7 @@ public partial class Admin_Product_ProductRecycle : System.Web.UI.Page
                 page.ShowErr("你在访问新闻系统出现了以下错误", "<li>该频道不存在</li><li>你输入了错误的频道ID</li><li>请不要手动修改各项参数</li>");
             Admin.islogin(1);
             // Lists only the products in the bin, using the same paging rules as the manage page.
-            DataTable dt = Product.recycleList(ChannelID);
+            DataTable dt = Z_BLL.Product.recycleList(ChannelID);
             PagedDataSource pd = new PagedDataSource();
             pd.DataSource = dt.DefaultView;
             pd.AllowPaging = true;
@@ -45,7 +45,7 @@ public partial class Admin_Product_ProductRecycle : System.Web.UI.Page
     {
         if (e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem)
         {
-            Label eClassName = (Label)e.Item.FindControl("eClassName");
+            System.Web.UI.WebControls.Label eClassName = (System.Web.UI.WebControls.Label)e.Item.FindControl("eClassName");
             LinkButton LinkButton3 = (LinkButton)e.Item.FindControl("LinkButton3");
             // The client-side confirm returns false to cancel the postback when staff decline the
             // permanent delete.
@@ -94,7 +94,7 @@ public partial class Admin_Product_ProductRecycle : System.Web.UI.Page
             // A malformed list and a failed restore share one error branch; the log then shows the
             // raw form value, since no cleaned list may exist.
             string ids = IdList(Request.Form["delid"].ToString());
-            if (ids != null && Product.noRecycle(ids))
+            if (ids != null && Z_BLL.Product.noRecycle(ids))
             {
                 Log.insertLog("还原ID为" + ids + "产品成功", 1);
                 page.ShowRight("还原产品成功", "<li>你已成功的还原了所选产品</li>", "ProductRecycle.aspx?ChannelID=" + ChannelID);
@@ -130,7 +130,7 @@ public partial class Admin_Product_ProductRecycle : System.Web.UI.Page
             page.ShowErr("你在删除文章的时候出现了一下错误", "<li>请选者需要彻底删除的文章</li>");
         // Product.isDel takes the whole comma-separated list in one call and removes those
         // products for good.
-        if (Product.isDel(id))
+        if (Z_BLL.Product.isDel(id))
         {
             Log.insertLog("彻底删除产品" + id + "成功",1);
             page.ShowRight("删除成功", "<li>你已成功删除所选产品</li>", "ProductRecycle.aspx?ChannelID=" + ChannelID);

@@ -16,7 +16,7 @@ public partial class Admin_News_Recycle : System.Web.UI.Page
             if (!Channel.CheckChannel(ChannelID, 1))
                 page.ShowErr("你在访问新闻系统出现了以下错误", "<li>该频道不存在</li><li>你输入了错误的频道ID</li><li>请不要手动修改各项参数</li>");
             Admin.islogin(1);
-            DataTable dt = Article.recycleList(ChannelID);
+            DataTable dt = Z_BLL.Article.recycleList(ChannelID);
             PagedDataSource pds = new PagedDataSource();
             pds.DataSource = dt.DefaultView;
             pds.AllowPaging = true;
@@ -36,10 +36,10 @@ public partial class Admin_News_Recycle : System.Web.UI.Page
     {
         if (e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem)
         {
-            Label deClassName = (Label)e.Item.FindControl("eClassName");
+            System.Web.UI.WebControls.Label deClassName = (System.Web.UI.WebControls.Label)e.Item.FindControl("eClassName");
             LinkButton del = (LinkButton)e.Item.FindControl("LinkButton3");
             del.Attributes.Add("onclick", "if(!confirm('确定要彻底删除选中的新闻信息吗？一旦删除将不能恢复！')){return false;}");
-            DataRow drClass = SystemClass.oneClass((int)DataBinder.Eval(e.Item.DataItem,"classid"));
+            DataRow drClass = SystemClass.oneClass((int)System.Web.UI.DataBinder.Eval(e.Item.DataItem,"classid"));
             if(drClass==null)
                 deClassName.Text="<font color=red>【该分类已被删除】</font>";
             else
@@ -83,7 +83,7 @@ public partial class Admin_News_Recycle : System.Web.UI.Page
                 js.alerthistory("请选者需要还原的文章");
                 return;
             }
-            if (Article.ReNews(ids))
+            if (Z_BLL.Article.ReNews(ids))
             {
                 Log.insertLog("还原ID为" + ids + "文章成功", 1);
                 page.ShowRight("还原文章成功", "<li>你已成功的还原了所选文章</li>", "Recycle.aspx?ChannelID=" + ChannelID);
@@ -118,7 +118,7 @@ public partial class Admin_News_Recycle : System.Web.UI.Page
             page.ShowErr("你在删除文章的时候出现了一下错误", "<li>请选者需要彻底删除的文章</li>");
             return;
         }
-        if (Article.isdel(id))
+        if (Z_BLL.Article.isdel(id))
         {
             Log.insertLog("彻底删除文章" + id + "成功", 1);
             page.ShowRight("删除成功", "<li>你已成功删除所选文章</li>", "Recycle.aspx?ChannelID=" + ChannelID);

@@ -95,7 +95,7 @@ public partial class ShoppingCar : System.Web.UI.Page
     //删除
     protected void GridView1_RowDeleting(object sender, GridViewDeleteEventArgs e)
     {
-        int rInt = Convert.ToInt32(e.RowIndex);
+        int rInt = GridView1.PageIndex * GridView1.PageSize + e.RowIndex;
         DataTable dt = (DataTable)Session["ShoppingCar"];
         dt.Rows[rInt].Delete();
         Session["ShoppingCar"] = dt;
@@ -105,7 +105,7 @@ public partial class ShoppingCar : System.Web.UI.Page
     protected void GridView1_RowUpdating(object sender, GridViewUpdateEventArgs e)
     {
         //获取选中行的索引值
-        int rInt = Convert.ToInt32(e.RowIndex);
+        int rInt = GridView1.PageIndex * GridView1.PageSize + e.RowIndex;
         //获取数据
         DataTable dt = (DataTable)Session["ShoppingCar"];
         //获取编辑框

@@ -23,7 +23,7 @@ public partial class ShowArticle : System.Web.UI.Page
                 int ArticleID = Convert.ToInt32(Request.QueryString["ID"]);
                 // The view count is updated before rendering, once per non-postback load.
                 Z_BLL.Article.updateHits(ArticleID);
-                Template template = new Template();
+                Z_Publish.Template template = new Z_Publish.Template();
                 Response.Write(template.ShowArticle(ArticleID));
             }
         }

@@ -18,7 +18,7 @@ public partial class Admin_News_ShowNews : System.Web.UI.Page
             int ShowNewsId = Convert.ToInt32(Request.QueryString["ID"]);
             if (ShowNewsId == 0)
                 page.ShowErr("你在查看文章时出现了以下错误", "<li>参数错误</li><li>请不要手动修改各项参数</li>");
-            DataRow dr = Article.oneNews(ShowNewsId);
+            DataRow dr = Z_BLL.Article.oneNews(ShowNewsId);
             if (dr == null)
                 page.ShowErr("你在查看文章时出现了以下错误", "<li>该文章可能已被彻底删除</li><li>参数错误,请不要手动修改各项参数</li>");
             title.Text = dr["title"].ToString();
@@ -64,7 +64,7 @@ public partial class Admin_News_ShowNews : System.Web.UI.Page
             page.ShowErr("你在审核文章时出现了以下错误", "<li>参数错误</li><li>请选者需要审核的文章</li>");
         if (Button1.Text == "审核")
         {
-            if (Article.isChecked(ShowNewsId.ToString()))
+            if (Z_BLL.Article.isChecked(ShowNewsId.ToString()))
             {
                 Log.insertLog("审核ID为：" + ShowNewsId + "文章成功", 1);
                 page.ShowRight("成功审核了文章", "<li>你已经成功审核了该篇文章</li>", "NewsManage.aspx?ChannelID=" + ChannelID);
@@ -74,7 +74,7 @@ public partial class Admin_News_ShowNews : System.Web.UI.Page
         }
         if (Button1.Text == "取消审核")
         {
-            if (Article.noChecked(ShowNewsId.ToString()))
+            if (Z_BLL.Article.noChecked(ShowNewsId.ToString()))
             {
                 Log.insertLog("取消审核ID为" + ShowNewsId + "的文章成功", 1);
                 page.ShowRight("取消审核了文章成功", "<li>你已经取消审核了该篇文章</li>", "NewsManage.aspx?ChannelID=" + ChannelID);
@@ -90,7 +90,7 @@ public partial class Admin_News_ShowNews : System.Web.UI.Page
             page.ShowErr("你在删除文章时出现了以下错误", "<li>参数错误</li><li>请选者需要删除的文章</li>");
         if (Button3.Text == "彻底删除")
         {
-            if (Article.isdel(ShowNewsId.ToString()))
+            if (Z_BLL.Article.isdel(ShowNewsId.ToString()))
             {
                 Log.insertLog("成功彻底删除ID为" + ShowNewsId + "的文章", 1);
                 page.ShowRight("成功删除文章", "<li>你已彻底删除该文</li>", "NewsManage.aspx?ChannelID=" + ChannelID);
@@ -100,7 +100,7 @@ public partial class Admin_News_ShowNews : System.Web.UI.Page
         }
         if (Button3.Text == "放入回收站")
         {
-            if (Article.isRecycle(ShowNewsId.ToString()))
+            if (Z_BLL.Article.isRecycle(ShowNewsId.ToString()))
             {
                 Log.insertLog("将ID为" + ShowNewsId + "文章的文章放入回收站", 1);
                 page.ShowRight("成功删除文章", "<li>你已将该文章放入回收站</li>", "Recycle.aspx?ChannelID=" + ChannelID);

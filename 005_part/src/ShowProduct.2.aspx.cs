@@ -27,7 +27,7 @@ public partial class Admin_Product_ShowProduct : System.Web.UI.Page
             int ID = Convert.ToInt32(Request.QueryString["ID"]);
             if (ID == 0)
                 page.ShowErr("你在查看产品时出现了以下错误", "<li>参数错误</li><li>请不要手动修改各项参数</li>");
-            DataRow dr = Product.oneProduct(ID);
+            DataRow dr = Z_BLL.Product.oneProduct(ID);
             // A product removed for good returns no row, so this check comes before any field is
             // read.
             if (dr == null)
@@ -80,7 +80,7 @@ public partial class Admin_Product_ShowProduct : System.Web.UI.Page
             page.ShowErr("你在审核产品时出现了以下错误", "<li>参数错误</li><li>请选者需要审核的产品</li>");
         if (Button1.Text == "审核")
         {
-            if (Product.isChecked(ID.ToString()))
+            if (Z_BLL.Product.isChecked(ID.ToString()))
             {
                 Log.insertLog("审核ID为：" + ID + "产品成功", 1);
                 page.ShowRight("成功审核了产品", "<li>你已经成功审核了该产品</li>", "ProductManage.aspx?ChannelID=" + ChannelID);
@@ -92,7 +92,7 @@ public partial class Admin_Product_ShowProduct : System.Web.UI.Page
         // one of the two.
         if (Button1.Text == "取消审核")
         {
-            if (Product.noChecked(ID.ToString()))
+            if (Z_BLL.Product.noChecked(ID.ToString()))
             {
                 Log.insertLog("取消审核ID为" + ID + "的产品成功", 1);
                 page.ShowRight("取消审核产品成功", "<li>你已经取消审核了该产品</li>", "ProductManage.aspx?ChannelID=" + ChannelID);
@@ -110,7 +110,7 @@ public partial class Admin_Product_ShowProduct : System.Web.UI.Page
         // only moves it to the recycle bin.
         if (Button3.Text == "彻底删除")
         {
-            if (Product.isDel(ID.ToString()))
+            if (Z_BLL.Product.isDel(ID.ToString()))
             {
                 Log.insertLog("成功彻底删除ID为" + ID + "的产品", 1);
                 page.ShowRight("成功删除产品", "<li>你已彻底删除该产品</li>", "ProductManage.aspx?ChannelID=" + ChannelID);
@@ -120,7 +120,7 @@ public partial class Admin_Product_ShowProduct : System.Web.UI.Page
         }
         if (Button3.Text == "放入回收站")
         {
-            if (Product.isRecycle(ID.ToString()))
+            if (Z_BLL.Product.isRecycle(ID.ToString()))
             {
                 Log.insertLog("将ID为" + ID + "的产品放入回收站", 1);
                 page.ShowRight("成功删除产品", "<li>你已将该产品放入回收站</li>", "ProductManage.aspx?ChannelID=" + ChannelID);

@@ -25,7 +25,7 @@ public partial class ShowProduct : System.Web.UI.Page
                 int ProductID = Convert.ToInt32(Request.QueryString["ID"]);
                 // The hit count rises on every first load, before the page is rendered.
                 Z_BLL.Product.upHits(ProductID);
-                Template template = new Template();
+                Z_Publish.Template template = new Z_Publish.Template();
                 Response.Write(template.ShowProduct(ProductID));
             }
         }

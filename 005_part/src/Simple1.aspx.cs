@@ -32,7 +32,7 @@ public partial class Simple1 : System.Web.UI.Page
             }
 
 
-            Template template = new Template();
+            Z_Publish.Template template = new Z_Publish.Template();
             string temp = template.SimpleContent(SimpleID);
             Response.Write(temp);
         }

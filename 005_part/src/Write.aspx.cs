@@ -17,7 +17,7 @@ public partial class Write : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
 
-        Template T = new Template();
+        Z_Publish.Template T = new Z_Publish.Template();
         int CurrentPageIndex;
         if (Request.QueryString["Page"] == null) CurrentPageIndex = 1; else CurrentPageIndex = Convert.ToInt32(Request.QueryString["Page"]);
 

@@ -17,7 +17,7 @@ public partial class _Default : System.Web.UI.Page
     /// </summary>
     protected void Page_Load(object sender, EventArgs e)
     {
-        Template template = new Template();
+        Z_Publish.Template template = new Z_Publish.Template();
         Response.Write(template.ShowIndex());
     }
 }

@@ -1,9 +1,10 @@
 // Stand-in for System.Data.OleDb with the Microsoft Jet provider, which Mono does not implement.
 // Only the types and members that Z_DAL.DBFun calls are declared; they hand the work on to
 // Mono.Data.Sqlite on the file that the connection string's "Data Source" names. The SQL stays
-// as the code writes it: Jet syntax that SQLite lacks (TOP n) is rewritten here, the Jet
-// functions the code calls (now, datediff) are registered, and values come back typed as Jet
-// gives them (long integers as Int32; a column that a join names twice as Table.Column).
+// as the code writes it: Jet syntax that SQLite lacks (TOP n, now(), datediff) is rewritten
+// here, and values come back typed as Jet gives them (long integers as Int32; a column that a
+// join names twice as Table.Column). The Jet functions are rewritten to SQLite's date functions
+// rather than registered, since registered callbacks outlive an application restart.
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
@@ -12,12 +13,6 @@ namespace System.Data.OleDb
 {
     public class OleDbConnection : IDisposable
     {
-        static OleDbConnection()
-        {
-            SqliteFunction.RegisterFunction(typeof(JetNow));
-            SqliteFunction.RegisterFunction(typeof(JetDateDiff));
-        }
-
         private string connectionString = "";
         internal SqliteConnection Inner;
 
@@ -214,9 +209,17 @@ namespace System.Data.OleDb
     {
         private static readonly Regex Top = new Regex(@"\bselect(\s+distinct)?\s+top\s+(\d+)\s", RegexOptions.IgnoreCase);
 
-        /// <summary>Moves each "SELECT TOP n" to a LIMIT n at the end of its own query, nested ones included.</summary>
+        private static readonly Regex DateDiff = new Regex(@"datediff\(\s*'d'\s*,\s*([^,()]+?)\s*,\s*(now\(\)|[^,()]+?)\s*\)", RegexOptions.IgnoreCase);
+        private static readonly Regex Now = new Regex(@"\bnow\(\)", RegexOptions.IgnoreCase);
+
+        /// <summary>
+        /// Moves each "SELECT TOP n" to a LIMIT n at the end of its own query, nested ones included;
+        /// datediff('d', a, b) becomes the days from a's date to b's, now() the local date and time.
+        /// </summary>
         public static string ToSqlite(string sql)
         {
+            sql = DateDiff.Replace(sql, "cast(julianday(date($2)) - julianday(date($1)) as integer)");
+            sql = Now.Replace(sql, "datetime('now','localtime')");
             Match m;
             while ((m = Top.Match(sql)).Success)
             {
@@ -282,30 +285,6 @@ namespace System.Data.OleDb
         {
             Type type = r.GetFieldType(i);
             return type == typeof(long) ? typeof(int) : type ?? typeof(string);
-        }
-    }
-
-    /// <summary>Jet's now(): the current local date and time.</summary>
-    [SqliteFunction(Name = "now", Arguments = 0, FuncType = FunctionType.Scalar)]
-    internal class JetNow : SqliteFunction
-    {
-        public override object Invoke(object[] args)
-        {
-            return DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-        }
-    }
-
-    /// <summary>Jet's datediff(interval, a, b) for the day interval: the day boundaries from a to b.</summary>
-    [SqliteFunction(Name = "datediff", Arguments = 3, FuncType = FunctionType.Scalar)]
-    internal class JetDateDiff : SqliteFunction
-    {
-        public override object Invoke(object[] args)
-        {
-            if (args[1] == null || args[1] is DBNull || args[2] == null || args[2] is DBNull)
-                return DBNull.Value;
-            if (!string.Equals(Convert.ToString(args[0]), "d", StringComparison.OrdinalIgnoreCase))
-                throw new NotSupportedException("datediff interval " + args[0]);
-            return (long)(Convert.ToDateTime(args[2]).Date - Convert.ToDateTime(args[1]).Date).TotalDays;
         }
     }
 }

@@ -1,0 +1,226 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>Issue 3: the home page, templates, template sets, labels, tag help and the HTML mode's links.</summary>
+[Collection("site")]
+public class FrontTemplateTests
+{
+    private readonly Site site;
+    public FrontTemplateTests(Site site) { this.site = site; }
+
+    private int Id(string sql) { return Convert.ToInt32(site.Query(sql).Last()); }
+
+    /// <summary>Runs the action with the home template's content set to the given HTML, then puts the seeded one back.</summary>
+    private void WithHome(string html, Action action)
+    {
+        string seeded = (string)site.Query("select TemplateContent from Template where TemplateID=1")[0];
+        site.Execute("update Template set TemplateContent='" + WebUtility.HtmlEncode(html).Replace("'", "''") + "' where TemplateID=1");
+        try { action(); }
+        finally { site.Execute("update Template set TemplateContent='" + seeded.Replace("'", "''") + "' where TemplateID=1"); }
+    }
+
+    [Fact]
+    public void HomePageShowsLatestArticlesProductsMessagesLinksChannelsClassesAndSiteTags()
+    {
+        site.Execute("insert into SystemClass(ClassName,ChannelID) values('首页测试分类',1)");
+        int cls = Id("select max(ClassID) from SystemClass");
+        site.Execute("insert into Article(ClassID,ChannelID,Title,AddTime,isChecked) values(" + cls + ",1,'首页测试文章','2024-05-06 08:00:00',1)");
+        site.Execute("insert into Product(ProductName,Price,AddTime,isChecked,ClassID,ChannelID) values('首页测试产品',88,'2024-05-06 08:00:00',1," + cls + ",2)");
+        site.Execute("insert into GuestBook(UserName,Title,Content,AddTime,isChecked) values('访客','首页测试留言','内容','2024-05-06 08:00:00',1)");
+        site.Execute("insert into GuestBook(UserName,Title,Content,AddTime,isChecked) values('访客','未审核的留言','内容','2024-05-06 08:00:00',0)");
+        site.Execute("insert into FriendLink(LinkName,LinkUrl,LinkType,AddTime,Display,isIndex) values('首页测试链接','http://link.example/',0,'2024-05-06 08:00:00',1,1)");
+        string html = site.Client().Get("Default.aspx");
+        Assert.Contains("<title>企业网站</title>", html);
+        Assert.Contains("<a href=\"Article.aspx?ChannelID=1\" target=\"\">新闻中心</a>", html);
+        Assert.Contains("Simple.aspx?ChannelID=3", html);
+        Assert.Contains(">首页测试分类</a>", html);
+        Assert.Matches("<a href=\"ShowArticle.aspx\\?ID=\\d+\">首页测试文章</a>  \\(2024-5-6\\)", html);
+        Assert.Matches("<a href=\"ShowProduct.aspx\\?ID=\\d+\">首页测试产品</a> 价格：88 <a href=\"ShoppingCar.aspx\\?Action=Order&PID=\\d+\"", html);
+        Assert.Contains("首页测试留言 - 访客", html);
+        Assert.DoesNotContain("未审核的留言", html);
+        Assert.Contains("<a href=\"http://link.example/\" target=\"_blank\">首页测试链接</a>", html);
+        Assert.Contains("<p>版权所有 企业网站", html);
+        Assert.DoesNotContain("[Z:", html);
+    }
+
+    [Fact]
+    public void TemplatesAreListedAddedEditedThroughTheEditorAndDeleted()
+    {
+        Browser b = site.Admin();
+        string list = b.Get("Admin/Template/Template.aspx");
+        Assert.Contains("首页", list);
+        Assert.Contains("查看订单", b.Get("Admin/Template/Template.aspx?ProjectID=1"));
+        Assert.DoesNotContain("Action=Edit&TID=1\"", b.Get("Admin/Template/Template.aspx?ChannelID=2"));
+
+        string form = b.Get("Admin/Template/Template.aspx?Action=ADD");
+        Assert.Contains("模板标题不能为空", b.Submit(form, "Admin/Template/Template.aspx?Action=ADD", "ImageButton3", "添加模板"));
+        string done = b.Submit(form, "Admin/Template/Template.aspx?Action=ADD", "TemplateName", "测试频道模板", "ChannelID", "1",
+            "TemplateType", "3", "TemplateContent", "<p class=\"x\">频道'A'</p>", "ImageButton3", "添加模板");
+        Assert.Contains("你已成功的添加模板", done);
+        int tid = Id("select max(TemplateID) from Template");
+        Assert.Equal("&lt;p class=&quot;x&quot;&gt;频道&#39;A&#39;&lt;/p&gt;", site.Query("select TemplateContent from Template where TemplateID=" + tid)[0]);
+        Assert.Contains("测试频道模板", b.Get("Admin/Template/Template.aspx?ChannelID=1"));
+
+        string seeded = (string)site.Query("select TemplateContent from Template where TemplateID=1")[0];
+        try
+        {
+            string edit = b.Get("Admin/Template/Template.aspx?Action=Edit&TID=1");
+            string content = Regex.Match(edit, "<textarea name=\"TemplateContent\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline).Groups[1].Value;
+            Assert.Equal(WebUtility.HtmlDecode(seeded), WebUtility.HtmlDecode(content));
+            Assert.Contains("你已成功的修改模板", b.Submit(edit, "Admin/Template/Template.aspx?Action=Edit&TID=1",
+                "TemplateContent", WebUtility.HtmlDecode(content).Replace("<h2>最新文章</h2>", "<h2>改过的首页</h2>"), "ImageButton3", "修改模板"));
+            string home = site.Client().Get("Default.aspx");
+            Assert.Contains("<h2>改过的首页</h2>", home);
+            Assert.Contains("版权所有", home);
+        }
+        finally { site.Execute("update Template set TemplateContent='" + seeded.Replace("'", "''") + "' where TemplateID=1"); }
+
+        Assert.Contains("删除模板成功", b.Get("Admin/Template/Template.aspx?Action=Del&TID=" + tid));
+        Assert.Empty(site.Query("select * from Template where TemplateID=" + tid));
+    }
+
+    [Fact]
+    public void TemplateSetsAreListedAddedEditedMadeDefaultAndDeleted()
+    {
+        Browser b = site.Admin();
+        Assert.Contains("默认模板", b.Get("Admin/Template/TemplateClass.aspx"));
+        string form = b.Get("Admin/Template/TemplateClass.aspx?Action=ADD");
+        Assert.Contains("模板方案标题不能为空", b.Submit(form, "Admin/Template/TemplateClass.aspx?Action=ADD", "ImageButton3", "添加方案"));
+        Assert.Contains("你已成功的添加模板方案", b.Submit(form, "Admin/Template/TemplateClass.aspx?Action=ADD",
+            "ProjectName", "蓝色方案", "ProjectPath", "Blue", "intro", "说明", "ImageButton3", "添加方案"));
+        int pid = Id("select max(ProjectID) from Project");
+        Assert.Equal("Template/Blue/", site.Query("select ProjectPath from Project where ProjectID=" + pid)[0]);
+        Assert.Contains("蓝色方案", b.Get("Admin/Template/TemplateClass.aspx"));
+        try
+        {
+            string edit = b.Get("Admin/Template/TemplateClass.aspx?Action=Edit&PID=" + pid);
+            Assert.Contains("value=\"Blue\"", edit);
+            Assert.Contains("你已成功的修改模板方案", b.Submit(edit, "Admin/Template/TemplateClass.aspx?Action=Edit&PID=" + pid,
+                "ProjectName", "绿色方案", "isDefault", "on", "ImageButton3", "修改分类"));
+            Assert.Equal(new object[] { (long)pid }, site.Query("select ProjectID from Project where IsDefault=1").ToArray());
+            Assert.Contains("未找到模板", site.Client().Get("Default.aspx"));
+        }
+        finally
+        {
+            string seeded = b.Get("Admin/Template/TemplateClass.aspx?Action=Edit&PID=1");
+            Assert.Contains("你已成功的修改模板方案", b.Submit(seeded, "Admin/Template/TemplateClass.aspx?Action=Edit&PID=1", "isDefault", "on", "ImageButton3", "修改分类"));
+        }
+        Assert.Equal(new object[] { 1L }, site.Query("select ProjectID from Project where IsDefault=1").ToArray());
+        Assert.Contains("删除方案成功", b.Get("Admin/Template/TemplateClass.aspx?Action=Del&PID=" + pid));
+        Assert.Empty(site.Query("select * from Project where ProjectID=" + pid));
+    }
+
+    [Fact]
+    public void LabelsAndLabelClassesAreAddedEditedDeletedAndLabelsRenderOnTheFront()
+    {
+        Browser b = site.Admin();
+        string cform = b.Get("Admin/Template/LabelClass.aspx?Action=ADD");
+        Assert.Contains("分类标题不能为空", b.Submit(cform, "Admin/Template/LabelClass.aspx?Action=ADD", "ImageButton3", "添加分类"));
+        Assert.Contains("你已成功的添加标签分类", b.Submit(cform, "Admin/Template/LabelClass.aspx?Action=ADD", "classname", "测试分类", "ImageButton3", "添加分类"));
+        int lc = Id("select max(LabelClassID) from LabelClass");
+        string cedit = b.Get("Admin/Template/LabelClass.aspx?Action=Edit&LCID=" + lc);
+        Assert.Contains("你已成功的修改标签分类", b.Submit(cedit, "Admin/Template/LabelClass.aspx?Action=Edit&LCID=" + lc, "classname", "改名分类", "ImageButton3", "修改分类"));
+        Assert.Contains("改名分类", b.Get("Admin/Template/LabelClass.aspx"));
+
+        string form = b.Get("Admin/Template/Label.aspx?Action=ADD&pid=" + lc);
+        Assert.Contains("添加标签成功", b.Submit(form, "Admin/Template/Label.aspx?Action=ADD&pid=" + lc, "title", "Hello", "content", "<b>标签内容一</b>", "ImageButton3", "添加"));
+        Assert.Contains("已经存在的标签[Z:User_hello]", b.Submit(form, "Admin/Template/Label.aspx?Action=ADD&pid=" + lc, "title", "hello", "content", "x", "ImageButton3", "添加"));
+        Assert.Contains("标签名称和标签内容不能为空", b.Submit(form, "Admin/Template/Label.aspx?Action=ADD&pid=" + lc, "title", "", "content", "x", "ImageButton3", "添加"));
+        Assert.Contains("标签名称和标签内容不能为空", b.Submit(form, "Admin/Template/Label.aspx?Action=ADD&pid=" + lc, "title", "Other", "content", "", "ImageButton3", "添加"));
+        Assert.Single(site.Query("select LabelID from Label where LabelName='[Z:User_Hello]'"));
+        Assert.Empty(site.Query("select LabelID from Label where LabelName in ('[Z:User_]','[Z:User_Other]')"));
+        int id = Id("select LabelID from Label where LabelName='[Z:User_Hello]'");
+        Assert.Contains("[Z:User_Hello]", b.Get("Admin/Template/Label.aspx"));
+
+        string edit = b.Get("Admin/Template/Label.aspx?Action=Edit&ID=" + id);
+        Assert.Contains("value=\"Hello\"", edit);
+        Assert.Contains("修改标签信息成功", b.Submit(edit, "Admin/Template/Label.aspx?Action=Edit&ID=" + id, "content", "<b>标签内容二</b>", "ImageButton3", "修改"));
+        Assert.Contains("已经存在的标签[Z:User_Head]", b.Submit(edit, "Admin/Template/Label.aspx?Action=Edit&ID=" + id, "title", "Head", "ImageButton3", "修改"));
+        WithHome("[Z:User_Head]<p>[Z:User_Hello]</p>[Z:User_Foot]", () =>
+            Assert.Contains("<p><b>标签内容二</b></p>", site.Client().Get("Default.aspx")));
+
+        Assert.Contains("成功删除标签信息", b.Get("Admin/Template/Label.aspx?Action=Del&ID=" + id));
+        Assert.Contains("删除标签分类成功", b.Get("Admin/Template/LabelClass.aspx?Action=Del&LCID=" + lc));
+        Assert.Empty(site.Query("select LabelID from Label where LabelID=" + id + " union all select LabelClassID from LabelClass where LabelClassID=" + lc));
+    }
+
+    [Fact]
+    public void TagHelpOpens()
+    {
+        string html = site.Admin().Get("Admin/Template/Help.aspx");
+        Assert.Contains("模板标签说明", html);
+        Assert.Contains("[Z:ArticleLoop(", html);
+    }
+
+    /// <summary>
+    /// The links that Z_Publish writes with isHtml=1 (HtmlName "html"), each on the page and query it stands for.
+    /// (isHtml itself is not switched here: a changed Web.Config restarts the shared site, which Mono does not always survive.)
+    /// </summary>
+    [Fact]
+    public void HtmlModeLinksLeadToTheirPages()
+    {
+        site.Execute("insert into SystemClass(ClassName,ChannelID) values('静态测试分类',1)");
+        int cls = Id("select max(ClassID) from SystemClass");
+        site.Execute("insert into Article(ClassID,ChannelID,Title,AddTime,isChecked) values(" + cls + ",1,'静态测试文章','2024-05-06 08:00:00',1)");
+        site.Execute("insert into Product(ProductName,AddTime,isChecked,ClassID,ChannelID) values('静态测试产品','2024-05-06 08:00:00',1," + cls + ",2)");
+        site.Execute("insert into Simple(Title,Content,ChannelID) values('静态单页','单页内容',3)");
+        site.Execute("insert into OrderForm(UserName,AddTime,PassWord) values('静态','2024-05-06 08:00:00','X')");
+        int aid = Id("select max(ArticleID) from Article"), oid = Id("select max(OrderID) from OrderForm"), pid = Id("select max(ProductID) from Product"), sid = Id("select max(SimpleID) from Simple");
+        Browser b = site.Client();
+        Assert.Contains("<h2>新闻中心</h2>", b.Get("Article_C_1.html"));
+        Assert.Contains("第2/", b.Get("Article_C_1_2.html"));
+        Assert.Contains("<h2>静态测试分类</h2>", b.Get("Article_" + cls + ".html"));
+        Assert.Contains("第3/", b.Get("Article_" + cls + "_3.html"));
+        Assert.Contains("<h2>静态测试文章</h2>", b.Get("ShowArticle_" + aid + ".html"));
+        Assert.Contains("<h2>产品展示</h2>", b.Get("Product_C_2.html"));
+        Assert.Contains("第2/", b.Get("Product_C_2_2.html"));
+        Assert.Contains("<h2>静态测试分类</h2>", b.Get("Product_" + cls + ".html"));
+        Assert.Contains("<h2>静态测试产品 </h2>", b.Get("ShowProduct_" + pid + ".html"));
+        Assert.Contains("<h2>静态测试产品 </h2>", b.Get("ShowProduct.html?ID=" + pid));
+        Assert.Contains("<h3>关于我们</h3>", b.Get("Simple_C_3.html"));
+        Assert.Contains("<h2>静态单页</h2>", b.Get("Simple_" + sid + ".html"));
+        Assert.Contains("<h2>静态单页</h2>", b.Get("Simple.html?ID=" + sid));
+        Assert.Contains("第1/", b.Get("GuestBook.html"));
+        Assert.Contains("第2/", b.Get("GuestBook_2.html"));
+        Assert.Contains("<h2>文字链接</h2>", b.Get("FriendLinks.html"));
+        Assert.Contains("<h2>文字链接</h2>", b.Get("FriendLinks_2.html"));
+        Assert.Contains("<h2>发表留言</h2>", b.Get("Write.html"));
+        Assert.Contains("留言标题不能为空", b.Post("Write.html?Action=WriteSave", new Dictionary<string, string> { { "content", "x" } }));
+        Assert.Contains("<h2>订单查询</h2>", b.Get("Order_2.html"));
+        Assert.Contains("没有搜索到相应记录", b.Post("Order.html?Action=Search", new Dictionary<string, string> { { "UserName", "nobody" } }));
+        Assert.Contains("你没有权利查看该订单", b.Get("ShowOrder.html?ID=" + oid));
+    }
+
+    [Fact]
+    public void LoopTagsWithTheWrongNumberOfAttributesShowTheirErrorText()
+    {
+        WithHome("[Z:ArticleLoop(1,0,10)]a[/Z:ArticleLoop]|[Z:ProductLoop(2)]p[/Z:ProductLoop]|[Z:BookLoop(5,true)]b[/Z:BookLoop]|"
+            + "[Z:LinkLoop(0)]l[/Z:LinkLoop]|[Z:Channel_List(0,0)]c[/Z:Channel_List]|[Z:Class_List(1)]k[/Z:Class_List]", () =>
+            Assert.StartsWith("[Z:ArticleLoop]参数不正确|{Z:ProductLoopPage]参数不正确|[Z:BookLoop]参数不正确|[Z:LinkLoop]参数不正确|频道列表参数不正确|[Z:Class_List]参数不正确",
+                site.Client().Get("Default.aspx")));
+    }
+
+    [Fact]
+    public void AListIsPagedNewestFirstWithPageLinks()
+    {
+        site.Execute("insert into SystemClass(ClassName,ChannelID) values('分页测试分类',1)");
+        int cls = Id("select max(ClassID) from SystemClass");
+        for (int i = 1; i <= 25; i++)
+            site.Execute("insert into Article(ClassID,ChannelID,Title,AddTime,isChecked) values(" + cls + ",1,'分页文章" + i + "号','2024-05-06 08:00:00',1)");
+        site.Execute("insert into Article(ClassID,ChannelID,Title,AddTime,isChecked) values(" + cls + ",1,'未审核文章',datetime('now'),0)");
+        string first = site.Client().Get("Article.aspx?ClassID=" + cls);
+        Assert.Equal(20, Regex.Matches(first, "分页文章\\d+号").Count);
+        Assert.Contains(">分页文章25号<", first);
+        Assert.DoesNotContain(">分页文章5号<", first);
+        Assert.Contains("共25条 每页20条 第1/2页", first);
+        Assert.Contains("<a href='Article.Aspx?ClassID=" + cls + "&page=2'>下一页</a>", first);
+        string second = site.Client().Get("Article.aspx?ClassID=" + cls + "&page=2");
+        Assert.Equal(new[] { "5", "4", "3", "2", "1" }, Regex.Matches(second, "分页文章(\\d+)号").Cast<Match>().Select(m => m.Groups[1].Value));
+        Assert.Contains("第2/2页", second);
+        Assert.Contains("<a href='Article.Aspx?ClassID=" + cls + "&page=1'>上一页</a>", second);
+    }
+}
