@@ -211,8 +211,7 @@ public class ArticleTests
         Assert.Contains("错误的频道信息", b.Get("Article.aspx?ChannelID=" + (ch + 100)));
         Assert.Contains("不存在该新闻分类", b.Get("Article.aspx?ClassID=" + (child + 100)));
 
-        // The engine takes subcategories in only for AllClass; the seeded list template (class only) lacks it,
-        // so this channel gets its own list template with it, and two articles a page.
+        // This channel gets a list template of its own that pages by two articles.
         site.Execute("insert into Template(ChannelID,ProjectID,TemplateName,Type,IsDefault,TemplateContent) values(" + ch
             + ",(select ProjectID from Project where IsDefault=1),'list',4,1,'<h2>[Z:Class_Name]</h2>[Z:ArticleLoopPage(AllClass,2,40,...,all,ArticleID desc)]<li>[Z:Article_Title]</li>[/Z:ArticleLoopPage] 第[Z:CurrentPage]/[Z:PageCount]页 [Z:NextPage]')");
         Article("Newest", top);
