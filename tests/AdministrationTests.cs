@@ -13,7 +13,6 @@ public class AdministrationTests
     private readonly Site site;
     public AdministrationTests(Site site) { this.site = site; }
 
-    private int Int(string sql) { return Convert.ToInt32(site.Query(sql)[0]); }
 
     private string[] Logs() { return site.Query("select LogContent from Log").Cast<string>().ToArray(); }
 
@@ -42,7 +41,7 @@ public class AdministrationTests
     private string Channel(int type)
     {
         site.Execute("insert into Channel(ChannelName,ItemName,Type,Display) values('分类测试','信息'," + type + ",1)");
-        return "Admin/Class/SystemClass.aspx?ChannelID=" + Int("select max(ChannelID) from Channel") + "&TypeID=" + type;
+        return "Admin/Class/SystemClass.aspx?ChannelID=" + site.Int("select max(ChannelID) from Channel") + "&TypeID=" + type;
     }
 
     /// <summary>Adds a category under the parent path pid ("0" for the top) and returns its ID.</summary>
@@ -50,7 +49,7 @@ public class AdministrationTests
     {
         string add = url + "&Action=ADD&pid=" + pid;
         Assert.Contains("添加成功", b.Submit(b.Get(add), add, "classname", name, "classsort", sort, "ImageButton3", " 添 加 分 类 "));
-        return Int("select max(ClassID) from SystemClass");
+        return site.Int("select max(ClassID) from SystemClass");
     }
 
     /// <summary>Saves web.config's text and puts it back (the app restarts on both changes).</summary>
@@ -104,7 +103,7 @@ public class AdministrationTests
 
         list = b.Get("Admin/admin.aspx");
         Assert.Contains("删除成功", b.Submit(list, "Admin/admin.aspx", "__EVENTTARGET", Target(list, ">clerk2<", "删除")));
-        Assert.Equal(0, Int("select count(*) from Admin where UserName like 'clerk%'"));
+        Assert.Equal(0, site.Int("select count(*) from Admin where UserName like 'clerk%'"));
         Assert.Contains("admin", b.Get("Admin/admin.aspx"));
         string[] logs = Logs();
         foreach (string s in new[] { "成功添加管理员clerk", "添加管理员clerk失败。可能原因：存在了相同的用户名！", "clerk2资料修改成功！", "删除会员成功" })
@@ -139,7 +138,7 @@ public class AdministrationTests
             Assert.Contains("top.parent.left.location.reload()", done);
             Assert.Contains("成功添加了频道" + c[1], done);
         }
-        Func<string, int> id = name => Int("select ChannelID from Channel where ChannelName='" + name + "'");
+        Func<string, int> id = name => site.Int("select ChannelID from Channel where ChannelName='" + name + "'");
         string menu = b.Get("Admin/LeftTree.aspx");
         Assert.Contains("news/newsadd.aspx?ChannelID=" + id("测试新闻"), menu);
         Assert.Contains("class/systemClass.aspx?ChannelID=" + id("测试新闻") + "&TypeID=1", menu);
@@ -161,7 +160,7 @@ public class AdministrationTests
 
         int news = id("测试新闻");
         Assert.Contains("成功删除该频道", b.Submit(list, "Admin/Admin_Channel.aspx", "__EVENTTARGET", Target(list, ">测试新闻<", "删除")));
-        Assert.Equal(0, Int("select count(*) from Channel where ChannelID=" + news));
+        Assert.Equal(0, site.Int("select count(*) from Channel where ChannelID=" + news));
         Assert.DoesNotContain("ChannelID=" + news + "\"", b.Get("Admin/LeftTree.aspx"));
     }
 
@@ -193,7 +192,7 @@ public class AdministrationTests
         Assert.True(list.IndexOf("国内新闻") < list.IndexOf("国际新闻"));
 
         Assert.Contains("成功删除分类", b.Get(url + "&Action=Del&ClassID=" + child));
-        Assert.Equal(0, Int("select count(*) from SystemClass where ClassID=" + child));
+        Assert.Equal(0, site.Int("select count(*) from SystemClass where ClassID=" + child));
         Assert.Contains("国内新闻", b.Get(url));
     }
 
@@ -271,7 +270,7 @@ public class AdministrationTests
         site.Execute("insert into Channel(ChannelName,ItemName,Type) values('备份之后','x',1)");
         form = b.Submit(b.Get(page), page, "Button2", "还原数据库");
         Assert.Contains("你已经成功还原了数据库", b.Submit(form, page, "RestoreFile", "/App_Data/Backup/bak.db", "Button5", " 还  原 "));
-        Assert.Equal(0, Int("select count(*) from Channel where ChannelName='备份之后'"));
+        Assert.Equal(0, site.Int("select count(*) from Channel where ChannelName='备份之后'"));
         Assert.Contains("还原数据库成功，未找到备份数据库的路径", Logs());
 
         site.Execute("create table Waste(x); insert into Waste select zeroblob(100000) from Log; drop table Waste;");
@@ -287,7 +286,7 @@ public class AdministrationTests
     {
         site.Client().Login("admin", "wrong");
         site.Execute("insert into Log(UserName,LogTime,LogType,LogIP,LogContent) values('admin','2020-01-01 00:00:00',3,'1.2.3.4','上传文件 旧')");
-        int old = Int("select max(LogID) from Log");
+        int old = site.Int("select max(LogID) from Log");
         Browser b = site.Admin();
         string list = b.Get("Admin/sysLog.aspx");
         Assert.Contains("登陆成功", list);
@@ -295,7 +294,7 @@ public class AdministrationTests
         Assert.Contains("上传文件 旧", list);
         Assert.Contains("请至少选者一个需要删除的对象", b.Submit(list, "Admin/sysLog.aspx", "delall", "删除选中"));
         Assert.Contains("批量删除成功", b.Submit(list, "Admin/sysLog.aspx", "delid", old.ToString(), "delall", "删除选中"));
-        Assert.Equal(0, Int("select count(*) from Log where LogID=" + old));
+        Assert.Equal(0, site.Int("select count(*) from Log where LogID=" + old));
         Assert.Contains("批量删除系统日志", Logs());
     }
 

@@ -13,7 +13,7 @@ public class ArticleTests
 
     private int Last(string table, string key)
     {
-        return Convert.ToInt32(site.Query("select max(" + key + ") from " + table)[0]);
+        return site.Int("select max(" + key + ") from " + table);
     }
 
     /// <summary>A shown article channel with a top category and a child category of it.</summary>

@@ -12,7 +12,6 @@ public class FrontTemplateTests
     private readonly Site site;
     public FrontTemplateTests(Site site) { this.site = site; }
 
-    private int Id(string sql) { return Convert.ToInt32(site.Query(sql).Last()); }
 
     /// <summary>Runs the action with the home template's content set to the given HTML, then puts the seeded one back.</summary>
     private void WithHome(string html, Action action)
@@ -27,7 +26,7 @@ public class FrontTemplateTests
     public void HomePageShowsLatestArticlesProductsMessagesLinksChannelsClassesAndSiteTags()
     {
         site.Execute("insert into SystemClass(ClassName,ChannelID) values('首页测试分类',1)");
-        int cls = Id("select max(ClassID) from SystemClass");
+        int cls = site.Int("select max(ClassID) from SystemClass");
         site.Execute("insert into Article(ClassID,ChannelID,Title,AddTime,isChecked) values(" + cls + ",1,'首页测试文章','2024-05-06 08:00:00',1)");
         site.Execute("insert into Product(ProductName,Price,AddTime,isChecked,ClassID,ChannelID) values('首页测试产品',88,'2024-05-06 08:00:00',1," + cls + ",2)");
         site.Execute("insert into GuestBook(UserName,Title,Content,AddTime,isChecked) values('访客','首页测试留言','内容','2024-05-06 08:00:00',1)");
@@ -61,7 +60,7 @@ public class FrontTemplateTests
         string done = b.Submit(form, "Admin/Template/Template.aspx?Action=ADD", "TemplateName", "测试频道模板", "ChannelID", "1",
             "TemplateType", "3", "TemplateContent", "<p class=\"x\">频道'A'</p>", "ImageButton3", "添加模板");
         Assert.Contains("你已成功的添加模板", done);
-        int tid = Id("select max(TemplateID) from Template");
+        int tid = site.Int("select max(TemplateID) from Template");
         Assert.Equal("&lt;p class=&quot;x&quot;&gt;频道&#39;A&#39;&lt;/p&gt;", site.Query("select TemplateContent from Template where TemplateID=" + tid)[0]);
         Assert.Contains("测试频道模板", b.Get("Admin/Template/Template.aspx?ChannelID=1"));
 
@@ -92,7 +91,7 @@ public class FrontTemplateTests
         Assert.Contains("模板方案标题不能为空", b.Submit(form, "Admin/Template/TemplateClass.aspx?Action=ADD", "ImageButton3", "添加方案"));
         Assert.Contains("你已成功的添加模板方案", b.Submit(form, "Admin/Template/TemplateClass.aspx?Action=ADD",
             "ProjectName", "蓝色方案", "ProjectPath", "Blue", "intro", "说明", "ImageButton3", "添加方案"));
-        int pid = Id("select max(ProjectID) from Project");
+        int pid = site.Int("select max(ProjectID) from Project");
         Assert.Equal("Template/Blue/", site.Query("select ProjectPath from Project where ProjectID=" + pid)[0]);
         Assert.Contains("蓝色方案", b.Get("Admin/Template/TemplateClass.aspx"));
         try
@@ -121,7 +120,7 @@ public class FrontTemplateTests
         string cform = b.Get("Admin/Template/LabelClass.aspx?Action=ADD");
         Assert.Contains("分类标题不能为空", b.Submit(cform, "Admin/Template/LabelClass.aspx?Action=ADD", "ImageButton3", "添加分类"));
         Assert.Contains("你已成功的添加标签分类", b.Submit(cform, "Admin/Template/LabelClass.aspx?Action=ADD", "classname", "测试分类", "ImageButton3", "添加分类"));
-        int lc = Id("select max(LabelClassID) from LabelClass");
+        int lc = site.Int("select max(LabelClassID) from LabelClass");
         string cedit = b.Get("Admin/Template/LabelClass.aspx?Action=Edit&LCID=" + lc);
         Assert.Contains("你已成功的修改标签分类", b.Submit(cedit, "Admin/Template/LabelClass.aspx?Action=Edit&LCID=" + lc, "classname", "改名分类", "ImageButton3", "修改分类"));
         Assert.Contains("改名分类", b.Get("Admin/Template/LabelClass.aspx"));
@@ -133,7 +132,7 @@ public class FrontTemplateTests
         Assert.Contains("标签名称和标签内容不能为空", b.Submit(form, "Admin/Template/Label.aspx?Action=ADD&pid=" + lc, "title", "Other", "content", "", "ImageButton3", "添加"));
         Assert.Single(site.Query("select LabelID from Label where LabelName='[Z:User_Hello]'"));
         Assert.Empty(site.Query("select LabelID from Label where LabelName in ('[Z:User_]','[Z:User_Other]')"));
-        int id = Id("select LabelID from Label where LabelName='[Z:User_Hello]'");
+        int id = site.Int("select LabelID from Label where LabelName='[Z:User_Hello]'");
         Assert.Contains("[Z:User_Hello]", b.Get("Admin/Template/Label.aspx"));
 
         string edit = b.Get("Admin/Template/Label.aspx?Action=Edit&ID=" + id);
@@ -164,12 +163,12 @@ public class FrontTemplateTests
     public void HtmlModeLinksLeadToTheirPages()
     {
         site.Execute("insert into SystemClass(ClassName,ChannelID) values('静态测试分类',1)");
-        int cls = Id("select max(ClassID) from SystemClass");
+        int cls = site.Int("select max(ClassID) from SystemClass");
         site.Execute("insert into Article(ClassID,ChannelID,Title,AddTime,isChecked) values(" + cls + ",1,'静态测试文章','2024-05-06 08:00:00',1)");
         site.Execute("insert into Product(ProductName,AddTime,isChecked,ClassID,ChannelID) values('静态测试产品','2024-05-06 08:00:00',1," + cls + ",2)");
         site.Execute("insert into Simple(Title,Content,ChannelID) values('静态单页','单页内容',3)");
         site.Execute("insert into OrderForm(UserName,AddTime,PassWord) values('静态','2024-05-06 08:00:00','X')");
-        int aid = Id("select max(ArticleID) from Article"), oid = Id("select max(OrderID) from OrderForm"), pid = Id("select max(ProductID) from Product"), sid = Id("select max(SimpleID) from Simple");
+        int aid = site.Int("select max(ArticleID) from Article"), oid = site.Int("select max(OrderID) from OrderForm"), pid = site.Int("select max(ProductID) from Product"), sid = site.Int("select max(SimpleID) from Simple");
         Browser b = site.Client();
         Assert.Contains("<h2>新闻中心</h2>", b.Get("Article_C_1.html"));
         Assert.Contains("第2/", b.Get("Article_C_1_2.html"));
@@ -208,7 +207,7 @@ public class FrontTemplateTests
     public void AListIsPagedNewestFirstWithPageLinks()
     {
         site.Execute("insert into SystemClass(ClassName,ChannelID) values('分页测试分类',1)");
-        int cls = Id("select max(ClassID) from SystemClass");
+        int cls = site.Int("select max(ClassID) from SystemClass");
         for (int i = 1; i <= 25; i++)
             site.Execute("insert into Article(ClassID,ChannelID,Title,AddTime,isChecked) values(" + cls + ",1,'分页文章" + i + "号','2024-05-06 08:00:00',1)");
         site.Execute("insert into Article(ClassID,ChannelID,Title,AddTime,isChecked) values(" + cls + ",1,'未审核文章',datetime('now'),0)");

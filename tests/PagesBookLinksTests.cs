@@ -16,10 +16,9 @@ public class PagesBookLinksTests
     private int NewSingleChannel(string name)
     {
         site.Execute("INSERT INTO Channel(ChannelName,ItemName,Type,Display) VALUES('" + name + "','单页',2,1)");
-        return Convert.ToInt32(site.Query("SELECT max(ChannelID) FROM Channel")[0]);
+        return site.Int("SELECT max(ChannelID) FROM Channel");
     }
 
-    private int Id(string sql) { return Convert.ToInt32(site.Query(sql).Last()); }
 
     /// <summary>The UniqueID of the postback control (LinkButton) named `button` in the row that holds `text`.</summary>
     private static string Target(string html, string text, string button)
@@ -44,21 +43,21 @@ public class PagesBookLinksTests
         Assert.Contains("单页信息的名称不能为空", b.Submit(form, page, "title", "", "ImageButton3", " 添 加 分 类 "));
 
         Assert.Contains("添加成功", b.Submit(form, page, "title", "公司简介", "content", "<p>简介正文</p>", "ImageButton3", " 添 加 分 类 "));
-        int parent = Id("SELECT SimpleID FROM Simple WHERE Title='公司简介'");
+        int parent = site.Int("SELECT SimpleID FROM Simple WHERE Title='公司简介'");
         string list = b.Get("Admin/Simple/Simple.aspx?ChannelID=" + ch);
         Assert.Contains("公司简介", list);
         Assert.Contains("pid=0|" + parent, list);
 
         page = "Admin/Simple/Simple.aspx?Action=ADD&ChannelID=" + ch + "&pid=0|" + parent;
         Assert.Contains("添加成功", b.Submit(b.Get(page), page, "title", "企业文化", "content", "文化正文", "ImageButton3", " 添 加 分 类 "));
-        int child = Id("SELECT SimpleID FROM Simple WHERE Title='企业文化'");
+        int child = site.Int("SELECT SimpleID FROM Simple WHERE Title='企业文化'");
         Assert.Equal("0|" + parent, site.Query("SELECT ClassPath FROM Simple WHERE SimpleID=" + child)[0]);
 
         page = "Admin/Simple/Simple.aspx?Action=Edit&ChannelID=" + ch + "&SimpleID=" + child;
         form = b.Get(page);
         Assert.Contains("文化正文", form);
         Assert.Contains("修改成功", b.Submit(form, page, "title", "企业文化2", "classsort", "5", "ImageButton3", " 修  改  "));
-        Assert.Equal(5, Id("SELECT ClassSort FROM Simple WHERE SimpleID=" + child));
+        Assert.Equal(5, site.Int("SELECT ClassSort FROM Simple WHERE SimpleID=" + child));
         Assert.Contains("分类排序必须为整数", b.Submit(form, page, "classsort", "x", "ImageButton3", " 修  改  "));
 
         page = "Admin/Simple/ShowSimple.aspx?ChannelID=" + ch + "&ID=" + parent;
@@ -75,7 +74,7 @@ public class PagesBookLinksTests
         Assert.Contains("该频道不存在", b.Get("Admin/Simple/Simple.aspx?ChannelID=1"));
         int ch = NewSingleChannel("单页删除");
         site.Execute("INSERT INTO Simple(Title,ClassPath,ParentID,Content,ChannelID) VALUES('待删',  '0',0,'x'," + ch + ")");
-        int id = Id("SELECT max(SimpleID) FROM Simple");
+        int id = site.Int("SELECT max(SimpleID) FROM Simple");
         Assert.Contains("成功删除", b.Get("Admin/Simple/Simple.aspx?Action=Del&ChannelID=" + ch + "&SimpleID=" + id));
         Assert.Empty(site.Query("SELECT SimpleID FROM Simple WHERE SimpleID=" + id));
     }
@@ -86,7 +85,7 @@ public class PagesBookLinksTests
         int ch = NewSingleChannel("前台单页");
         site.Execute("INSERT INTO Simple(Title,ClassPath,ParentID,Content,ChannelID) VALUES('首个页面','0',0,'<p>首个正文</p>'," + ch + ")");
         site.Execute("INSERT INTO Simple(Title,ClassPath,ParentID,Content,ChannelID) VALUES('第二页面','0',0,'<p>第二正文</p>'," + ch + ")");
-        int second = Id("SELECT max(SimpleID) FROM Simple"), first = Id("SELECT SimpleID FROM Simple WHERE Title='首个页面'");
+        int second = site.Int("SELECT max(SimpleID) FROM Simple"), first = site.Int("SELECT SimpleID FROM Simple WHERE Title='首个页面'");
         string html = site.Client().Get("Simple.aspx?ID=" + second);
         Assert.Contains("<p>第二正文</p>", html);
         Assert.Contains("Simple.Aspx?ID=" + first, html);
@@ -123,7 +122,7 @@ public class PagesBookLinksTests
     {
         for (int i = 0; i < 3; i++)
             site.Execute("INSERT INTO GuestBook(UserName,Title,Content,AddTime,isChecked) VALUES('客人','留言" + i + "号','内容" + i + "号','2024-01-02 03:04:05',0)");
-        int first = Id("SELECT GuestBookID FROM GuestBook WHERE Title='留言0号'");
+        int first = site.Int("SELECT GuestBookID FROM GuestBook WHERE Title='留言0号'");
         Browser b = site.Admin();
         string list = b.Get("Admin/GuestBook/GuestBook.aspx");
         Assert.Contains("留言0号", list);
@@ -188,14 +187,14 @@ public class PagesBookLinksTests
         Assert.Contains("文字友链", home);
         Assert.Contains(logo, home);
 
-        int id = Id("SELECT LinkID FROM FriendLink WHERE LinkName='文字友链'");
+        int id = site.Int("SELECT LinkID FROM FriendLink WHERE LinkName='文字友链'");
         string list = b.Get("Admin/FriendLink/FriendLink.aspx");
         Assert.Contains("文字友链", list);
         page = "Admin/FriendLink/FriendLink.aspx?Action=Edit&FID=" + id;
         form = b.Submit(list, "Admin/FriendLink/FriendLink.aspx", "__EVENTTARGET", Target(list, "文字友链", "LinkButton1"));
         Assert.Contains("http://text.example/", form);
         Assert.Contains("成功修改友情链接", b.Submit(form, page, "linkname", "改名友链", "isindex", "False", "orderid", "7", "Button1", " 修 改 链 接 "));
-        Assert.Equal(7, Id("SELECT OrderID FROM FriendLink WHERE LinkID=" + id));
+        Assert.Equal(7, site.Int("SELECT OrderID FROM FriendLink WHERE LinkID=" + id));
         Assert.DoesNotContain("改名友链", site.Client().Get("Default.aspx"));
         Assert.Contains("改名友链", site.Client().Get("Friendlinks.aspx"));
 

@@ -13,19 +13,18 @@ public class ProductTests
     private int[] Channel()
     {
         site.Execute("insert into Channel(ChannelName,ItemName,Type,Display) values('产品中心','产品',3,1)");
-        int ch = Int("select max(ChannelID) from Channel");
+        int ch = site.Int("select max(ChannelID) from Channel");
         site.Execute("insert into SystemClass(ClassName,ClassPath,ParentID,ChannelID) values('手机','0',0," + ch + ")");
-        return new[] { ch, Int("select max(ClassID) from SystemClass") };
+        return new[] { ch, site.Int("select max(ClassID) from SystemClass") };
     }
 
     private int Product(int[] c, string name, bool isChecked = true, int price = 100)
     {
         site.Execute("insert into Product(ProductName,ProductNo,Price,Units,Content,AddTime,isChecked,ClassID,ChannelID) values('" + name
             + "','P1'," + price + ",'台','<p>详细</p>','2024-01-02 03:04:05'," + (isChecked ? 1 : 0) + "," + c[1] + "," + c[0] + ")");
-        return Int("select max(ProductID) from Product");
+        return site.Int("select max(ProductID) from Product");
     }
 
-    private int Int(string sql) { return Convert.ToInt32(site.Query(sql)[0]); }
 
     /// <summary>The postback target of the link button named id that follows the text after.</summary>
     private static string Target(string html, string after, string id)
@@ -51,7 +50,7 @@ public class ProductTests
         string done = b.Submit(form, url, "productname", "新手机", "classid", c[1].ToString(), "price", "1999", "units", "台",
             "intro", "简介", "content", "<p>内容</p>", "isChecked", "on", "elite", "on", "ImgUpload1$PicUrl", "/UploadFiles/a.jpg", "Button1", " 添　　加 ");
         Assert.Contains("产品添加成功", done);
-        int id = Int("select max(ProductID) from Product");
+        int id = site.Int("select max(ProductID) from Product");
         Assert.Equal("新手机|1999|台|<p>内容</p>|/UploadFiles/a.jpg|1|1|0|" + c[1] + "|admin",
             site.Query("select ProductName||'|'||Price||'|'||Units||'|'||Content||'|'||DefaultPicUrl||'|'||isChecked||'|'||Elite||'|'||OnTop||'|'||ClassID||'|'||UserName from Product where ProductID=" + id)[0]);
 
@@ -60,8 +59,8 @@ public class ProductTests
         Assert.Contains("新手机", form);
         Assert.Contains("修　　改", Assert.Single(Regex.Matches(form, "<input[^>]*Button1[^>]*>").Cast<Match>()).Value);
         Assert.Contains("产品修改成功", b.Submit(form, edit, "price", "1499", "Button1", " 修　　改 "));
-        Assert.Equal(1499, Int("select Price from Product where ProductID=" + id));
-        Assert.Equal(1, Int("select count(*) from Product where ProductName='新手机'"));
+        Assert.Equal(1499, site.Int("select Price from Product where ProductID=" + id));
+        Assert.Equal(1, site.Int("select count(*) from Product where ProductName='新手机'"));
     }
 
     [Fact]
@@ -90,14 +89,14 @@ public class ProductTests
         list = b.Get(url);
         string two = last + "," + (last - 1);
         Assert.Contains("审核产品成功", b.Submit(list, url, "delid", two, "Button3", "审核所选"));
-        Assert.Equal(2, Int("select count(*) from Product where isChecked=1 and ChannelID=" + c[0]));
+        Assert.Equal(2, site.Int("select count(*) from Product where isChecked=1 and ChannelID=" + c[0]));
         Assert.Contains("取消审核产品成功", b.Submit(list, url, "delid", two, "Button2", "取消审核所选"));
-        Assert.Equal(0, Int("select count(*) from Product where isChecked=1 and ChannelID=" + c[0]));
+        Assert.Equal(0, site.Int("select count(*) from Product where isChecked=1 and ChannelID=" + c[0]));
         Assert.Contains("history.back()", b.Submit(list, url, "Button4", "所选放入回收站"));
 
         Assert.Contains("删除产品成功", b.Submit(list, url, "__EVENTTARGET", Target(list, "value=\"" + last + "\"", "LinkButton3")));
         Assert.Contains("删除产品成功", b.Submit(list, url, "delid", (last - 1) + "," + (last - 2), "Button4", "所选放入回收站"));
-        Assert.Equal(3, Int("select count(*) from Product where isDel=1 and ChannelID=" + c[0]));
+        Assert.Equal(3, site.Int("select count(*) from Product where isDel=1 and ChannelID=" + c[0]));
         Assert.DoesNotContain("最后", b.Get(url));
     }
 
@@ -121,7 +120,7 @@ public class ProductTests
         Assert.Contains("你已将该产品放入回收站", b.Submit(html, url, "Button3", "放入回收站"));
         html = b.Get(url);
         Assert.Contains("你已彻底删除该产品", b.Submit(html, url, "Button3", "彻底删除"));
-        Assert.Equal(0, Int("select count(*) from Product where ProductID=" + id));
+        Assert.Equal(0, site.Int("select count(*) from Product where ProductID=" + id));
     }
 
     [Fact]
@@ -159,7 +158,7 @@ public class ProductTests
     {
         site.Execute("insert into OrderForm(UserName,Tel,Phone,ZIP,Address,Total,Email,Way,Other,AddTime,IP,State,PassWord) values('" + name
             + "','010-1','139','100000','北京路1号',250,'a@b.c','快递','请尽快','2024-03-04 05:06:07','127.0.0.1'," + state + ",'" + Sha1(password) + "')");
-        int id = Int("select max(OrderID) from OrderForm");
+        int id = site.Int("select max(OrderID) from OrderForm");
         site.Execute("insert into OrderFormItem(PID,PName,PPrice,PNumber,Total,CartID) values(1,'订单货品甲',50,3,150," + id + "),(2,'订单货品乙',100,1,100," + id + ")");
         return id;
     }
@@ -192,7 +191,7 @@ public class ProductTests
         string[] fields = { "username", "张三", "TextBox1", "mima", "tel", "010-1", "phone", "139", "email", "z@s.cn", "zip", "100000", "address", "北京路1号", "Button6", "确认提交" };
         Assert.Contains("收货人姓名不能为空", b.Submit(html, "ShoppingCar.aspx", fields.Concat(new[] { "username", "" }).ToArray()));
         Assert.Contains("你已成功提交该订单", b.Submit(html, "ShoppingCar.aspx", fields));
-        int id = Int("select max(OrderID) from OrderForm");
+        int id = site.Int("select max(OrderID) from OrderForm");
         Assert.Equal("张三|360.0|0|" + Sha1("mima") + "|送货上门", site.Query("select UserName||'|'||Total||'|'||State||'|'||PassWord||'|'||Way from OrderForm where OrderID=" + id)[0]);
         Assert.Equal("购物甲|120.0|3|360.0", string.Join(",", site.Query("select PName||'|'||PPrice||'|'||PNumber||'|'||Total from OrderFormItem where CartID=" + id)));
         Assert.Contains("你还没有订购任何商品", b.Get("ShoppingCar.aspx"));
@@ -233,7 +232,7 @@ public class ProductTests
 
         Assert.Contains("删除订单成功", b.Submit(done, "Admin/Order/OrderForm.aspx?State=1", "__EVENTTARGET", Target(done, "value=\"" + a + "\"", "LinkButton1")));
         Assert.Contains("删除订单成功", b.Submit(list, url, "delid", e.ToString(), "Button4", "删除所选"));
-        Assert.Equal(0, Int("select count(*) from OrderFormItem where CartID in (" + a + "," + e + ")"));
+        Assert.Equal(0, site.Int("select count(*) from OrderFormItem where CartID in (" + a + "," + e + ")"));
         Assert.Equal(d.ToString(), string.Join(",", site.Query("select OrderID from OrderForm where OrderID in (" + a + "," + d + "," + e + ")")));
         Assert.Contains("成功删除了ID为" + a + "的订单", site.Query("select LogContent from Log").Cast<string>());
     }
@@ -262,7 +261,7 @@ public class ProductTests
         string show = b.Get("ShowProduct.aspx?ID=" + oldest);
         Assert.Contains("最早一件", show);
         b.Get("ShowProduct.aspx?ID=" + oldest);
-        Assert.Equal(2, Int("select Hits from Product where ProductID=" + oldest));
+        Assert.Equal(2, site.Int("select Hits from Product where ProductID=" + oldest));
         string order = Regex.Match(show, "href=['\"]?(ShoppingCar\\.aspx\\?Action=Order&(?:amp;)?PID=" + oldest + ")").Groups[1].Value;
         Assert.Contains("你选择的产品已放入购物车", b.Get(order.Replace("&amp;", "&")));
         Assert.Contains("最早一件", b.Get("ShoppingCar.aspx"));

@@ -97,6 +97,9 @@ public class Site : IDisposable
         return values;
     }
 
+    /// <summary>The number that a query on the site's database gives (an id, a count).</summary>
+    public int Int(string sql) { return Convert.ToInt32(Query(sql)[0]); }
+
     /// <summary>Runs a statement on the site's database (to set up what a test needs).</summary>
     public void Execute(string sql)
     {
