@@ -57,7 +57,9 @@ CONF
 
 trap 'kill $(jobs -p) 2>/dev/null; wait' EXIT
 trap 'exit 0' INT TERM
-fastcgi-mono-server4 /applications=/:"$SITE_ROOT" /socket=tcp:127.0.0.1:$FCGI_PORT > "$RUN/fastcgi.log" 2>&1 &
+# Mono's default watcher unloads the application the instant Web.Config changes and aborts the
+# request that saved it (settings, install: a server error); polling lets that request finish first.
+MONO_MANAGED_WATCHER=1 fastcgi-mono-server4 /applications=/:"$SITE_ROOT" /socket=tcp:127.0.0.1:$FCGI_PORT > "$RUN/fastcgi.log" 2>&1 &
 nginx -c "$RUN/nginx.conf" -p "$RUN" &
 echo "Site:  http://127.0.0.1:$PORT/Default.aspx"
 echo "Admin: http://127.0.0.1:$PORT/Admin/Login.aspx"

@@ -30,7 +30,7 @@ public class LoginTests
         Assert.Contains("Admin_Config.aspx", menu);
         Assert.Contains("sysLog.aspx", menu);
         Assert.DoesNotContain(NotLoggedIn, b.Get("Admin/M_Default.aspx"));
-        Assert.Contains("登陆成功", site.Query("select LogContent from Log").Cast<string>());
+        Assert.Equal("admin", site.Query("select UserName from Log where LogContent='登陆成功' order by LogID desc").First());
     }
 
     [Fact]

@@ -60,6 +60,7 @@ public partial class Login1 : Page
             Session.Timeout = 120;
             rf.Values.Add("RndPassWord", RndPassWord);
             Response.AppendCookie(rf);
+            Request.Cookies.Set(rf); //本次请求的日志从Request读取登录用户（Mono不会把Response新加的COOKIE放入Request）
             //增加管理员登录时间和登录IP
             BLL.Admin.updataLogin(ad.username, DateTime.Now, Common.Inc.GetRealIP(), RndPassWord);
              BLL.Log.insertLog("登陆成功", 1);
