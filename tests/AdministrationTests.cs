@@ -319,10 +319,12 @@ public class AdministrationTests
         long logins = Logins("installed.db");
         KeepingConfig(() =>
         {
-            Browser admin = site.Admin(), b = site.Client();
+            Browser admin = site.Admin(), b = admin;
             string form = b.Get("Install/Step1.aspx");
             Assert.Contains("value=\"/\"", form);
             Assert.Contains("请填写完整", b.Submit(form, "Install/Step1.aspx", "TextBox2", "http://127.0.0.1/", "Button1", " 安  装 "));
+            Assert.Contains("请填写完整", b.Submit(form, "Install/Step1.aspx", "TextBox1", "安装的网站", "TextBox2", "http://127.0.0.1/", "TextBox3", "/",
+                "TextBox4", "~/App_Data/installed.db", "TextBox5", "InstalledCookie", "TextBox6", "", "Button1", " 安  装 "));
             string done = b.Submit(form, "Install/Step1.aspx", "TextBox1", "安装的网站", "TextBox2", "http://127.0.0.1/", "TextBox3", "/",
                 "TextBox4", "~/App_Data/installed.db", "TextBox5", "InstalledCookie", "TextBox6", "版权", "Button1", " 安  装 ");
             Assert.Contains("安装成功", done);

@@ -162,12 +162,13 @@ public class Browser
 {
     private readonly Site site;
     private readonly HttpClient http;
+    public readonly CookieContainer Cookies = new CookieContainer();
     public string LastUrl;
 
     public Browser(Site site)
     {
         this.site = site;
-        http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = true });
+        http = new HttpClient(new HttpClientHandler { CookieContainer = Cookies, AllowAutoRedirect = true });
         http.Timeout = TimeSpan.FromMinutes(3);
     }
 

@@ -120,7 +120,7 @@ namespace Z_BLL
             if (AdminCookies == null)
                 Z_Common.page.ShowErr("你在访问页面时出现了以下错误", "<li>你还没有登陆，或者登陆超时</li><li>你没有打开 cookie</li><li>太长时间停留而没执行任何操作</li><li>请<a href='" + SitePath + "admin/Login.aspx' target='_top'>点此重新登陆</a></li>");
 
-            DataRow dr = AdminInfo(AdminCookies.Values["AdminUserName"], AdminCookies.Values["AdminPassWord"]);
+            DataRow dr = AdminInfo(AdminCookies.Values["AdminUserName"], (string)System.Web.HttpContext.Current.Session["AdminPassWord"]);
             if (dr == null)
                 Z_Common.page.ShowErr("你在访问页面时出现了以下错误", "<li>你还没有登陆，或者登陆超时，请<a href='" + SitePath + "admin/Login.aspx' target='_top'>点此重新登陆</a></li><li>你没有打开 cookie</li><li>太长时间停留而没执行任何操作</li>");
 

@@ -32,9 +32,9 @@ public class Admin_Admin_Channel : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         Z_Common.Inc.nocache();
+        Z_BLL.Admin.islogin(2);
         if (!IsPostBack)
         {
-            Z_BLL.Admin.islogin(2);
             addT.Visible = false;
             allchannel.Visible = false;
             string Action = Request.QueryString["Action"];

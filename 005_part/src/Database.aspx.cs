@@ -12,10 +12,10 @@ public partial class Admin_Admin_Database : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (Z_BLL.Admin.islogin(2)) { }
         if (!IsPostBack)
         {
             Z_Common.Inc.nocache();
-            if (Z_BLL.Admin.islogin(2)) { }
             eBackup.Visible = true;
             eRestore.Visible = false;
             eCompression.Visible = false;

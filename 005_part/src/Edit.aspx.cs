@@ -14,14 +14,14 @@ public partial class Admin_Admin_Edit : Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        //只有管理员可以登录
+        BLL.Admin.islogin(1);
         if (!IsPostBack)
         {
             Common.Inc.nocache();
-            //只有管理员可以登录
-            BLL.Admin.islogin(1);
             string cookieName = System.Configuration.ConfigurationManager.AppSettings["SiteCookie"].ToString();
             HttpCookie rf = Request.Cookies[cookieName];
-            DataRow dr = Admin.AdminInfo(rf.Values["AdminUserName"], rf.Values["AdminPassWord"]);
+            DataRow dr = Admin.AdminInfo(rf.Values["AdminUserName"], (string)Session["AdminPassWord"]);
             username.Text = dr["UserName"].ToString();
             multilogin.SelectedValue = dr["multilogin"].ToString();
             purview.Items.Clear();
@@ -40,7 +40,7 @@ public partial class Admin_Admin_Edit : Page
         }
         string cookieName = System.Configuration.ConfigurationManager.AppSettings["SiteCookie"].ToString();
         HttpCookie rf = Request.Cookies[cookieName];
-        DataRow dr = rf == null ? null : Admin.AdminInfo(rf.Values["AdminUserName"], rf.Values["AdminPassWord"]);
+        DataRow dr = rf == null ? null : Admin.AdminInfo(rf.Values["AdminUserName"], (string)Session["AdminPassWord"]);
         if (dr == null)
         {
             Common.js.alerthistory("参数错误");

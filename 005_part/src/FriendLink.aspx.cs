@@ -31,6 +31,7 @@ public partial class Admin_FriendLink_FriendLink : Page
     protected void Page_Load(object sender, EventArgs e)
     {
         Z_Common.Inc.nocache();
+        Z_BLL.Admin.islogin(1);
         if (!this.IsPostBack)
         {
             string Action = Request.QueryString["Action"];

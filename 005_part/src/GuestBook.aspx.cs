@@ -33,9 +33,9 @@ public class Admin_GuestBook_GuestBook : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         Z_Common.Inc.nocache();
+        Z_BLL.Admin.islogin(1);
         if(!IsPostBack)
         {
-            Z_BLL.Admin.islogin(1);
             string Action = Request.QueryString["Action"];
             switch (Action)
             {

@@ -42,6 +42,7 @@ public partial class Login1 : Page
         }
         if (isErr)
         {
+            Session.Remove("CheckCode"); //验证码只用一次，下次登陆要换新的验证码
             Common.page.ShowErr("你在填写登陆信息的时候出现了以下错误", ErrContent);
         }
         Z_Model.Admin ad = new Z_Model.Admin();
@@ -54,11 +55,13 @@ public partial class Login1 : Page
             string cookieName = System.Configuration.ConfigurationManager.AppSettings["SiteCookie"].ToString();
             HttpCookie rf = new HttpCookie(cookieName);
             rf.Values.Add("AdminUserName", ad.username);
-            rf.Values.Add("AdminPassWord", ad.password1);
+            Session["AdminPassWord"] = ad.password1; //密码只留在服务器端的Session里，不写入COOKIE
             rf.Values.Add("AdminCheckCode", (string)Session["CheckCode"]);
             //设置Session时间
             Session.Timeout = 120;
             rf.Values.Add("RndPassWord", RndPassWord);
+            rf.HttpOnly = true;
+            rf.Secure = Request.IsSecureConnection;
             Response.AppendCookie(rf);
             Request.Cookies.Set(rf); //本次请求的日志从Request读取登录用户（Mono不会把Response新加的COOKIE放入Request）
             //增加管理员登录时间和登录IP
@@ -69,6 +72,7 @@ public partial class Login1 : Page
         }
         else
         {
+            Session.Remove("CheckCode");
             Z_BLL.Log.insertLog("使用账号" + ad.username + "登陆失败！", 2);
             Common.page.ShowErr("你在填写登陆信息的时候出现了以下错误", "<li>用户名或者密码不对，请重新输入</li><li>输入密码请注意大小写</li><li>管理员密码丢失请联系管理员找回</li>");
         }

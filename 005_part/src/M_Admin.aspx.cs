@@ -15,10 +15,10 @@ public partial class Admin_M_Admin : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (Admin.islogin(2)) { }
         if (!IsPostBack)
         {
             Inc.nocache();
-            if (Admin.islogin(2)) { }
             addT.Visible = false;
             alladmin.Visible = false;
             editT.Visible = false;

@@ -12,12 +12,12 @@ public partial class Admin_News_NewsManage : System.Web.UI.Page
     protected string ErrContent = "";
     protected void Page_Load(object sender, EventArgs e)
     {
+        Admin.islogin(1);
         if (!IsPostBack)
         {
             Inc.nocache();
             if (!Channel.CheckChannel(ChannelID, 1))
                 page.ShowErr("你在访问新闻系统出现了以下错误", "<li>该频道不存在</li><li>你输入了错误的频道ID</li><li>请不要手动修改各项参数</li>");
-            Admin.islogin(1);
             string act = Request.QueryString["Action"];
             switch (act)
             {

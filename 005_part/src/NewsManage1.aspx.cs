@@ -28,14 +28,14 @@ public partial class Admin_News_NewsManage1 : Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        //检测用户是否登陆
+        Z_BLL.Admin.islogin(1);
         if (!this.IsPostBack)
         {
             //移除该文件所有Cache
             Z_Common.Inc.nocache();
             if (!Z_BLL.Channel.CheckChannel(ChannelID,1)) Z_Common.page.ShowErr("你在访问新闻系统出现了以下错误", "<li>该频道不存在</li><li>你输入了错误的频道ID</li><li>请不要手动修改各项参数</li>");
             
-            //检测用户是否登陆
-            Z_BLL.Admin.islogin(1);
             eTitle.Text = "新闻管理";
 
             //分级检索和分类检索拼接SQL条件

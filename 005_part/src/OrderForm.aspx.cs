@@ -11,11 +11,11 @@ public partial class Admin_Order_OrderForm : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        Z_BLL.Admin.islogin(2);
         if (!IsPostBack)
         {
             Z_Common.Inc.nocache();//通知浏览器不缓存
             eTitle.Text = "订单管理";
-            Z_BLL.Admin.islogin(2);
             int State;
             if (Request.QueryString["State"] == "1")
                 State = 1;

@@ -20,10 +20,10 @@ public partial class Admin_PowerPoint_PowerPoint : Page
         protected void Page_Load(object sender, EventArgs e)
         {
             Common.Inc.nocache();
+            BLL.Admin.islogin(1);
             if (!IsPostBack)
             {
                
-                BLL.Admin.islogin(1);
                 string action = Request.QueryString["Action"];
                 string PID = Request.QueryString["PID"];
                 switch (action)

@@ -8,14 +8,14 @@ public partial class Admin_Product_ProductAdd : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        //检测用户是否登陆
+        Z_BLL.Admin.islogin(1);
         if (!this.IsPostBack)
         {
             //移除该文件所有Cache
             Z_Common.Inc.nocache();
             //检测该频道是否存在
             if (!Z_BLL.Channel.CheckChannel(ChannelID,3)) Z_Common.page.ShowErr("你在访问新闻系统出现了以下错误", "<li>该频道不存在</li><li>你输入了错误的频道ID</li><li>请不要手动修改各项参数</li>");
-            //检测用户是否登陆
-            Z_BLL.Admin.islogin(1);
             string Action = Request.QueryString["Action"];
             switch (Action)
             {

@@ -18,6 +18,7 @@ public partial class Admin_Product_ProductManage : System.Web.UI.Page
     public int ChannelID = Convert.ToInt32(HttpContext.Current.Request.QueryString["ChannelID"]);
     protected void Page_Load(object sender, EventArgs e)
     {
+        Admin.islogin(1);
         if (!IsPostBack)
         {
             Inc.nocache();
@@ -25,7 +26,6 @@ public partial class Admin_Product_ProductManage : System.Web.UI.Page
             // refused before the list is loaded.
             if (!Channel.CheckChannel(ChannelID, 3))
                 page.ShowErr("你在访问新闻系统出现了以下错误", "<li>该频道不存在</li><li>你输入了错误的频道ID</li><li>请不要手动修改各项参数</li>");    
-            Admin.islogin(1);
             eTitle.Text = "产品管理";
             DataTable dt=Z_BLL.Product.allProduct(ChannelID);
             PagedDataSource pd = new PagedDataSource();

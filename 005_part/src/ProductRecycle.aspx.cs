@@ -17,12 +17,12 @@ public partial class Admin_Product_ProductRecycle : System.Web.UI.Page
     public int ChannelID = Convert.ToInt32(HttpContext.Current.Request.QueryString["ChannelID"]);
     protected void Page_Load(object sender, EventArgs e)
     {
+        Admin.islogin(1);
         if (!IsPostBack)
         {
             Inc.nocache();
             if (!Channel.CheckChannel(ChannelID, 3))
                 page.ShowErr("你在访问新闻系统出现了以下错误", "<li>该频道不存在</li><li>你输入了错误的频道ID</li><li>请不要手动修改各项参数</li>");
-            Admin.islogin(1);
             // Lists only the products in the bin, using the same paging rules as the manage page.
             DataTable dt = Z_BLL.Product.recycleList(ChannelID);
             PagedDataSource pd = new PagedDataSource();

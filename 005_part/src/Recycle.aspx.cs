@@ -10,12 +10,12 @@ public partial class Admin_News_Recycle : System.Web.UI.Page
     public int ChannelID = Convert.ToInt32(HttpContext.Current.Request.QueryString["ChannelID"]);
     protected void Page_Load(object sender, EventArgs e)
     {
+        Admin.islogin(1);
         if (!IsPostBack)
         {
             Inc.nocache();
             if (!Channel.CheckChannel(ChannelID, 1))
                 page.ShowErr("你在访问新闻系统出现了以下错误", "<li>该频道不存在</li><li>你输入了错误的频道ID</li><li>请不要手动修改各项参数</li>");
-            Admin.islogin(1);
             DataTable dt = Z_BLL.Article.recycleList(ChannelID);
             PagedDataSource pds = new PagedDataSource();
             pds.DataSource = dt.DefaultView;

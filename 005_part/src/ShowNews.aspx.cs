@@ -9,12 +9,12 @@ public partial class Admin_News_ShowNews : System.Web.UI.Page
     public int ChannelID = Convert.ToInt32(HttpContext.Current.Request.QueryString["ChannelID"]);
     protected void Page_Load(object sender, EventArgs e)
     {
+        Admin.islogin(1);
         if (!IsPostBack)
         {
             Inc.nocache();
             if (!Channel.CheckChannel(ChannelID, 1))
                 page.ShowErr("你在访问新闻系统出现了以下错误", "<li>该频道不存在</li><li>你输入了错误的频道ID</li><li>请不要手动修改各项参数</li>");
-            Admin.islogin(1);
             int ShowNewsId = Convert.ToInt32(Request.QueryString["ID"]);
             if (ShowNewsId == 0)
                 page.ShowErr("你在查看文章时出现了以下错误", "<li>参数错误</li><li>请不要手动修改各项参数</li>");

@@ -15,13 +15,13 @@ public partial class Admin_Simple_ShowSimple : Page
     public int ID=Convert.ToInt32(HttpContext.Current.Request.QueryString["ID"]);
     protected void Page_Load(object sender, EventArgs e)
     {
+        BLL.Admin.islogin(1);
         if (!IsPostBack)
         {
             Common.Inc.nocache();
             //判断是否有这个频道
             if (!BLL.Channel.CheckChannel(ChannelID, 2))
                 Common.page.ShowErr("你在访问单页图文出现了以下错误", "<li>该频道不存在</li><li>你输入了错误的频道ID</li><li>请不要手动修改各项参数</li>");
-            BLL.Admin.islogin(1);
             if (this.ID == 0)
             {
                 Common.page.ShowErr("你在查看单页图文信息时出现了以下错误", "<li>参数错误</li><li>请不要手动修改各项参数</li>");

@@ -18,12 +18,12 @@ public partial class Admin_Simple_Simple : Page
     protected void Page_Load(object sender, EventArgs e)
     {
         Common.Inc.nocache();
+        BLL.Admin.islogin(1);
         if (!IsPostBack)
         {
             //判断是否有这个频道
             if (!BLL.Channel.CheckChannel(ChannelID, 2))
                 Common.page.ShowErr("你在访问单页图文系统出现了以下错误", "<li>该频道不存在</li><li>你输入了错误的频道ID</li><li>请不要手动修改各项参数</li>");
-            BLL.Admin.islogin(1);
             string action = Request.QueryString["Action"];
 			switch (action)
 			{

@@ -13,6 +13,7 @@ public partial class Install_Step1 : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        Z_BLL.Admin.islogin(2); //安装会改写Web.Config，只有超级管理员可以执行
         if (!IsPostBack)
         {
             string UrlStr = Request.Url.AbsolutePath.ToLower().Replace("install/step1.aspx", "");
@@ -30,7 +31,7 @@ public partial class Install_Step1 : System.Web.UI.Page
         string DBPath = TextBox4.Text.Trim().ToString();
         string SiteCookie = TextBox5.Text.Trim().ToString();
         string SiteCopyright = TextBox6.Text.Trim().ToString();
-        if (SiteTitle == string.Empty || SiteUrl == string.Empty || SitePath == string.Empty || DBPath == string.Empty || SiteCookie == string.Empty || SiteCopyright == null)
+        if (SiteTitle == string.Empty || SiteUrl == string.Empty || SitePath == string.Empty || DBPath == string.Empty || SiteCookie == string.Empty || SiteCopyright == string.Empty)
         {
             js.alerthistory("请填写完整！");
             return;

@@ -26,12 +26,12 @@ public partial class Admin_Class_SystemClass : System.Web.UI.Page
     public int ChannelType = Convert.ToInt32(HttpContext.Current.Request.QueryString["TypeID"]);
     protected void Page_Load(object sender, EventArgs e)
     {
+        Z_BLL.Admin.islogin(1);
         if (!IsPostBack)
         {
             Inc.nocache();
             if (!Channel.CheckChannel(ChannelID, ChannelType))
                 page.ShowErr("你在访问分类信息出现了以下错误", "<li>该频道不存在</li><li>你输入了错误的频道ID</li><li>请不要手动修改各项参数</li>");
-            Z_BLL.Admin.islogin(1);
             string Act = Request.QueryString["Action"];
             // An Action value that is missing or unknown falls through to the category list view.
             switch (Act)

@@ -15,10 +15,10 @@ public partial class Admin_sysLog : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         Common.Inc.nocache();
+        //该页只有超级管理员能看
+        BLL.Admin.islogin(2);
         if (!IsPostBack)
         {
-            //该页只有超级管理员能看
-            BLL.Admin.islogin(2);
             Main();
         }
     }
