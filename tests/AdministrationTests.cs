@@ -191,7 +191,8 @@ public class AdministrationTests
         list = b.Get(url);
         Assert.True(list.IndexOf("国内新闻") < list.IndexOf("国际新闻"));
 
-        Assert.Contains("成功删除分类", b.Get(url + "&Action=Del&ClassID=" + child));
+        Assert.Contains("不是从本次登录的后台页面打开的", b.Get(url + "&Action=Del&ClassID=" + child));
+        Assert.Contains("成功删除分类", b.Click(b.Get(url), "&ClassID=" + child + "&Key="));
         Assert.Equal(0, site.Int("select count(*) from SystemClass where ClassID=" + child));
         Assert.Contains("国内新闻", b.Get(url));
     }
@@ -207,7 +208,7 @@ public class AdministrationTests
         int sibling = Category(b, url, "兄弟", "0");
         foreach (int c in new[] { top, child, grand, sibling })
             site.Execute("insert into Article(ClassID,ChannelID,Title) values(" + c + ",(select ChannelID from SystemClass where ClassID=" + c + "),'文章" + c + "')");
-        Assert.Contains("成功删除分类", b.Get(url + "&Action=Del&ClassID=" + top));
+        Assert.Contains("成功删除分类", b.Click(b.Get(url), "&ClassID=" + top + "&Key="));
         string among = " where ClassID in(" + top + "," + child + "," + grand + "," + sibling + ")";
         Assert.Equal(new[] { sibling }, site.Query("select ClassID from SystemClass" + among).Select(Convert.ToInt32));
         Assert.Equal(new[] { sibling }, site.Query("select ClassID from Article" + among).Select(Convert.ToInt32));

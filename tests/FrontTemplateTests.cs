@@ -78,7 +78,8 @@ public class FrontTemplateTests
         }
         finally { site.Execute("update Template set TemplateContent='" + seeded.Replace("'", "''") + "' where TemplateID=1"); }
 
-        Assert.Contains("删除模板成功", b.Get("Admin/Template/Template.aspx?Action=Del&TID=" + tid));
+        Assert.Contains("不是从本次登录的后台页面打开的", b.Get("Admin/Template/Template.aspx?Action=Del&TID=" + tid));
+        Assert.Contains("删除模板成功", b.Click(b.Get("Admin/Template/Template.aspx"), "TID=" + tid + "&Key="));
         Assert.Empty(site.Query("select * from Template where TemplateID=" + tid));
     }
 
@@ -109,7 +110,8 @@ public class FrontTemplateTests
             Assert.Contains("你已成功的修改模板方案", b.Submit(seeded, "Admin/Template/TemplateClass.aspx?Action=Edit&PID=1", "isDefault", "on", "ImageButton3", "修改分类"));
         }
         Assert.Equal(new object[] { 1L }, site.Query("select ProjectID from Project where IsDefault=1").ToArray());
-        Assert.Contains("删除方案成功", b.Get("Admin/Template/TemplateClass.aspx?Action=Del&PID=" + pid));
+        Assert.Contains("不是从本次登录的后台页面打开的", b.Get("Admin/Template/TemplateClass.aspx?Action=Del&PID=" + pid));
+        Assert.Contains("删除方案成功", b.Click(b.Get("Admin/Template/TemplateClass.aspx"), "PID=" + pid + "&Key="));
         Assert.Empty(site.Query("select * from Project where ProjectID=" + pid));
     }
 
@@ -142,8 +144,10 @@ public class FrontTemplateTests
         WithHome("[Z:User_Head]<p>[Z:User_Hello]</p>[Z:User_Foot]", () =>
             Assert.Contains("<p><b>标签内容二</b></p>", site.Client().Get("Default.aspx")));
 
-        Assert.Contains("成功删除标签信息", b.Get("Admin/Template/Label.aspx?Action=Del&ID=" + id));
-        Assert.Contains("删除标签分类成功", b.Get("Admin/Template/LabelClass.aspx?Action=Del&LCID=" + lc));
+        Assert.Contains("不是从本次登录的后台页面打开的", b.Get("Admin/Template/Label.aspx?Action=Del&ID=" + id));
+        Assert.Contains("不是从本次登录的后台页面打开的", b.Get("Admin/Template/LabelClass.aspx?Action=Del&LCID=" + lc));
+        Assert.Contains("成功删除标签信息", b.Click(b.Get("Admin/Template/Label.aspx"), "&ID=" + id + "&Key="));
+        Assert.Contains("删除标签分类成功", b.Click(b.Get("Admin/Template/LabelClass.aspx"), "LCID=" + lc + "&Key="));
         Assert.Empty(site.Query("select LabelID from Label where LabelID=" + id + " union all select LabelClassID from LabelClass where LabelClassID=" + lc));
     }
 

@@ -75,7 +75,9 @@ public class PagesBookLinksTests
         int ch = NewSingleChannel("单页删除");
         site.Execute("INSERT INTO Simple(Title,ClassPath,ParentID,Content,ChannelID) VALUES('待删',  '0',0,'x'," + ch + ")");
         int id = site.Int("SELECT max(SimpleID) FROM Simple");
-        Assert.Contains("成功删除", b.Get("Admin/Simple/Simple.aspx?Action=Del&ChannelID=" + ch + "&SimpleID=" + id));
+        Assert.Contains("不是从本次登录的后台页面打开的", b.Get("Admin/Simple/Simple.aspx?Action=Del&ChannelID=" + ch + "&SimpleID=" + id));
+        Assert.Single(site.Query("SELECT SimpleID FROM Simple WHERE SimpleID=" + id));
+        Assert.Contains("成功删除", b.Click(b.Get("Admin/Simple/Simple.aspx?ChannelID=" + ch), "&SimpleID=" + id + "&Key="));
         Assert.Empty(site.Query("SELECT SimpleID FROM Simple WHERE SimpleID=" + id));
     }
 

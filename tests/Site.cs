@@ -178,6 +178,14 @@ public class Browser
         return Read(http.GetAsync(LastUrl).Result);
     }
 
+    /// <summary>Follows the page's first link whose address holds the given text, as a click on it does.</summary>
+    public string Click(string html, string part)
+    {
+        Match link = Regex.Match(html, "href=[\"']([^\"']*" + Regex.Escape(part) + "[^\"']*)[\"']");
+        Assert.True(link.Success, part + " not linked");
+        return Read(http.GetAsync(new Uri(new Uri(LastUrl), WebUtility.HtmlDecode(link.Groups[1].Value))).Result);
+    }
+
     public byte[] GetBytes(string path)
     {
         return http.GetByteArrayAsync(site.Url(path)).Result;

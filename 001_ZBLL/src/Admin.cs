@@ -138,6 +138,24 @@ namespace Z_BLL
             return true;
         }
 
+        /// <summary>
+        /// 本次登录的随机码，后台的删除链接带上它（Key=）
+        /// </summary>
+        public static string LoginKey()
+        {
+            HttpCookie AdminCookies = HttpContext.Current.Request.Cookies[ConfigurationManager.AppSettings["SiteCookie"].ToString()];
+            return AdminCookies == null ? "" : AdminCookies["RndPassWord"];
+        }
+
+        /// <summary>
+        /// 验证删除链接带的登录随机码，其他网站伪造的链接不能执行删除
+        /// </summary>
+        public static void checkKey()
+        {
+            if (HttpContext.Current.Request.QueryString["Key"] != LoginKey())
+                Z_Common.page.ShowErr("你在访问页面时出现了以下错误", "<li>该链接不是从本次登录的后台页面打开的</li><li>请回到列表重新点击操作</li>");
+        }
+
 
     }
 }

@@ -110,6 +110,7 @@ public partial class Admin_Template_Label : System.Web.UI.Page
 
     protected void Del()
     {
+        Z_BLL.Admin.checkKey();
         // The raw ID string is passed on unconverted to DelLabel.
         string SimpleID = Request.QueryString["ID"];
         if (string.IsNullOrEmpty(SimpleID))

@@ -83,6 +83,7 @@ public partial class Admin_Template_LabelClass : System.Web.UI.Page
     }
     protected void Del()
     {
+        Z_BLL.Admin.checkKey();
         // LCID 0 means the parameter was absent or zero, so there is no category to delete.
         if (LCID == 0)
             page.ShowErr("删除标签分类出错", "<li>删除标签分类信息出错</li><li>请至少选择一个需要删除的标签分类</li><li>参数错误，请不要手动修改各项参数</li>");

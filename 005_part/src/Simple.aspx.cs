@@ -109,7 +109,7 @@ public partial class Admin_Simple_Simple : Page
             {
                 Response.Write("<a href='?Action=ADD&ChannelID=" + this.ChannelID + "&pid=" + dr[2].ToString() + "|" + dr[0].ToString() + "'>添加子分类</a>　");
             }
-            Response.Write("<a href='?Action=Edit&ChannelID=" + this.ChannelID + "&SimpleID=" + dr[0].ToString() + "'>修改</a>  <a href='?Action=Del&ChannelID=" + this.ChannelID + "&SimpleID=" + dr[0].ToString() + "' onclick=\"if(!confirm('确定要彻底删除选中的单页信息吗？一旦删除将不能恢复！')){return false;}\" >删除</a></td></tr>");
+            Response.Write("<a href='?Action=Edit&ChannelID=" + this.ChannelID + "&SimpleID=" + dr[0].ToString() + "'>修改</a>  <a href='?Action=Del&ChannelID=" + this.ChannelID + "&SimpleID=" + dr[0].ToString() + "&Key=" + Z_BLL.Admin.LoginKey() + "' onclick=\"if(!confirm('确定要彻底删除选中的单页信息吗？一旦删除将不能恢复！')){return false;}\" >删除</a></td></tr>");
             GetSimpleList((int)dr[0]);
         }
     }
@@ -223,6 +223,7 @@ public partial class Admin_Simple_Simple : Page
 
     protected void Del()
     {
+        Z_BLL.Admin.checkKey();
         int SimpleID = Convert.ToInt32(Request.QueryString["SimpleID"]);
         if (SimpleID == 0)
             Common.page.ShowErr("你在删除单页信息的时候出现了一下错误", "<li>参数错误</li><li>请不要手动修改各项参数</li>");

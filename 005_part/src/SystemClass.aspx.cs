@@ -174,6 +174,7 @@ public partial class Admin_Class_SystemClass : System.Web.UI.Page
     }
     protected void Del()
     {
+        Z_BLL.Admin.checkKey();
         int classid = Convert.ToInt32(Request.QueryString["ClassID"]);
         if (classid == 0)
             page.ShowErr("你在删除分类的时候出现了一下错误", "<li>参数错误</li><li>请不要手动修改各项参数</li>");
@@ -226,7 +227,7 @@ public partial class Admin_Class_SystemClass : System.Web.UI.Page
             Response.Write("<td style=‘width:50px’>" + dtResult.Rows[i]["ClassID"].ToString() + "</td><td >" + ch + dtResult.Rows[i]["ClassName"].ToString() + " </td>");
             // The add-child link passes this category's full path plus its ID as pid, which
             // addClass then selects as the parent.
-            Response.Write("<td style='width:200px;text-align:center'><a href='?Action=ADD&TypeID=" + ChannelType + "&ChannelID=" + ChannelID + "&pid=" + dtResult.Rows[i]["classpath"] + "|" + dtResult.Rows[i]["classid"] + "'>添加子分类 <a href='?Action=Edit&TypeID=" + ChannelType + "&ChannelID=" + ChannelID + "&ClassID=" + dtResult.Rows[i]["ClassID"].ToString() + "'>修改</a>  <a href='?Action=Del&TypeID=" + ChannelType + "&ChannelID=" + ChannelID + "&ClassID=" + dtResult.Rows[i]["ClassID"].ToString() + "' onclick=\"if(!confirm('确定要彻底删除选中的分类信息吗？删除分类信息，将删除该分类下的所有子类，以及相关的文章。一旦删除将不能恢复！')){return false;}\">删除</a></td></tr>");
+            Response.Write("<td style='width:200px;text-align:center'><a href='?Action=ADD&TypeID=" + ChannelType + "&ChannelID=" + ChannelID + "&pid=" + dtResult.Rows[i]["classpath"] + "|" + dtResult.Rows[i]["classid"] + "'>添加子分类 <a href='?Action=Edit&TypeID=" + ChannelType + "&ChannelID=" + ChannelID + "&ClassID=" + dtResult.Rows[i]["ClassID"].ToString() + "'>修改</a>  <a href='?Action=Del&TypeID=" + ChannelType + "&ChannelID=" + ChannelID + "&ClassID=" + dtResult.Rows[i]["ClassID"].ToString() + "&Key=" + Z_BLL.Admin.LoginKey() + "' onclick=\"if(!confirm('确定要彻底删除选中的分类信息吗？删除分类信息，将删除该分类下的所有子类，以及相关的文章。一旦删除将不能恢复！')){return false;}\">删除</a></td></tr>");
             GetClassList((int)dtResult.Rows[i]["ClassID"], channelid);
         }
     }

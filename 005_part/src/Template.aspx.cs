@@ -115,6 +115,7 @@ public partial class Admin_Template_Template : System.Web.UI.Page
     /// </summary>
     protected void Del()
     {
+        Z_BLL.Admin.checkKey();
         if (TID != 0)
         {
             if (Template.DelTemplate(TID.ToString()))

@@ -23,7 +23,7 @@
             <td><%# Eval("Sort") %></td>
             <td><%# Eval("AddTime") %></td>
             <td><a href="Label.aspx?Action=Edit&ID=<%# Eval("LabelID") %>">修改</a>
-                <a href="Label.aspx?Action=Del&ID=<%# Eval("LabelID") %>" onclick="return confirm('确定要删除该标签吗？');">删除</a></td>
+                <a href="Label.aspx?Action=Del&ID=<%# Eval("LabelID") %>&Key=<%# Z_BLL.Admin.LoginKey() %>" onclick="return confirm('确定要删除该标签吗？');">删除</a></td>
         </tr>
     </ItemTemplate>
     <FooterTemplate></table></FooterTemplate>

@@ -20,7 +20,7 @@
             <td><%# Eval("Intro") %></td>
             <td><a href="Label.aspx?Action=ADD&pid=<%# Eval("LabelClassID") %>">添加标签</a>
                 <a href="LabelClass.aspx?Action=Edit&LCID=<%# Eval("LabelClassID") %>">修改</a>
-                <a href="LabelClass.aspx?Action=Del&LCID=<%# Eval("LabelClassID") %>" onclick="return confirm('确定要删除该标签分类吗？');">删除</a></td>
+                <a href="LabelClass.aspx?Action=Del&LCID=<%# Eval("LabelClassID") %>&Key=<%# Z_BLL.Admin.LoginKey() %>" onclick="return confirm('确定要删除该标签分类吗？');">删除</a></td>
         </tr>
         </ItemTemplate>
         </asp:Repeater>

@@ -24,7 +24,7 @@
             <td><%# Eval("IsDefault").ToString() == "1" ? "是" : "否" %></td>
             <td><%# Eval("AddTime") %></td>
             <td><a href="Template.aspx?Action=Edit&TID=<%# Eval("TemplateID") %>">修改</a>
-                <a href="Template.aspx?Action=Del&TID=<%# Eval("TemplateID") %>" onclick="return confirm('确定要删除该模板吗？');">删除</a></td>
+                <a href="Template.aspx?Action=Del&TID=<%# Eval("TemplateID") %>&Key=<%# Z_BLL.Admin.LoginKey() %>" onclick="return confirm('确定要删除该模板吗？');">删除</a></td>
         </tr>
         </ItemTemplate>
         </asp:Repeater>

@@ -21,7 +21,7 @@
             <td><%# Eval("Intro") %></td>
             <td><%# Eval("IsDefault").ToString() == "1" ? "<b>默认</b>" : "" %></td>
             <td><a href="TemplateClass.aspx?Action=Edit&PID=<%# Eval("ProjectID") %>">修改</a>
-                <a href="TemplateClass.aspx?Action=Del&PID=<%# Eval("ProjectID") %>" onclick="return confirm('确定要删除该模板方案吗？');">删除</a></td>
+                <a href="TemplateClass.aspx?Action=Del&PID=<%# Eval("ProjectID") %>&Key=<%# Z_BLL.Admin.LoginKey() %>" onclick="return confirm('确定要删除该模板方案吗？');">删除</a></td>
         </tr>
         </ItemTemplate>
         </asp:Repeater>
