@@ -220,8 +220,9 @@ public class AdministrationTests
         Browser b = site.Admin();
         string form = b.Get(url);
         Assert.Contains("点此上传文件", form);
-        form = b.Submit(form, url, "ImgUpload1$Button4", "点此上传文件");
+        form = b.Submit(form, url, "ImgUpload1$PicUrl", "/Admin/images/nopic.gif", "ImgUpload1$Button4", "点此上传文件");
         Assert.Contains("type=\"file\"", form);
+        Assert.True(File.Exists(site.InRoot("Admin/images/nopic.gif")));
 
         string refused = b.Upload(form, url, "a.txt", "text/plain", new byte[] { 65, 66 });
         Assert.Contains("*只允许上传jpg,gif,png,bmp类型的图片", refused);

@@ -142,12 +142,14 @@ public partial class Admin_ImgUpload : System.Web.UI.UserControl
     }
     protected void Button4_Click(object sender, EventArgs e)
     {
-        //如果不是http://形式的文件，
+        //如果不是http://形式的文件，且在上传目录之内，
         if (PicUrl.Text.Trim().ToLower().IndexOf("http://") < 0)
         {
-            if (File.Exists(Server.MapPath(PicUrl.Text.Trim().ToString())))
+            string file = Path.GetFullPath(Server.MapPath(PicUrl.Text.Trim().ToString()));
+            string upDir = Path.GetFullPath(Server.MapPath(SitePath + "UploadFiles")) + Path.DirectorySeparatorChar;
+            if (file.StartsWith(upDir, StringComparison.OrdinalIgnoreCase) && File.Exists(file))
             {
-                File.Delete(Server.MapPath(PicUrl.Text.Trim().ToString()));
+                File.Delete(file);
             }
         }
         PicUrl.Text = "";
