@@ -128,6 +128,13 @@ public class ArticleTests
         Assert.Contains("删除文章成功", b.Submit(list, path, "delid", f2 + "," + (a + 3), "Button4", "放入回收站"));
         Assert.Equal(3L, site.Query("select count(*) from Article where isDel=1 and ChannelID=" + ch).Single());
         Assert.DoesNotContain("Filler0", b.Get(path));
+
+        // A key with + or & reaches the search and the page links whole.
+        for (int i = 0; i < 10; i++)
+            Article("C++ " + i, child);
+        string cpp = b.Submit(b.Get(path), path, "DropDownList2", "1", "Key", "C++", "Button1", "搜索");
+        Assert.Contains("第1/2页", cpp);
+        Assert.Contains(">C++ ", b.Get("Admin/News/" + Regex.Match(cpp, "href=\"([^\"]*page=2)\"").Groups[1].Value));
     }
 
     [Fact]

@@ -53,7 +53,7 @@ public partial class Admin_News_NewsManage1 : Page
                 if (string.IsNullOrEmpty(sType)) Z_Common.page.ShowErr("你在搜索文章时出现了以下错误", "<li>请选择搜索类型</li>");
                 else
                 {
-                    sPage += "&Type=" + sType + "&Key=" + sKey;
+                    sPage += "&Type=" + Server.UrlEncode(sType) + "&Key=" + Server.UrlEncode(sKey);
                     string sSafeKey = sKey.Replace("'", "''");
                     switch (sType)
                     {
@@ -260,12 +260,12 @@ public partial class Admin_News_NewsManage1 : Page
         {
             if (string.IsNullOrEmpty(DropDownList1.SelectedValue))
             {
-                Response.Redirect("NewsManage.aspx?ChannelID=" + ChannelID + "&Type=" + DropDownList2.SelectedValue + "&Key=" + Key.Text);
+                Response.Redirect("NewsManage.aspx?ChannelID=" + ChannelID + "&Type=" + DropDownList2.SelectedValue + "&Key=" + Server.UrlEncode(Key.Text));
                 Response.End();
             }
             else
             {
-                Response.Redirect("NewsManage.aspx?ChannelID=" + ChannelID + "&ClassID=" + DropDownList1.SelectedValue + "&Type=" + DropDownList2.SelectedValue + "&Key=" + Key.Text);
+                Response.Redirect("NewsManage.aspx?ChannelID=" + ChannelID + "&ClassID=" + DropDownList1.SelectedValue + "&Type=" + DropDownList2.SelectedValue + "&Key=" + Server.UrlEncode(Key.Text));
                 Response.End();
             }
         }
