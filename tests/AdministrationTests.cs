@@ -150,13 +150,17 @@ public class AdministrationTests
         Assert.True(list.IndexOf("测试产品") < list.IndexOf("测试单页"));
         string edit = b.Submit(list, "Admin/Admin_Channel.aspx", "__EVENTTARGET", Target(list, ">测试单页<", "修改"));
         Assert.Contains("修改频道信息", edit);
-        string done2 = b.Submit(edit, "Admin/Admin_Channel.aspx", "channelname", "测试简介", "orderid", "-1", "Button2", " 修  改 ");
+        string done2 = b.Submit(edit, "Admin/Admin_Channel.aspx", "channelname", "测试简介", "orderid", "-1", "MetaKey", "R&D \"新\" <品", "Button2", " 修  改 ");
         Assert.Contains("成功修改了频道测试简介", done2);
         Assert.Contains("top.parent.left.location.reload()", done2);
         Assert.Equal("测试简介|介绍|2|-1", site.Query("select ChannelName||'|'||ItemName||'|'||Type||'|'||OrderID from Channel where ChannelID=" + id("测试简介"))[0]);
         list = b.Get("Admin/Admin_Channel.aspx");
         Assert.True(list.IndexOf("测试简介") < list.IndexOf("测试产品"));
         Assert.Contains(">测试简介<", b.Get("Admin/LeftTree.aspx"));
+        edit = b.Submit(list, "Admin/Admin_Channel.aspx", "__EVENTTARGET", Target(list, ">测试简介<", "修改"));
+        Assert.Contains("成功修改了频道测试简介", b.Submit(edit, "Admin/Admin_Channel.aspx", "Button2", " 修  改 "));
+        Assert.Equal("R&amp;D &quot;新&quot; &lt;品", site.Query("select ChannelKey from Channel where ChannelID=" + id("测试简介"))[0]);
+        Assert.Contains("<li>请不要手动修改各项参数</li>", b.Submit(edit, "Admin/Admin_Channel.aspx", "CID", "", "Button2", " 修  改 "));
 
         int news = id("测试新闻");
         Assert.Contains("成功删除该频道", b.Submit(list, "Admin/Admin_Channel.aspx", "__EVENTTARGET", Target(list, ">测试新闻<", "删除")));

@@ -133,7 +133,7 @@ public class Admin_Admin_Channel : System.Web.UI.Page
             else
             {
                 if (this.CID.Value == String.Empty)
-                    Z_Common.page.ShowErr("你在修改频道时出现了以下错误", "<li> 参数错误</li><li请不要手动修改各项参数</li>");
+                    Z_Common.page.ShowErr("你在修改频道时出现了以下错误", "<li> 参数错误</li><li>请不要手动修改各项参数</li>");
                 else
                 {
                     if (Z_BLL.Channel.edit(d, Convert.ToInt32(this.CID.Value)))
@@ -193,7 +193,7 @@ public class Admin_Admin_Channel : System.Web.UI.Page
             intro.Text = Server.HtmlDecode(drc["intro"].ToString());
             orderid.Text = Server.HtmlDecode(drc["orderid"].ToString());
             display.SelectedValue = drc["display"].ToString();
-            MetaKey.Text = drc["ChannelKey"].ToString();
+            MetaKey.Text = Server.HtmlDecode(drc["ChannelKey"].ToString());
             showclass.SelectedValue = drc["showclass"].ToString();
         }
     }
