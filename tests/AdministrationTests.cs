@@ -184,8 +184,9 @@ public class AdministrationTests
         string edit = url + "&Action=Edit&ClassID=" + child;
         form = b.Get(edit);
         Assert.Contains("value=\"北京\"", form);
-        Assert.Contains("修改成功", b.Submit(form, edit, "classname", "北京市", "metakey", "京", "ImageButton3", " 修  改  "));
-        Assert.Equal("北京市|京|0|" + top, site.Query("select ClassName||'|'||ClassKey||'|'||ClassPath from SystemClass where ClassID=" + child)[0]);
+        Assert.Contains("修改成功", b.Submit(form, edit, "classname", "北京市", "metakey", "京&\"津\"", "ImgUpload1$PicUrl", "/UploadFiles/Class/R&D.gif", "ImageButton3", " 修  改  "));
+        Assert.Contains("修改成功", b.Submit(b.Get(edit), edit, "ImageButton3", " 修  改  "));
+        Assert.Equal("北京市|京&amp;&quot;津&quot;|/UploadFiles/Class/R&amp;D.gif|0|" + top, site.Query("select ClassName||'|'||ClassKey||'|'||ClassImg||'|'||ClassPath from SystemClass where ClassID=" + child)[0]);
 
         int other = Category(b, url, "国际新闻", "0", "1");
         string list = b.Get(url);

@@ -63,7 +63,7 @@ public class ArticleTests
         Assert.Contains("请选者新闻所属分类", err);
         Assert.Empty(site.Query("select ArticleID from Article where ChannelID=" + ch));
 
-        string ok = b.Submit(form, path, "classid", child.ToString(), "title", "新品<发布>", "username", "张三", "copyfrom", "新华社",
+        string ok = b.Submit(form, path, "classid", child.ToString(), "title", "新品<发布>", "username", "张三", "copyfrom", "新华社", "metakey", "R&D",
             "content", "<p>正文</p>", "ImgUpload1$PicUrl", "/UploadFiles/News/a.gif", "isChecked", "on", "ontop", "on", "elite", "on", "isindex", "on",
             "Button1", " 添　　加 ");
         Assert.Contains("新闻发布成功", ok);
@@ -77,7 +77,7 @@ public class ArticleTests
         Assert.Contains("value=\"新品&lt;发布", form);
         Assert.Contains("/UploadFiles/News/a.gif", form);
         Assert.Contains("新闻修改成功", b.Submit(form, path, "title", "新品上市", "classid", top.ToString(), "isChecked", null, "Button1", " 修　　改 "));
-        Assert.Equal("新品上市|" + top + "|0|admin", site.Query("select Title||'|'||ClassID||'|'||isChecked||'|'||Editor from Article where ArticleID=" + id).Single());
+        Assert.Equal("新品上市|" + top + "|0|admin|R&amp;D", site.Query("select Title||'|'||ClassID||'|'||isChecked||'|'||Editor||'|'||ArticleKey from Article where ArticleID=" + id).Single());
     }
 
     [Fact]

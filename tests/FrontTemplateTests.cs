@@ -58,11 +58,14 @@ public class FrontTemplateTests
         string form = b.Get("Admin/Template/Template.aspx?Action=ADD");
         Assert.Contains("模板标题不能为空", b.Submit(form, "Admin/Template/Template.aspx?Action=ADD", "ImageButton3", "添加模板"));
         string done = b.Submit(form, "Admin/Template/Template.aspx?Action=ADD", "TemplateName", "测试频道模板", "ChannelID", "1",
-            "TemplateType", "3", "TemplateContent", "<p class=\"x\">频道'A'</p>", "ImageButton3", "添加模板");
+            "TemplateType", "3", "TemplateContent", "<p class=\"x\">频道'A'</p>", "intro", "R&D \"新\" <品", "ImageButton3", "添加模板");
         Assert.Contains("你已成功的添加模板", done);
         int tid = site.Int("select max(TemplateID) from Template");
         Assert.Equal("&lt;p class=&quot;x&quot;&gt;频道&#39;A&#39;&lt;/p&gt;", site.Query("select TemplateContent from Template where TemplateID=" + tid)[0]);
         Assert.Contains("测试频道模板", b.Get("Admin/Template/Template.aspx?ChannelID=1"));
+        string again = "Admin/Template/Template.aspx?Action=Edit&TID=" + tid;
+        Assert.Contains("你已成功的修改模板", b.Submit(b.Get(again), again, "ImageButton3", "修改模板"));
+        Assert.Equal("R&amp;D &quot;新&quot; &lt;品", site.Query("select Intro from Template where TemplateID=" + tid)[0]);
 
         string seeded = (string)site.Query("select TemplateContent from Template where TemplateID=1")[0];
         try
@@ -90,7 +93,7 @@ public class FrontTemplateTests
         string form = b.Get("Admin/Template/TemplateClass.aspx?Action=ADD");
         Assert.Contains("模板方案标题不能为空", b.Submit(form, "Admin/Template/TemplateClass.aspx?Action=ADD", "ImageButton3", "添加方案"));
         Assert.Contains("你已成功的添加模板方案", b.Submit(form, "Admin/Template/TemplateClass.aspx?Action=ADD",
-            "ProjectName", "蓝色方案", "ProjectPath", "Blue", "intro", "说明", "ImageButton3", "添加方案"));
+            "ProjectName", "蓝色方案", "ProjectPath", "Blue", "intro", "说明 R&D", "ImageButton3", "添加方案"));
         int pid = site.Int("select max(ProjectID) from Project");
         Assert.Equal("Template/Blue/", site.Query("select ProjectPath from Project where ProjectID=" + pid)[0]);
         Assert.Contains("蓝色方案", b.Get("Admin/Template/TemplateClass.aspx"));
@@ -101,6 +104,7 @@ public class FrontTemplateTests
             Assert.Contains("你已成功的修改模板方案", b.Submit(edit, "Admin/Template/TemplateClass.aspx?Action=Edit&PID=" + pid,
                 "ProjectName", "绿色方案", "isDefault", "on", "ImageButton3", "修改分类"));
             Assert.Equal(new object[] { (long)pid }, site.Query("select ProjectID from Project where IsDefault=1").ToArray());
+            Assert.EndsWith("说明 R&amp;D", (string)site.Query("select Intro from Project where ProjectID=" + pid)[0]);
             Assert.Contains("未找到模板", site.Client().Get("Default.aspx"));
         }
         finally

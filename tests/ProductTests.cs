@@ -47,11 +47,12 @@ public class ProductTests
         Assert.Contains("你没有输入产品详细内容", err);
         Assert.Contains("请选者产品所属分类", err);
 
-        string done = b.Submit(form, url, "productname", "新手机", "classid", c[1].ToString(), "price", "1999", "units", "台",
+        string done = b.Submit(form, url, "productname", "新手机", "classid", c[1].ToString(), "price", "1999", "units", "台&套",
+            "keywords", "R&D \"新\" <品", "productno", "P&1", "db1", "a&b", "db2", "c&d", "db3", "e&f",
             "intro", "简介", "content", "<p>内容</p>", "isChecked", "on", "elite", "on", "ImgUpload1$PicUrl", "/UploadFiles/a.jpg", "Button1", " 添　　加 ");
         Assert.Contains("产品添加成功", done);
         int id = site.Int("select max(ProductID) from Product");
-        Assert.Equal("新手机|1999|台|<p>内容</p>|/UploadFiles/a.jpg|1|1|0|" + c[1] + "|admin",
+        Assert.Equal("新手机|1999|台&amp;套|<p>内容</p>|/UploadFiles/a.jpg|1|1|0|" + c[1] + "|admin",
             site.Query("select ProductName||'|'||Price||'|'||Units||'|'||Content||'|'||DefaultPicUrl||'|'||isChecked||'|'||Elite||'|'||OnTop||'|'||ClassID||'|'||UserName from Product where ProductID=" + id)[0]);
 
         string edit = "Admin/Product/ProductAdd.aspx?ChannelID=" + c[0] + "&Action=Edit&id=" + id;
@@ -60,6 +61,7 @@ public class ProductTests
         Assert.Contains("修　　改", Assert.Single(Regex.Matches(form, "<input[^>]*Button1[^>]*>").Cast<Match>()).Value);
         Assert.Contains("产品修改成功", b.Submit(form, edit, "price", "1499", "Button1", " 修　　改 "));
         Assert.Equal(1499, site.Int("select Price from Product where ProductID=" + id));
+        Assert.Equal("台&amp;套|R&amp;D &quot;新&quot; &lt;品|P&amp;1|a&amp;b|c&amp;d|e&amp;f", site.Query("select Units||'|'||KeyWords||'|'||ProductNo||'|'||DB1||'|'||DB2||'|'||DB3 from Product where ProductID=" + id)[0]);
         Assert.Equal(1, site.Int("select count(*) from Product where ProductName='新手机'"));
     }
 

@@ -56,7 +56,7 @@ public partial class Admin_News_NewsManage : System.Web.UI.Page
         elite.Checked = (bool)dr["elite"];
         isindex.Checked = (bool)dr["isIndex"];
         ontop.Checked = (bool)dr["onTop"];
-        metakey.Text = dr["ArticleKey"].ToString();
+        metakey.Text = Server.HtmlDecode(dr["ArticleKey"].ToString());
         ImgUpload1.oldfilePath = Server.HtmlDecode(dr["defaultpicurl"].ToString());
         content.Value = dr["content"].ToString();
         Button1.Text = " 修　　改 ";

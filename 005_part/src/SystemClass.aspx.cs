@@ -90,8 +90,8 @@ public partial class Admin_Class_SystemClass : System.Web.UI.Page
         classname.Text = Server.HtmlDecode(dr["ClassName"].ToString());
         classintro.Text = Server.HtmlDecode(dr["classContent"].ToString());
         classsort.Text = dr["classSort"].ToString();
-        metakey.Text = dr["ClassKey"].ToString();
-        ImgUpload1.oldfilePath = dr["classimg"].ToString();
+        metakey.Text = Server.HtmlDecode(dr["ClassKey"].ToString());
+        ImgUpload1.oldfilePath = Server.HtmlDecode(dr["classimg"].ToString());
         ClassID.Value = dr["classid"].ToString();
         ImageButton3.Text = " 修  改  ";
         ImageButton3.CommandName = "修改";

@@ -103,7 +103,7 @@ public partial class Admin_Template_Template : System.Web.UI.Page
         ChannelID.SelectedValue = dr1["ChannelID"].ToString();
         ProjectID.SelectedValue = dr1["ProjectID"].ToString();
         TemplateType.SelectedValue = dr1["Type"].ToString();
-        intro.Text = dr1["intro"].ToString();
+        intro.Text = Server.HtmlDecode(dr1["intro"].ToString());
         if (Convert.ToInt32(dr1["isDefault"]) == 1)
             isDefault.Checked = true;
         ImageButton3.Text = "修改模板";

@@ -70,7 +70,7 @@ public partial class Admin_Template_TemplateClass : System.Web.UI.Page
         // Stored paths have the form "Template/name/". This strips the 9-character prefix and the
         // trailing slash, so "Template/Blue/" (14 chars) gives Substring(9, 4) = "Blue".
         ProjectPath.Text = Server.HtmlDecode(dr["ProjectPath"].ToString().Substring(9,dr["ProjectPath"].ToString().Length-10));
-        intro.Text = dr["intro"].ToString();
+        intro.Text = Server.HtmlDecode(dr["intro"].ToString());
         // The default flag is compared as the text "1"; any other value leaves the box as it is.
         if(dr["isDefault"].ToString()=="1")
             isDefault.Checked=true;
