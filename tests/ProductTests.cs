@@ -42,10 +42,11 @@ public class ProductTests
         string url = "Admin/Product/ProductAdd.aspx?ChannelID=" + c[0];
         string form = b.Get(url);
         Assert.Contains("手机", form);
-        string err = b.Submit(form, url, "Button1", " 添　　加 ");
+        string err = b.Submit(form, url, "price", "19.9", "Button1", " 添　　加 ");
         Assert.Contains("你还没有输入产品名称", err);
         Assert.Contains("你没有输入产品详细内容", err);
         Assert.Contains("请选者产品所属分类", err);
+        Assert.Contains("产品价格必须为整数", err);
 
         string done = b.Submit(form, url, "productname", "新手机", "classid", c[1].ToString(), "price", "1999", "units", "台&套",
             "keywords", "R&D \"新\" <品", "productno", "P&1", "db1", "a&b", "db2", "c&d", "db3", "e&f",

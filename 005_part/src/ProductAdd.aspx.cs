@@ -102,6 +102,12 @@ public partial class Admin_Product_ProductAdd : System.Web.UI.Page
             isErr = true;
             ErrContent += "<li>请选者产品所属分类</li>";
         }
+        int iPrice;
+        if (price.Text.ToString() != string.Empty && !int.TryParse(price.Text, out iPrice))
+        {
+            isErr = true;
+            ErrContent += "<li>产品价格必须为整数，请输入数字，不要包含小数点等符号</li>";
+        }
         
         if (isErr)
             Z_Common.page.ShowErr("你在添加产品时出现了以下错误", ErrContent);
