@@ -211,6 +211,10 @@ public class ProductTests
         Assert.DoesNotContain("分页货6", html);
         html = b.Submit(html, "ShoppingCar.aspx", "Button4", "下一页");
         Assert.Contains("分页货6", html);
+        html = b.Submit(html, "ShoppingCar.aspx", Link(html, "修改数量"));
+        string box = Regex.Match(html, "<input[^>]*name=\"(GridView1[^\"]*)\"[^>]*type=\"text\"|<input[^>]*type=\"text\"[^>]*name=\"(GridView1[^\"]*)\"").Groups.Cast<Group>().Skip(1).First(g => g.Success).Value;
+        html = b.Submit(html, "ShoppingCar.aspx", Link(html, "确定").Concat(new[] { box, "2" }).ToArray());
+        Assert.Contains(">27<", html);
         html = b.Submit(html, "ShoppingCar.aspx", Link(html, "删除"));
         Assert.Contains(">15<", html);
         Assert.DoesNotContain("分页货6", b.Submit(html, "ShoppingCar.aspx", "Button2", "首页"));
