@@ -150,13 +150,17 @@ public class AdministrationTests
         Assert.True(list.IndexOf("测试产品") < list.IndexOf("测试单页"));
         string edit = b.Submit(list, "Admin/Admin_Channel.aspx", "__EVENTTARGET", Target(list, ">测试单页<", "修改"));
         Assert.Contains("修改频道信息", edit);
-        string done2 = b.Submit(edit, "Admin/Admin_Channel.aspx", "channelname", "测试简介", "orderid", "-1", "Button2", " 修  改 ");
+        string done2 = b.Submit(edit, "Admin/Admin_Channel.aspx", "channelname", "测试简介", "orderid", "-1", "MetaKey", "R&D \"新\" <品", "Button2", " 修  改 ");
         Assert.Contains("成功修改了频道测试简介", done2);
         Assert.Contains("top.parent.left.location.reload()", done2);
         Assert.Equal("测试简介|介绍|2|-1", site.Query("select ChannelName||'|'||ItemName||'|'||Type||'|'||OrderID from Channel where ChannelID=" + id("测试简介"))[0]);
         list = b.Get("Admin/Admin_Channel.aspx");
         Assert.True(list.IndexOf("测试简介") < list.IndexOf("测试产品"));
         Assert.Contains(">测试简介<", b.Get("Admin/LeftTree.aspx"));
+        edit = b.Submit(list, "Admin/Admin_Channel.aspx", "__EVENTTARGET", Target(list, ">测试简介<", "修改"));
+        Assert.Contains("成功修改了频道测试简介", b.Submit(edit, "Admin/Admin_Channel.aspx", "Button2", " 修  改 "));
+        Assert.Equal("R&amp;D &quot;新&quot; &lt;品", site.Query("select ChannelKey from Channel where ChannelID=" + id("测试简介"))[0]);
+        Assert.Contains("<li>请不要手动修改各项参数</li>", b.Submit(edit, "Admin/Admin_Channel.aspx", "CID", "", "Button2", " 修  改 "));
 
         int news = id("测试新闻");
         Assert.Contains("成功删除该频道", b.Submit(list, "Admin/Admin_Channel.aspx", "__EVENTTARGET", Target(list, ">测试新闻<", "删除")));
@@ -180,8 +184,9 @@ public class AdministrationTests
         string edit = url + "&Action=Edit&ClassID=" + child;
         form = b.Get(edit);
         Assert.Contains("value=\"北京\"", form);
-        Assert.Contains("修改成功", b.Submit(form, edit, "classname", "北京市", "metakey", "京", "ImageButton3", " 修  改  "));
-        Assert.Equal("北京市|京|0|" + top, site.Query("select ClassName||'|'||ClassKey||'|'||ClassPath from SystemClass where ClassID=" + child)[0]);
+        Assert.Contains("修改成功", b.Submit(form, edit, "classname", "北京市", "metakey", "京&\"津\"", "ImgUpload1$PicUrl", "/UploadFiles/Class/R&D.gif", "ImageButton3", " 修  改  "));
+        Assert.Contains("修改成功", b.Submit(b.Get(edit), edit, "ImageButton3", " 修  改  "));
+        Assert.Equal("北京市|京&amp;&quot;津&quot;|/UploadFiles/Class/R&amp;D.gif|0|" + top, site.Query("select ClassName||'|'||ClassKey||'|'||ClassImg||'|'||ClassPath from SystemClass where ClassID=" + child)[0]);
 
         int other = Category(b, url, "国际新闻", "0", "1");
         string list = b.Get(url);
@@ -221,8 +226,9 @@ public class AdministrationTests
         Browser b = site.Admin();
         string form = b.Get(url);
         Assert.Contains("点此上传文件", form);
-        form = b.Submit(form, url, "ImgUpload1$Button4", "点此上传文件");
+        form = b.Submit(form, url, "ImgUpload1$PicUrl", "/Admin/images/nopic.gif", "ImgUpload1$Button4", "点此上传文件");
         Assert.Contains("type=\"file\"", form);
+        Assert.True(File.Exists(site.InRoot("Admin/images/nopic.gif")));
 
         string refused = b.Upload(form, url, "a.txt", "text/plain", new byte[] { 65, 66 });
         Assert.Contains("*只允许上传jpg,gif,png,bmp类型的图片", refused);

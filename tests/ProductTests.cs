@@ -42,16 +42,18 @@ public class ProductTests
         string url = "Admin/Product/ProductAdd.aspx?ChannelID=" + c[0];
         string form = b.Get(url);
         Assert.Contains("手机", form);
-        string err = b.Submit(form, url, "Button1", " 添　　加 ");
+        string err = b.Submit(form, url, "price", "19.9", "Button1", " 添　　加 ");
         Assert.Contains("你还没有输入产品名称", err);
         Assert.Contains("你没有输入产品详细内容", err);
         Assert.Contains("请选者产品所属分类", err);
+        Assert.Contains("产品价格必须为整数", err);
 
-        string done = b.Submit(form, url, "productname", "新手机", "classid", c[1].ToString(), "price", "1999", "units", "台",
+        string done = b.Submit(form, url, "productname", "新手机", "classid", c[1].ToString(), "price", "1999", "units", "台&套",
+            "keywords", "R&D \"新\" <品", "productno", "P&1", "db1", "a&b", "db2", "c&d", "db3", "e&f",
             "intro", "简介", "content", "<p>内容</p>", "isChecked", "on", "elite", "on", "ImgUpload1$PicUrl", "/UploadFiles/a.jpg", "Button1", " 添　　加 ");
         Assert.Contains("产品添加成功", done);
         int id = site.Int("select max(ProductID) from Product");
-        Assert.Equal("新手机|1999|台|<p>内容</p>|/UploadFiles/a.jpg|1|1|0|" + c[1] + "|admin",
+        Assert.Equal("新手机|1999|台&amp;套|<p>内容</p>|/UploadFiles/a.jpg|1|1|0|" + c[1] + "|admin",
             site.Query("select ProductName||'|'||Price||'|'||Units||'|'||Content||'|'||DefaultPicUrl||'|'||isChecked||'|'||Elite||'|'||OnTop||'|'||ClassID||'|'||UserName from Product where ProductID=" + id)[0]);
 
         string edit = "Admin/Product/ProductAdd.aspx?ChannelID=" + c[0] + "&Action=Edit&id=" + id;
@@ -60,6 +62,7 @@ public class ProductTests
         Assert.Contains("修　　改", Assert.Single(Regex.Matches(form, "<input[^>]*Button1[^>]*>").Cast<Match>()).Value);
         Assert.Contains("产品修改成功", b.Submit(form, edit, "price", "1499", "Button1", " 修　　改 "));
         Assert.Equal(1499, site.Int("select Price from Product where ProductID=" + id));
+        Assert.Equal("台&amp;套|R&amp;D &quot;新&quot; &lt;品|P&amp;1|a&amp;b|c&amp;d|e&amp;f", site.Query("select Units||'|'||KeyWords||'|'||ProductNo||'|'||DB1||'|'||DB2||'|'||DB3 from Product where ProductID=" + id)[0]);
         Assert.Equal(1, site.Int("select count(*) from Product where ProductName='新手机'"));
     }
 
@@ -208,6 +211,10 @@ public class ProductTests
         Assert.DoesNotContain("分页货6", html);
         html = b.Submit(html, "ShoppingCar.aspx", "Button4", "下一页");
         Assert.Contains("分页货6", html);
+        html = b.Submit(html, "ShoppingCar.aspx", Link(html, "修改数量"));
+        string box = Regex.Match(html, "<input[^>]*name=\"(GridView1[^\"]*)\"[^>]*type=\"text\"|<input[^>]*type=\"text\"[^>]*name=\"(GridView1[^\"]*)\"").Groups.Cast<Group>().Skip(1).First(g => g.Success).Value;
+        html = b.Submit(html, "ShoppingCar.aspx", Link(html, "确定").Concat(new[] { box, "2" }).ToArray());
+        Assert.Contains(">27<", html);
         html = b.Submit(html, "ShoppingCar.aspx", Link(html, "删除"));
         Assert.Contains(">15<", html);
         Assert.DoesNotContain("分页货6", b.Submit(html, "ShoppingCar.aspx", "Button2", "首页"));

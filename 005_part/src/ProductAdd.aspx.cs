@@ -59,13 +59,13 @@ public partial class Admin_Product_ProductAdd : System.Web.UI.Page
         elite.Checked = (bool)SRow["elite"];
         isindex.Checked = (bool)SRow["isIndex"];
         ontop.Checked = (bool)SRow["onTop"];
-        productno.Text = SRow["productno"].ToString();
-        keywords.Text = SRow["keywords"].ToString();
+        productno.Text = Server.HtmlDecode(SRow["productno"].ToString());
+        keywords.Text = Server.HtmlDecode(SRow["keywords"].ToString());
         price.Text = SRow["price"].ToString();
-        units.Text = SRow["units"].ToString();
-        db1.Text = SRow["db1"].ToString();
-        db2.Text = SRow["db2"].ToString();
-        db3.Text = SRow["db3"].ToString();
+        units.Text = Server.HtmlDecode(SRow["units"].ToString());
+        db1.Text = Server.HtmlDecode(SRow["db1"].ToString());
+        db2.Text = Server.HtmlDecode(SRow["db2"].ToString());
+        db3.Text = Server.HtmlDecode(SRow["db3"].ToString());
         ImgUpload1.oldfilePath = Server.HtmlDecode(SRow["defaultpicurl"].ToString());
         content.Value = SRow["content"].ToString();
         Button1.Text = " 修　　改 ";
@@ -101,6 +101,12 @@ public partial class Admin_Product_ProductAdd : System.Web.UI.Page
         {
             isErr = true;
             ErrContent += "<li>请选者产品所属分类</li>";
+        }
+        int iPrice;
+        if (price.Text.ToString() != string.Empty && !int.TryParse(price.Text, out iPrice))
+        {
+            isErr = true;
+            ErrContent += "<li>产品价格必须为整数，请输入数字，不要包含小数点等符号</li>";
         }
         
         if (isErr)
