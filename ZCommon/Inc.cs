@@ -107,8 +107,9 @@ namespace Z_Common
         {
             if (url.Length == 0 || url.ToLower().IndexOf("http://") >= 0)
                 return;
-            string path = HttpContext.Current.Server.MapPath(url);
-            if (File.Exists(path))
+            string path = Path.GetFullPath(HttpContext.Current.Server.MapPath(url));
+            string upDir = Path.GetFullPath(HttpContext.Current.Server.MapPath(ConfigurationManager.AppSettings["SitePath"] + "UploadFiles")) + Path.DirectorySeparatorChar;
+            if (path.StartsWith(upDir, StringComparison.OrdinalIgnoreCase) && File.Exists(path))
                 File.Delete(path);
         }
 

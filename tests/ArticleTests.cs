@@ -197,6 +197,10 @@ public class ArticleTests
         Assert.False(File.Exists(site.InRoot("UploadFiles/News/p.gif")));
         Assert.False(File.Exists(site.InRoot("UploadFiles/News/c.gif")));
         Assert.DoesNotContain("Restored", b.Get(path));
+        int placeholder = Article("Placeholder", top, true, ",isDel,DefaultPicUrl", ",1,'/Admin/images/nopic.gif'");
+        bin = b.Get(path);
+        Assert.Contains("你已成功删除所选文章", b.Submit(bin, path, Link(bin, placeholder, "LinkButton3")));
+        Assert.True(File.Exists(site.InRoot("Admin/images/nopic.gif")));
     }
 
     [Fact]
