@@ -291,6 +291,9 @@ public class ProductTests
         string found = search("客户甲", "pw1");
         Assert.Contains("已处理", found);
         Assert.Contains(time, found);
+        site.Execute("update Template set TemplateContent=TemplateContent||'[Z:OrderLoopPage(0,true,OrderID desc)]<i>[Z:Order_StateTime]</i>[/Z:OrderLoopPage]' where TemplateID=12");
+        try { Assert.Contains(time + "</i>", b.Get("Order.aspx")); }
+        finally { site.Execute("update Template set TemplateContent=replace(TemplateContent,'[Z:OrderLoopPage(0,true,OrderID desc)]<i>[Z:Order_StateTime]</i>[/Z:OrderLoopPage]','') where TemplateID=12"); }
         view = b.Get("ShowOrder.aspx?ID=" + a);
         Assert.Contains("已处理", view);
         Assert.Contains(time, view);
