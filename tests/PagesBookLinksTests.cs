@@ -156,6 +156,9 @@ public class PagesBookLinksTests
         Assert.Contains("翻页10条", first);
         Assert.DoesNotContain("翻页0条", first);
         Assert.Contains("翻页0条", site.Client().Get("GuestBook.aspx?Page=2"));
+        site.Execute("UPDATE Template SET TemplateContent=replace(TemplateContent,'(10,true,both,0,,','(10,true,both,4,...,') WHERE TemplateID=10");
+        try { Assert.Contains("<b>翻页10...</b>", site.Client().Get("GuestBook.aspx")); }
+        finally { site.Execute("UPDATE Template SET TemplateContent=replace(TemplateContent,'(10,true,both,4,...,','(10,true,both,0,,') WHERE TemplateID=10"); }
         site.Execute("DELETE FROM GuestBook WHERE UserName='翻页'");
     }
 

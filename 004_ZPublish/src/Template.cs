@@ -1389,6 +1389,7 @@ public class Template
                 int size = Convert.ToInt32(att[0]);
                 isChecked = att[1].ToString().ToLower();
                 isContent = att[2].ToString().ToLower();
+                TitleLen = Convert.ToInt32(att[3]);
                 TitlePath = att[4];
                 if (TitlePath == null) TitlePath = "";
                 OrderBy = att[5];
