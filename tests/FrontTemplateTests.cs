@@ -204,6 +204,21 @@ public class FrontTemplateTests
     }
 
     [Fact]
+    public void AClassPageNamesEachAncestorInItsTitleAndLinksNoGoneChannel()
+    {
+        site.Execute("insert into SystemClass(ClassName,ClassPath,ParentID,ChannelID) values('祖类','0',0,1)");
+        int a = site.Int("select max(ClassID) from SystemClass");
+        site.Execute("insert into SystemClass(ClassName,ClassPath,ParentID,ChannelID) values('父类','0|" + a + "'," + a + ",1)");
+        int b = site.Int("select max(ClassID) from SystemClass");
+        site.Execute("insert into SystemClass(ClassName,ClassPath,ParentID,ChannelID) values('子类','0|" + a + "|" + b + "'," + b + ",1)");
+        Assert.Contains("<title>子类 - 父类 - 祖类 - ", site.Client().Get("Article.aspx?ClassID=" + site.Int("select max(ClassID) from SystemClass")));
+        site.Execute("insert into Channel(ChannelName,ItemName,Type,Display) values('删掉的频道','新闻',1,1)");
+        site.Execute("insert into SystemClass(ClassName,ClassPath,ParentID,ChannelID) values('留下的分类','0',0,(select max(ChannelID) from Channel))");
+        site.Execute("delete from Channel where ChannelName='删掉的频道'");
+        Assert.Contains("<a href=''>留下的分类</a>", site.Client().Get("Article.aspx?ClassID=" + site.Int("select max(ClassID) from SystemClass")));
+    }
+
+    [Fact]
     public void AListIsPagedNewestFirstWithPageLinks()
     {
         site.Execute("insert into SystemClass(ClassName,ChannelID) values('分页测试分类',1)");

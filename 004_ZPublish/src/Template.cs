@@ -878,7 +878,7 @@ public class Template
                     {
                         DataRow clsDr = DBFun.GetDataRow("Select ClassID,ClassName From SystemClass Where ClassID=" + sp[i] + " ");
                         PageNav = PageNav + @" - <a href='" + ClassUrl( Convert.ToInt32(clsDr["ClassID"])) + "'>" + clsDr["ClassName"].ToString() + "</a> ";
-                        PageTitle = ClassDr["ClassName"].ToString() + " - " + PageTitle;
+                        PageTitle = clsDr["ClassName"].ToString() + " - " + PageTitle;
                     }
                     PageNav = PageNav + @" - <a href='" + ClassUrl(Convert.ToInt32(ClassDr["ClassID"])) + "'>" + ClassDr["ClassName"].ToString() + "</a> ";
                     PageTitle = ClassDr["ClassName"].ToString() + " - " + PageTitle;
@@ -1025,7 +1025,7 @@ public class Template
             }
             else
             {
-                URL = Sql;
+                URL = "";
             }
             return URL;
         }
