@@ -204,6 +204,21 @@ public class FrontTemplateTests
     }
 
     [Fact]
+    public void SqlTagFillsItsLastRowWithEmptyCellsAndLinkLoopTellsALinkOffTheHomePage()
+    {
+        for (int i = 1; i <= 4; i++)
+            site.Execute("insert into Article(ClassID,ChannelID,Title,AddTime,isChecked) values(1,1,'补格" + i + "','2024-05-06 08:00:00',1)");
+        site.Execute("insert into FriendLink(LinkName,LinkUrl,LinkType,AddTime,Display,isIndex) values('内页友链','http://in.example/',0,'2024-05-06 08:00:00',1,0)");
+        WithHome("[Z:SQL(select Title from Article where Title like '补格%',3,<br>)]<td>[Z:Field(Title,10,)]</td>[/Z:SQL]"
+            + "[Z:LinkLoop(0,both,both,false,LinkID)]<i>[Z:Link_Name]:[Z:Link_isIndex]</i>[/Z:LinkLoop]", () =>
+        {
+            string html = site.Client().Get("Default.aspx");
+            Assert.Contains("<td>补格3</td><br><td>补格4</td><td></td><td></td>", html);
+            Assert.Contains("<i>内页友链:首页不显示</i>", html);
+        });
+    }
+
+    [Fact]
     public void AClassPageNamesEachAncestorInItsTitleAndLinksNoGoneChannel()
     {
         site.Execute("insert into SystemClass(ClassName,ClassPath,ParentID,ChannelID) values('祖类','0',0,1)");

@@ -2628,7 +2628,7 @@ public class Template
                         for (int i = 1; i <= len1; i++ )
                         {
                             string newText = LoopText;
-                            Regex r = new Regex(@"(\[Z:Field\s+\((?<attributes>[^\]]*?)\)\])", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+                            Regex r = new Regex(@"(\[Z:Field\((?<attributes>[^\]]*?)\)\])", RegexOptions.IgnoreCase | RegexOptions.Compiled);
                             foreach (Match m1 in r.Matches(newText))
                             {
                                 newText = newText.Replace(m1.Groups[0].Value.ToString(), "");
@@ -3180,7 +3180,7 @@ public class Template
                         if ((Boolean)dr["isIndex"] == true)
                             newText = Replace(newText, @"\[Z:Link_isIndex\]", "首页显示");
                         else
-                            newText = Replace(newText, @"\[Z:Link_isIndex\]", "首页显示");
+                            newText = Replace(newText, @"\[Z:Link_isIndex\]", "首页不显示");
                         newText = Replace(newText, @"\[Z:Link_Url\]", dr["LinkUrl"].ToString());
                         newText = Replace(newText, @"\[Z:Link_LogoUrl\]", dr["LinkLogo"].ToString());
                         newText = Replace(newText, @"\[Z:Link_UserName\]", dr["AddUserName"].ToString());
@@ -3320,7 +3320,7 @@ public class Template
                         if ((Boolean)dr["isIndex"] == true)
                             newText = Replace(newText, @"\[Z:Link_isIndex\]", "首页显示");
                         else
-                            newText = Replace(newText, @"\[Z:Link_isIndex\]", "首页显示");
+                            newText = Replace(newText, @"\[Z:Link_isIndex\]", "首页不显示");
                         newText = Replace(newText, @"\[Z:Link_Url\]", dr["LinkUrl"].ToString());
                         newText = Replace(newText, @"\[Z:Link_LogoUrl\]", dr["LinkLogo"].ToString());
                         newText = Replace(newText, @"\[Z:Link_UserName\]", dr["AddUserName"].ToString());
