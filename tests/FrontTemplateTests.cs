@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
+using System.Threading;
 using Xunit;
 
 /// <summary>Issue 3: the home page, templates, template sets, labels, tag help and the HTML mode's links.</summary>
@@ -192,6 +194,45 @@ public class FrontTemplateTests
         Assert.Contains("<h2>订单查询</h2>", b.Get("Order_2.html"));
         Assert.Contains("没有搜索到相应记录", b.Post("Order.html?Action=Search", new Dictionary<string, string> { { "UserName", "nobody" } }));
         Assert.Contains("你没有权利查看该订单", b.Get("ShowOrder.html?ID=" + oid));
+    }
+
+    /// <summary>The page at path once the restarted site writes mark in it (a minute at most).</summary>
+    private string Restarted(string path, string mark)
+    {
+        string html = "";
+        for (int i = 0; i < 60 && !html.Contains(mark); i++)
+        {
+            Thread.Sleep(1000);
+            try { html = site.Client().Get(path); }
+            catch (Exception) { }
+        }
+        return html;
+    }
+
+    [Fact]
+    public void HtmlModeLinksASubPageAndThePagesOfANamedClassByTheirStaticNames()
+    {
+        site.Execute("insert into Simple(Title,Content,ChannelID,ClassPath,ParentID) values('静态父页','x',3,'0',0)");
+        int parent = site.Int("select max(SimpleID) from Simple");
+        site.Execute("insert into Simple(Title,Content,ChannelID,ClassPath,ParentID) values('静态子页','x',3,'0|" + parent + "'," + parent + ")");
+        int child = site.Int("select max(SimpleID) from Simple");
+        site.Execute("insert into SystemClass(ClassName,ChannelID) values('静态分页分类',2)");
+        int cls = site.Int("select max(ClassID) from SystemClass");
+        site.Execute("insert into Product(ProductName,AddTime,isChecked,ClassID,ChannelID) values('静态分页甲','2024-05-06 08:00:00',1," + cls + ",2),('静态分页乙','2024-05-06 08:00:00',1," + cls + ",2)");
+        site.Execute("update Template set TemplateContent=replace(TemplateContent,'(0,12,20,','(" + cls + ",1,20,') where TemplateID=6");
+        string config = site.InRoot("Web.Config"), text = File.ReadAllText(config);
+        File.WriteAllText(config, text.Replace("key=\"isHtml\" value=\"0\"", "key=\"isHtml\" value=\"1\""));
+        try
+        {
+            Assert.Contains("<a href='Simple_" + child + ".html'>静态子页</a>", Restarted("Simple_" + child + ".html", "Simple_C_"));
+            Assert.Contains("<a href='Product_" + cls + "_2.html'>下一页</a>", site.Client().Get("Product_C_2.html"));
+        }
+        finally
+        {
+            site.Execute("update Template set TemplateContent=replace(TemplateContent,'(" + cls + ",1,20,','(0,12,20,') where TemplateID=6");
+            File.WriteAllText(config, text);
+            Restarted("Simple_" + child + ".html", "Simple.aspx?ChannelID=");
+        }
     }
 
     [Fact]

@@ -1120,7 +1120,7 @@ public class Template
                 PageTitle = ClassDr["Title"].ToString() + " - " + PageTitle;
                 if (isHtml == "1")
                 {
-                    PageNav = PageNav + " - <a href='Simple." + HtmlName + "?ID=" + ClassDr["SimpleID"].ToString() + "'>" + ClassDr["Title"].ToString() + "</a>";
+                    PageNav = PageNav + " - <a href='Simple_" + ClassDr["SimpleID"].ToString() + "." + HtmlName + "'>" + ClassDr["Title"].ToString() + "</a>";
                 }
                 else
                 {
@@ -2279,7 +2279,7 @@ public class Template
                         SqlCount = SqlCount + " And ClassID in(" + ChanID.Replace("|", ",").ToString() + ")";
                         SqlCount1 = SqlCount1 + " And ClassID in(" + ChanID.Replace("|", ",").ToString() + ")";
                         if (isHtml == "1")
-                            ProductUrl = ProductUrl + "_" + ClassID;
+                            ProductUrl = ProductUrl + "_" + ChanID;
                         else
                             ProductUrl = ProductUrl + "?ClassID=" + ChanID;
 
