@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
+using System.Threading;
 using Xunit;
 
 /// <summary>Issue 3: the home page, templates, template sets, labels, tag help and the HTML mode's links.</summary>
@@ -202,6 +204,45 @@ public class FrontTemplateTests
         Assert.Contains("你没有权利查看该订单", b.Get("ShowOrder.html?ID=" + oid));
     }
 
+    /// <summary>The page at path once the restarted site writes mark in it (a minute at most).</summary>
+    private string Restarted(string path, string mark)
+    {
+        string html = "";
+        for (int i = 0; i < 60 && !html.Contains(mark); i++)
+        {
+            Thread.Sleep(1000);
+            try { html = site.Client().Get(path); }
+            catch (Exception) { }
+        }
+        return html;
+    }
+
+    [Fact]
+    public void HtmlModeLinksASubPageAndThePagesOfANamedClassByTheirStaticNames()
+    {
+        site.Execute("insert into Simple(Title,Content,ChannelID,ClassPath,ParentID) values('静态父页','x',3,'0',0)");
+        int parent = site.Int("select max(SimpleID) from Simple");
+        site.Execute("insert into Simple(Title,Content,ChannelID,ClassPath,ParentID) values('静态子页','x',3,'0|" + parent + "'," + parent + ")");
+        int child = site.Int("select max(SimpleID) from Simple");
+        site.Execute("insert into SystemClass(ClassName,ChannelID) values('静态分页分类',2)");
+        int cls = site.Int("select max(ClassID) from SystemClass");
+        site.Execute("insert into Product(ProductName,AddTime,isChecked,ClassID,ChannelID) values('静态分页甲','2024-05-06 08:00:00',1," + cls + ",2),('静态分页乙','2024-05-06 08:00:00',1," + cls + ",2)");
+        site.Execute("update Template set TemplateContent=replace(TemplateContent,'(0,12,20,','(" + cls + ",1,20,') where TemplateID=6");
+        string config = site.InRoot("Web.Config"), text = File.ReadAllText(config);
+        File.WriteAllText(config, text.Replace("key=\"isHtml\" value=\"0\"", "key=\"isHtml\" value=\"1\""));
+        try
+        {
+            Assert.Contains("<a href='Simple_" + child + ".html'>静态子页</a>", Restarted("Simple_" + child + ".html", "Simple_C_"));
+            Assert.Contains("<a href='Product_" + cls + "_2.html'>下一页</a>", site.Client().Get("Product_C_2.html"));
+        }
+        finally
+        {
+            site.Execute("update Template set TemplateContent=replace(TemplateContent,'(" + cls + ",1,20,','(0,12,20,') where TemplateID=6");
+            File.WriteAllText(config, text);
+            Restarted("Simple_" + child + ".html", "Simple.aspx?ChannelID=");
+        }
+    }
+
     [Fact]
     public void LoopTagsWithTheWrongNumberOfAttributesShowTheirErrorText()
     {
@@ -209,6 +250,36 @@ public class FrontTemplateTests
             + "[Z:LinkLoop(0)]l[/Z:LinkLoop]|[Z:Channel_List(0,0)]c[/Z:Channel_List]|[Z:Class_List(1)]k[/Z:Class_List]", () =>
             Assert.StartsWith("[Z:ArticleLoop]参数不正确|{Z:ProductLoopPage]参数不正确|[Z:BookLoop]参数不正确|[Z:LinkLoop]参数不正确|频道列表参数不正确|[Z:Class_List]参数不正确",
                 site.Client().Get("Default.aspx")));
+    }
+
+    [Fact]
+    public void SqlTagFillsItsLastRowWithEmptyCellsAndLinkLoopTellsALinkOffTheHomePage()
+    {
+        for (int i = 1; i <= 4; i++)
+            site.Execute("insert into Article(ClassID,ChannelID,Title,AddTime,isChecked) values(1,1,'补格" + i + "','2024-05-06 08:00:00',1)");
+        site.Execute("insert into FriendLink(LinkName,LinkUrl,LinkType,AddTime,Display,isIndex) values('内页友链','http://in.example/',0,'2024-05-06 08:00:00',1,0)");
+        WithHome("[Z:SQL(select Title from Article where Title like '补格%',3,<br>)]<td>[Z:Field(Title,10,)]</td>[/Z:SQL]"
+            + "[Z:LinkLoop(0,both,both,false,LinkID)]<i>[Z:Link_Name]:[Z:Link_isIndex]</i>[/Z:LinkLoop]", () =>
+        {
+            string html = site.Client().Get("Default.aspx");
+            Assert.Contains("<td>补格3</td><br><td>补格4</td><td></td><td></td>", html);
+            Assert.Contains("<i>内页友链:首页不显示</i>", html);
+        });
+    }
+
+    [Fact]
+    public void AClassPageNamesEachAncestorInItsTitleAndLinksNoGoneChannel()
+    {
+        site.Execute("insert into SystemClass(ClassName,ClassPath,ParentID,ChannelID) values('祖类','0',0,1)");
+        int a = site.Int("select max(ClassID) from SystemClass");
+        site.Execute("insert into SystemClass(ClassName,ClassPath,ParentID,ChannelID) values('父类','0|" + a + "'," + a + ",1)");
+        int b = site.Int("select max(ClassID) from SystemClass");
+        site.Execute("insert into SystemClass(ClassName,ClassPath,ParentID,ChannelID) values('子类','0|" + a + "|" + b + "'," + b + ",1)");
+        Assert.Contains("<title>子类 - 父类 - 祖类 - ", site.Client().Get("Article.aspx?ClassID=" + site.Int("select max(ClassID) from SystemClass")));
+        site.Execute("insert into Channel(ChannelName,ItemName,Type,Display) values('删掉的频道','新闻',1,1)");
+        site.Execute("insert into SystemClass(ClassName,ClassPath,ParentID,ChannelID) values('留下的分类','0',0,(select max(ChannelID) from Channel))");
+        site.Execute("delete from Channel where ChannelName='删掉的频道'");
+        Assert.Contains("<a href=''>留下的分类</a>", site.Client().Get("Article.aspx?ClassID=" + site.Int("select max(ClassID) from SystemClass")));
     }
 
     [Fact]

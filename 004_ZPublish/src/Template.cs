@@ -878,7 +878,7 @@ public class Template
                     {
                         DataRow clsDr = DBFun.GetDataRow("Select ClassID,ClassName From SystemClass Where ClassID=" + sp[i] + " ");
                         PageNav = PageNav + @" - <a href='" + ClassUrl( Convert.ToInt32(clsDr["ClassID"])) + "'>" + clsDr["ClassName"].ToString() + "</a> ";
-                        PageTitle = ClassDr["ClassName"].ToString() + " - " + PageTitle;
+                        PageTitle = clsDr["ClassName"].ToString() + " - " + PageTitle;
                     }
                     PageNav = PageNav + @" - <a href='" + ClassUrl(Convert.ToInt32(ClassDr["ClassID"])) + "'>" + ClassDr["ClassName"].ToString() + "</a> ";
                     PageTitle = ClassDr["ClassName"].ToString() + " - " + PageTitle;
@@ -1025,7 +1025,7 @@ public class Template
             }
             else
             {
-                URL = Sql;
+                URL = "";
             }
             return URL;
         }
@@ -1120,7 +1120,7 @@ public class Template
                 PageTitle = ClassDr["Title"].ToString() + " - " + PageTitle;
                 if (isHtml == "1")
                 {
-                    PageNav = PageNav + " - <a href='Simple." + HtmlName + "?ID=" + ClassDr["SimpleID"].ToString() + "'>" + ClassDr["Title"].ToString() + "</a>";
+                    PageNav = PageNav + " - <a href='Simple_" + ClassDr["SimpleID"].ToString() + "." + HtmlName + "'>" + ClassDr["Title"].ToString() + "</a>";
                 }
                 else
                 {
@@ -1389,6 +1389,7 @@ public class Template
                 int size = Convert.ToInt32(att[0]);
                 isChecked = att[1].ToString().ToLower();
                 isContent = att[2].ToString().ToLower();
+                TitleLen = Convert.ToInt32(att[3]);
                 TitlePath = att[4];
                 if (TitlePath == null) TitlePath = "";
                 OrderBy = att[5];
@@ -2278,7 +2279,7 @@ public class Template
                         SqlCount = SqlCount + " And ClassID in(" + ChanID.Replace("|", ",").ToString() + ")";
                         SqlCount1 = SqlCount1 + " And ClassID in(" + ChanID.Replace("|", ",").ToString() + ")";
                         if (isHtml == "1")
-                            ProductUrl = ProductUrl + "_" + ClassID;
+                            ProductUrl = ProductUrl + "_" + ChanID;
                         else
                             ProductUrl = ProductUrl + "?ClassID=" + ChanID;
 
@@ -2627,7 +2628,7 @@ public class Template
                         for (int i = 1; i <= len1; i++ )
                         {
                             string newText = LoopText;
-                            Regex r = new Regex(@"(\[Z:Field\s+\((?<attributes>[^\]]*?)\)\])", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+                            Regex r = new Regex(@"(\[Z:Field\((?<attributes>[^\]]*?)\)\])", RegexOptions.IgnoreCase | RegexOptions.Compiled);
                             foreach (Match m1 in r.Matches(newText))
                             {
                                 newText = newText.Replace(m1.Groups[0].Value.ToString(), "");
@@ -3179,7 +3180,7 @@ public class Template
                         if ((Boolean)dr["isIndex"] == true)
                             newText = Replace(newText, @"\[Z:Link_isIndex\]", "首页显示");
                         else
-                            newText = Replace(newText, @"\[Z:Link_isIndex\]", "首页显示");
+                            newText = Replace(newText, @"\[Z:Link_isIndex\]", "首页不显示");
                         newText = Replace(newText, @"\[Z:Link_Url\]", dr["LinkUrl"].ToString());
                         newText = Replace(newText, @"\[Z:Link_LogoUrl\]", dr["LinkLogo"].ToString());
                         newText = Replace(newText, @"\[Z:Link_UserName\]", dr["AddUserName"].ToString());
@@ -3319,7 +3320,7 @@ public class Template
                         if ((Boolean)dr["isIndex"] == true)
                             newText = Replace(newText, @"\[Z:Link_isIndex\]", "首页显示");
                         else
-                            newText = Replace(newText, @"\[Z:Link_isIndex\]", "首页显示");
+                            newText = Replace(newText, @"\[Z:Link_isIndex\]", "首页不显示");
                         newText = Replace(newText, @"\[Z:Link_Url\]", dr["LinkUrl"].ToString());
                         newText = Replace(newText, @"\[Z:Link_LogoUrl\]", dr["LinkLogo"].ToString());
                         newText = Replace(newText, @"\[Z:Link_UserName\]", dr["AddUserName"].ToString());
