@@ -56,8 +56,10 @@ public class PagesBookLinksTests
         page = "Admin/Simple/Simple.aspx?Action=Edit&ChannelID=" + ch + "&SimpleID=" + child;
         form = b.Get(page);
         Assert.Contains("文化正文", form);
-        Assert.Contains("修改成功", b.Submit(form, page, "title", "企业文化2", "classsort", "5", "ImageButton3", " 修  改  "));
+        Assert.Contains("修改成功", b.Submit(form, page, "title", "企业文化2", "classsort", "5", "metakey", "R&D <新>", "ImageButton3", " 修  改  "));
         Assert.Equal(5, site.Int("SELECT ClassSort FROM Simple WHERE SimpleID=" + child));
+        Assert.Contains("修改成功", b.Submit(b.Get(page), page, "ImageButton3", " 修  改  "));
+        Assert.Equal("R&amp;D &lt;新&gt;", site.Query("SELECT SimpleKey FROM Simple WHERE SimpleID=" + child)[0]);
         Assert.Contains("分类排序必须为整数", b.Submit(form, page, "classsort", "x", "ImageButton3", " 修  改  "));
 
         page = "Admin/Simple/ShowSimple.aspx?ChannelID=" + ch + "&ID=" + parent;

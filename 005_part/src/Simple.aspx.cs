@@ -145,7 +145,7 @@ public partial class Admin_Simple_Simple : Page
         simpleid.Value = dr["Simpleid"].ToString();
         ImageButton3.Text = " 修  改  ";
         ImageButton3.CommandName = "修改";
-        metakey.Text = dr["SimpleKey"].ToString();
+        metakey.Text = Server.HtmlDecode(dr["SimpleKey"].ToString());
         eTable.Visible = true;
     }
 
