@@ -210,6 +210,7 @@ public class ArticleTests
         Assert.Contains("共2条", index);
         Assert.Contains("错误的频道信息", b.Get("Article.aspx?ChannelID=" + (ch + 100)));
         Assert.Contains("不存在该新闻分类", b.Get("Article.aspx?ClassID=" + (child + 100)));
+        Assert.Contains("错误的频道信息", b.Get("Article.aspx?ChannelID=x"));
 
         // This channel gets a list template of its own that pages by two articles.
         site.Execute("insert into Template(ChannelID,ProjectID,TemplateName,Type,IsDefault,TemplateContent) values(" + ch
@@ -218,6 +219,7 @@ public class ArticleTests
         string list = b.Get("Article.aspx?ClassID=" + top);
         Assert.Contains("<li>Newest</li><li>Sub</li> 第1/2页 <a href='Article.Aspx?ClassID=" + top + "&page=2'>下一页</a>", list);
         Assert.Contains("<li>Shown</li> 第2/2页", b.Get("Article.aspx?ClassID=" + top + "&page=2"));
+        Assert.Contains("<li>Newest</li><li>Sub</li> 第1/2页", b.Get("Article.aspx?ClassID=" + top + "&page=x"));
         Assert.Contains("<h2>行业动态</h2><li>Sub</li> 第1/1页", b.Get("Article.aspx?ClassID=" + child));
     }
 
@@ -237,5 +239,7 @@ public class ArticleTests
         Assert.Equal(2, Col("Hits", id));
         Assert.Equal("不存在的文章信息", b.Get("ShowArticle.aspx?ID=" + (id + 100)));
         Assert.Contains("参数错误", b.Get("ShowArticle.aspx"));
+        Assert.Contains("参数错误", b.Get("ShowArticle.aspx?ID=x"));
+        Assert.Contains("参数错误", b.Get("ShowArticle.aspx?ID="));
     }
 }

@@ -90,6 +90,7 @@ public class PagesBookLinksTests
         Assert.Contains("<p>第二正文</p>", html);
         Assert.Contains("Simple.Aspx?ID=" + first, html);
         Assert.Contains("<p>首个正文</p>", site.Client().Get("Simple.aspx?ChannelID=" + ch));
+        Assert.Contains("<p>首个正文</p>", site.Client().Get("Simple.aspx?ID=x&ChannelID=" + ch));
         Assert.Contains("不存在该单页图文信息", site.Client().Get("Simple.aspx?ChannelID=" + NewSingleChannel("空单页")));
     }
 
@@ -99,6 +100,7 @@ public class PagesBookLinksTests
         Browser v = site.Client();
         string form = v.Get("Write.aspx");
         Assert.Contains("action=\"Write.aspx?Action=WriteSave\"", form);
+        Assert.Contains("action=\"Write.aspx?Action=WriteSave\"", v.Get("Write.aspx?Page=x"));
         Assert.Contains("fckeditor/fckeditor.js", form);
         Assert.Contains("new FCKeditor( 'content' )", form);
         Assert.Contains("FCKeditor.prototype.Create", v.Get("fckeditor/fckeditor.js"));
@@ -156,6 +158,7 @@ public class PagesBookLinksTests
         Assert.Contains("翻页10条", first);
         Assert.DoesNotContain("翻页0条", first);
         Assert.Contains("翻页0条", site.Client().Get("GuestBook.aspx?Page=2"));
+        Assert.Contains("翻页10条", site.Client().Get("GuestBook.aspx?Page=x"));
         site.Execute("DELETE FROM GuestBook WHERE UserName='翻页'");
     }
 
@@ -183,6 +186,7 @@ public class PagesBookLinksTests
         string front = site.Client().Get("Friendlinks.aspx");
         Assert.Contains("http://text.example/", front);
         Assert.Contains(logo, front);
+        Assert.Contains("http://text.example/", site.Client().Get("Friendlinks.aspx?Page=x"));
         string home = site.Client().Get("Default.aspx");
         Assert.Contains("文字友链", home);
         Assert.Contains(logo, home);

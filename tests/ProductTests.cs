@@ -256,12 +256,14 @@ public class ProductTests
             Assert.DoesNotContain("没审核的", html);
             Assert.DoesNotContain("回收了的", html);
             Assert.Contains("最早一件", b.Get(list + "&Page=2"));
+            Assert.Contains("前台产品11", b.Get(list + "&Page=x"));
         }
 
         string show = b.Get("ShowProduct.aspx?ID=" + oldest);
         Assert.Contains("最早一件", show);
         b.Get("ShowProduct.aspx?ID=" + oldest);
         Assert.Equal(2, site.Int("select Hits from Product where ProductID=" + oldest));
+        Assert.Contains("参数错误", b.Get("ShowProduct.aspx?ID=x"));
         string order = Regex.Match(show, "href=['\"]?(ShoppingCar\\.aspx\\?Action=Order&(?:amp;)?PID=" + oldest + ")").Groups[1].Value;
         Assert.Contains("你选择的产品已放入购物车", b.Get(order.Replace("&amp;", "&")));
         Assert.Contains("最早一件", b.Get("ShoppingCar.aspx"));
@@ -273,6 +275,7 @@ public class ProductTests
         int a = Order("客户甲", "pw1"), other = Order("客户乙", "pw2");
         Browser b = site.Client();
         Assert.Contains("name=\"PassWord\"", b.Get("Order.aspx"));
+        Assert.Contains("name=\"PassWord\"", b.Get("Order.aspx?Page="));
         Func<string, string, string> search = (n, p) => b.Post("Order.aspx?Action=Search", new System.Collections.Generic.Dictionary<string, string> { { "UserName", n }, { "PassWord", p } });
         Assert.Contains("没有搜索到相应记录", search("客户甲", "pw2"));
         Assert.Contains("ShowOrder.Aspx?ID=" + a + "'", search("客户甲", "pw1").Replace('"', '\''));
@@ -283,6 +286,7 @@ public class ProductTests
         Assert.Contains("未处理", view);
         Assert.Contains("你没有权利查看该订单", b.Get("ShowOrder.aspx?ID=" + other));
         Assert.Contains("你没有权利查看该订单", site.Client().Get("ShowOrder.aspx?ID=" + a));
+        Assert.Contains("参数错误", b.Get("ShowOrder.aspx?ID=x"));
 
         Browser admin = site.Admin();
         string list = admin.Get("Admin/Order/OrderForm.aspx?State=0");

@@ -16,16 +16,14 @@ public partial class Article : System.Web.UI.Page
     {
         if (!IsPostBack)
         {
-            // Convert.ToInt32 returns 0 for a missing parameter, so a missing ClassID selects the
-            // channel index below. A non-numeric value throws FormatException.
-            int ClassID = Convert.ToInt32(Request.QueryString["ClassID"]);
-            int ChannelID = Convert.ToInt32(Request.QueryString["ChannelID"]);
+            // Cint32 returns 0 for a missing or non-numeric parameter, so such a ClassID selects the
+            // channel index below.
+            int ClassID = Z_Common.Inc.Cint32(Request.QueryString["ClassID"]);
+            int ChannelID = Z_Common.Inc.Cint32(Request.QueryString["ChannelID"]);
             int Page;
             // Page numbers are 1-based, and page 1 is the default.
-            if (Request.QueryString["Page"] == null)
+            if (!int.TryParse(Request.QueryString["Page"], out Page))
                 Page = 1;
-            else
-                Page = Convert.ToInt32(Request.QueryString["Page"]);
             Template template = new Template();
             // ClassID 0 means no class was chosen, so the channel's article index is shown instead
             // of one class's list.

@@ -15,7 +15,7 @@ public partial class GuestBook1 : System.Web.UI.Page
         if (!IsPostBack)
         {
             int CurrentPageIndex;
-            if (Request.QueryString["Page"] == null) CurrentPageIndex = 1; else CurrentPageIndex = Convert.ToInt32(Request.QueryString["Page"]);
+            if (!int.TryParse(Request.QueryString["Page"], out CurrentPageIndex)) CurrentPageIndex = 1;
             Template T = new Template();
             Response.Write(T.GuestBookContent(CurrentPageIndex));
         }

@@ -22,10 +22,8 @@ public partial class Order : System.Web.UI.Page
     {
         Z_Publish.Template template = new Z_Publish.Template();
         int Page;
-        if (Request.QueryString["Page"] == null)
+        if (!int.TryParse(Request.QueryString["Page"], out Page))
             Page = 1;
-        else
-            Page = Convert.ToInt32(Request.QueryString["Page"]);
         string action = Request.QueryString["Action"];
         if (action == "Search")
         {

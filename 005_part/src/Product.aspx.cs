@@ -13,13 +13,11 @@ public partial class Product : System.Web.UI.Page
     {
         if (!IsPostBack)
         {
-            int ClassID = Convert.ToInt32(Request.QueryString["ClassID"]);
-            int ChannelID = Convert.ToInt32(Request.QueryString["ChannelID"]);
+            int ClassID = Z_Common.Inc.Cint32(Request.QueryString["ClassID"]);
+            int ChannelID = Z_Common.Inc.Cint32(Request.QueryString["ChannelID"]);
             int CurrentPage;
-            if (Request.QueryString["Page"] == null)
+            if (!int.TryParse(Request.QueryString["Page"], out CurrentPage))
                 CurrentPage = 1;
-            else
-                CurrentPage = Convert.ToInt32(Request.QueryString["Page"]);
 
             Template T = new Template();
             if (ClassID == 0)//输出栏目首页

@@ -15,12 +15,12 @@ public partial class ShowArticle : System.Web.UI.Page
     {
         if (!IsPostBack)
         {
-            // A missing ID shows an error. A non-numeric ID throws at the conversion below.
-            if (Request.QueryString["ID"] == null)
+            // A missing or non-numeric ID shows an error.
+            int ArticleID;
+            if (!int.TryParse(Request.QueryString["ID"], out ArticleID))
                 page.ShowErr("你在浏览新闻的时候出现了以下错误", "<li>参数错误</li><li>请不要手动修改各项参数</li>");
             else
             {
-                int ArticleID = Convert.ToInt32(Request.QueryString["ID"]);
                 // The view count is updated before rendering, once per non-postback load.
                 Z_BLL.Article.updateHits(ArticleID);
                 Z_Publish.Template template = new Z_Publish.Template();

@@ -13,12 +13,12 @@ public partial class ShowOrder : System.Web.UI.Page
     {
         if (!IsPostBack)
         {
-            if (Request.QueryString["ID"] == null)
+            int ID;
+            if (!int.TryParse(Request.QueryString["ID"], out ID))
             {
                 Z_Common.page.ShowErr("你在浏览订单的时候出现了以下错误", "<li>参数错误</li><li>请不要手动修改各项参数</li>");
                 return;
             }
-            int ID = Convert.ToInt32(Request.QueryString["ID"]);
             Template T = new Template();
             Response.Write(T.ShowOrderItem(ID));
         }

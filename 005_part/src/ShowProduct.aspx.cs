@@ -16,13 +16,12 @@ public partial class ShowProduct : System.Web.UI.Page
     {
         if (!IsPostBack)
         {
-            // A missing ID is rejected here. A present but non-numeric ID still throws in
-            // Convert.ToInt32.
-            if (Request.QueryString["ID"] == null)
+            // A missing or non-numeric ID is rejected here.
+            int ProductID;
+            if (!int.TryParse(Request.QueryString["ID"], out ProductID))
                 page.ShowErr("你在浏览产品的时候出现了以下错误", "<li>参数错误</li><li>请不要手动修改各项参数</li>");
             else
             {
-                int ProductID = Convert.ToInt32(Request.QueryString["ID"]);
                 // The hit count rises on every first load, before the page is rendered.
                 Z_BLL.Product.upHits(ProductID);
                 Z_Publish.Template template = new Z_Publish.Template();

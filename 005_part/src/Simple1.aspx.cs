@@ -17,12 +17,12 @@ public partial class Simple1 : System.Web.UI.Page
     {
         if (!IsPostBack)
         {
-            // A missing or zero ID means the first single page of the channel is shown instead.
-            int SimpleID = Convert.ToInt32(Request.QueryString["ID"]);
+            // A missing, non-numeric or zero ID means the first single page of the channel is shown instead.
+            int SimpleID = Z_Common.Inc.Cint32(Request.QueryString["ID"]);
 
             if (SimpleID == 0)
             {
-                int ChannelID = Convert.ToInt32(Request.QueryString["ChannelID"]);
+                int ChannelID = Z_Common.Inc.Cint32(Request.QueryString["ChannelID"]);
                 DataRow dr = Z_BLL.Simple.firstSimple(ChannelID);
                 // When the channel has no single page, the error is shown and SimpleID stays 0.
                 if (dr == null)

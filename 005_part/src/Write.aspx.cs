@@ -19,7 +19,7 @@ public partial class Write : System.Web.UI.Page
 
         Z_Publish.Template T = new Z_Publish.Template();
         int CurrentPageIndex;
-        if (Request.QueryString["Page"] == null) CurrentPageIndex = 1; else CurrentPageIndex = Convert.ToInt32(Request.QueryString["Page"]);
+        if (!int.TryParse(Request.QueryString["Page"], out CurrentPageIndex)) CurrentPageIndex = 1;
 
         string Action = Request.QueryString["Action"];
         if (Action == "WriteSave") //发表留言处理
