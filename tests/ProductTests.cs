@@ -223,6 +223,7 @@ public class ProductTests
         Assert.Contains("李四", list);
         Assert.Contains("订单货品乙", list);
         Assert.Contains("北京路1号", list);
+        Assert.Contains("李四", b.Get(url + "&page=x"));
         Assert.Contains("history.back()", b.Submit(list, url, "Button2", "设为已处理"));
         Assert.Contains("设置已处理订单成功", b.Submit(list, url, "delid", a + "," + d, "Button2", "设为已处理"));
         Assert.Equal("1|admin|1", site.Query("select State||'|'||StateUserName||'|'||(StateTime is not null) from OrderForm where OrderID=" + a)[0]);
@@ -232,6 +233,7 @@ public class ProductTests
 
         Assert.Contains("删除订单成功", b.Submit(done, "Admin/Order/OrderForm.aspx?State=1", "__EVENTTARGET", Target(done, "value=\"" + a + "\"", "LinkButton1")));
         Assert.Contains("删除订单成功", b.Submit(list, url, "delid", e.ToString(), "Button4", "删除所选"));
+        Assert.Contains("官方论坛</a></li></ul>", b.Submit(list, url, "delid", e.ToString(), "Button4", "删除所选"));
         Assert.Equal(0, site.Int("select count(*) from OrderFormItem where CartID in (" + a + "," + e + ")"));
         Assert.Equal(d.ToString(), string.Join(",", site.Query("select OrderID from OrderForm where OrderID in (" + a + "," + d + "," + e + ")")));
         Assert.Contains("成功删除了ID为" + a + "的订单", site.Query("select LogContent from Log").Cast<string>());

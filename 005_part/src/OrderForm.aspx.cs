@@ -27,10 +27,8 @@ public partial class Admin_Order_OrderForm : System.Web.UI.Page
             p.AllowPaging = true;
             p.PageSize = 10;
             int CurrentPage;
-            if (Request.QueryString["Page"] == null)
+            if (!int.TryParse(Request.QueryString["page"], out CurrentPage))
                 CurrentPage = 1;//设置当前显示页
-            else
-                CurrentPage = Convert.ToInt32(Request.QueryString["page"]);
             p.CurrentPageIndex = CurrentPage - 1;
             CardList.DataSource = p;
             CardList.DataBind();
@@ -50,7 +48,7 @@ public partial class Admin_Order_OrderForm : System.Web.UI.Page
                 else
                 {
                     Z_BLL.Log.insertLog("删除ID为" + e.CommandArgument.ToString() + "的订单失败", 2);
-                    Z_Common.page.ShowErr("删除订单失败", "<li>删除该订单失败</li><li>请确保该订单存在在操作</li><li>如有疑问请资讯<a href='http://forum.example' target='_blank'>蓝海科技官方论坛</li");
+                    Z_Common.page.ShowErr("删除订单失败", "<li>删除该订单失败</li><li>请确保该订单存在在操作</li><li>如有疑问请资讯<a href='http://forum.example' target='_blank'>蓝海科技官方论坛</a></li>");
                 }
                 break;
         }
@@ -69,7 +67,7 @@ public partial class Admin_Order_OrderForm : System.Web.UI.Page
             else
             {
                 Z_BLL.Log.insertLog("删除ID为" + Request.Form["delid"].ToString() + "的订单失败", 2);
-                Z_Common.page.ShowErr("删除订单失败", "<li>删除该订单失败</li><li>请确保该订单存在在操作</li><li>如有疑问请资讯<a href='http://forum.example' target='_blank'>蓝海科技官方论坛</li");
+                Z_Common.page.ShowErr("删除订单失败", "<li>删除该订单失败</li><li>请确保该订单存在在操作</li><li>如有疑问请资讯<a href='http://forum.example' target='_blank'>蓝海科技官方论坛</a></li>");
             }
         }
     }
@@ -85,7 +83,7 @@ public partial class Admin_Order_OrderForm : System.Web.UI.Page
             }
             else
             {
-                Z_Common.page.ShowErr("设置已处理订单失败", "<li>设置已处理订单失败</li><li>请确保该订单存在在操作</li><li>如有疑问请资讯<a href='http://forum.example' target='_blank'>蓝海科技官方论坛</li");
+                Z_Common.page.ShowErr("设置已处理订单失败", "<li>设置已处理订单失败</li><li>请确保该订单存在在操作</li><li>如有疑问请资讯<a href='http://forum.example' target='_blank'>蓝海科技官方论坛</a></li>");
             }
         }
     }
@@ -101,7 +99,7 @@ public partial class Admin_Order_OrderForm : System.Web.UI.Page
             }
             else
             {
-                Z_Common.page.ShowErr("设置未处理订单失败", "<li>设置未处理订单失败</li><li>请确保该订单存在在操作</li><li>如有疑问请资讯<a href='http://forum.example' target='_blank'>蓝海科技官方论坛</li");
+                Z_Common.page.ShowErr("设置未处理订单失败", "<li>设置未处理订单失败</li><li>请确保该订单存在在操作</li><li>如有疑问请资讯<a href='http://forum.example' target='_blank'>蓝海科技官方论坛</a></li>");
             }
         }
     }
