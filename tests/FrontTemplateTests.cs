@@ -134,6 +134,7 @@ public class FrontTemplateTests
         Assert.Empty(site.Query("select LabelID from Label where LabelName in ('[Z:User_]','[Z:User_Other]')"));
         int id = site.Int("select LabelID from Label where LabelName='[Z:User_Hello]'");
         Assert.Contains("[Z:User_Hello]", b.Get("Admin/Template/Label.aspx"));
+        Assert.Contains("[Z:User_Hello]", b.Get("Admin/Template/Label.aspx?page=x"));
 
         string edit = b.Get("Admin/Template/Label.aspx?Action=Edit&ID=" + id);
         Assert.Contains("value=\"Hello\"", edit);
@@ -145,6 +146,9 @@ public class FrontTemplateTests
         Assert.Contains("成功删除标签信息", b.Get("Admin/Template/Label.aspx?Action=Del&ID=" + id));
         Assert.Contains("删除标签分类成功", b.Get("Admin/Template/LabelClass.aspx?Action=Del&LCID=" + lc));
         Assert.Empty(site.Query("select LabelID from Label where LabelID=" + id + " union all select LabelClassID from LabelClass where LabelClassID=" + lc));
+        Assert.Contains("不存在该标签分类信息", b.Get("Admin/Template/LabelClass.aspx?Action=Edit&LCID=" + lc));
+        Assert.Contains("不存在该标签分类信息", b.Get("Admin/Template/LabelClass.aspx?Action=Edit&LCID=x"));
+        Assert.Contains("不存在该标签信息", b.Get("Admin/Template/Label.aspx?Action=Edit&ID=x"));
     }
 
     [Fact]

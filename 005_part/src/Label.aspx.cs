@@ -13,9 +13,9 @@ using Z_Model;
 public partial class Admin_Template_Label : System.Web.UI.Page
 {
     /// <summary>
-    /// The ID comes from the query string at construction and is 0 when missing.
+    /// The ID comes from the query string at construction and is 0 when missing or not a number.
     /// </summary>
-    protected int ID = Convert.ToInt32(System.Web.HttpContext.Current.Request.QueryString["ID"]);
+    protected int ID = Z_Common.Inc.Cint32(System.Web.HttpContext.Current.Request.QueryString["ID"]);
     protected void Page_Load(object sender, EventArgs e)
     {
         Inc.nocache();
@@ -96,10 +96,8 @@ public partial class Admin_Template_Label : System.Web.UI.Page
         // The pager shows ten labels per page.
         pds.PageSize = 10;
         int pages;
-        if (Request.QueryString["Page"] == null)
+        if (!int.TryParse(Request.QueryString["page"], out pages))
             pages = 1;
-        else
-            pages = Convert.ToInt32(Request.QueryString["page"]);
         // The query page is 1-based and the PagedDataSource index is 0-based, so page 1 maps to
         // index 0.
         pds.CurrentPageIndex = pages - 1;

@@ -15,10 +15,10 @@ public partial class Admin_Template_LabelClass : System.Web.UI.Page
     protected bool isErr = false;
     protected string ErrContent = "";
     /// <summary>
-    /// The field initializer reads LCID while the page object is being constructed. A missing value
-    /// gives 0.
+    /// The field initializer reads LCID while the page object is being constructed. A missing or
+    /// non-numeric value gives 0.
     /// </summary>
-    public int LCID = Convert.ToInt32(System.Web.HttpContext.Current.Request.QueryString["LCID"]);
+    public int LCID = Z_Common.Inc.Cint32(System.Web.HttpContext.Current.Request.QueryString["LCID"]);
     protected void Page_Load(object sender, EventArgs e)
     {
         Inc.nocache();
@@ -75,6 +75,8 @@ public partial class Admin_Template_LabelClass : System.Web.UI.Page
         Panel2.Visible = false;
         Panel1.Visible = true;
         DataRow dr = Z_BLL.LabelClass.oneLabelClass(LCID);
+        if (dr == null)
+            page.ShowErr("修改标签分类出错", "<li>不存在该标签分类信息</li><li>参数错误，请确保该标签分类存在</li>");
         ClassID.Value = dr["LabelClassID"].ToString();
         classname.Text = dr["LabelClassName"].ToString();
         classintro.Text = dr["intro"].ToString();
