@@ -78,7 +78,7 @@ public class Admin_Admin_Config : System.Web.UI.Page
 
         XmlDocument xDoc = new XmlDocument();
         xDoc.XmlResolver = null;
-        xDoc.Load(Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["SitePath"].ToString() + "/Web.Config"));
+        xDoc.Load(Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["SitePath"].ToString() + "Web.Config"));
         XmlNodeList appSetNode = xDoc.SelectSingleNode("configuration/appSettings").ChildNodes;
 
         foreach (XmlNode subnode in appSetNode)
