@@ -24,15 +24,15 @@ public class A_CheckCode : System.Web.UI.Page
     private string GenerateCheckCode()
     {
         string checkCode = String.Empty;
-        RandomNumberGenerator random = RandomNumberGenerator.Create();
         byte[] buffer = new byte[4];
-        for (int i = 0; i < 4; i++)
-        {
-            random.GetBytes(buffer);
-            int number = BitConverter.ToInt32(buffer, 0) & int.MaxValue;
-            char code = (char)('0' + (char)(number % 10));
-            checkCode += code.ToString();
-        }
+        using (RandomNumberGenerator random = RandomNumberGenerator.Create())
+            for (int i = 0; i < 4; i++)
+            {
+                random.GetBytes(buffer);
+                int number = BitConverter.ToInt32(buffer, 0) & int.MaxValue;
+                char code = (char)('0' + (char)(number % 10));
+                checkCode += code.ToString();
+            }
         Session["CheckCode"] = checkCode;
         return Session["CheckCode"].ToString();
     }
@@ -49,20 +49,23 @@ public class A_CheckCode : System.Web.UI.Page
             //清空图片背景色 
             g.Clear(System.Drawing.Color.White);
            
-            System.Drawing.Font font = new System.Drawing.Font("Verdana", 12, (System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic));
-            System.Drawing.Drawing2D.LinearGradientBrush brush = new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Rectangle(0, 0, image.Width, image.Height), System.Drawing.Color.Blue, System.Drawing.Color.DarkRed, 1.2f, true);
-            g.DrawString(checkCode, font, brush, 2, 2);
+            using (System.Drawing.Font font = new System.Drawing.Font("Verdana", 12, (System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic)))
+            using (System.Drawing.Drawing2D.LinearGradientBrush brush = new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Rectangle(0, 0, image.Width, image.Height), System.Drawing.Color.Blue, System.Drawing.Color.DarkRed, 1.2f, true))
+                g.DrawString(checkCode, font, brush, 2, 2);
             //画图片的边框线 
-            g.DrawRectangle(new System.Drawing.Pen(System.Drawing.Color.Blue), 0, 0, image.Width - 1, image.Height - 1);
+            using (System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Color.Blue))
+                g.DrawRectangle(pen, 0, 0, image.Width - 1, image.Height - 1);
 
             //保存图片数据
-            System.IO.MemoryStream stream = new System.IO.MemoryStream();
-            image.Save(stream, System.Drawing.Imaging.ImageFormat.Gif);
+            using (System.IO.MemoryStream stream = new System.IO.MemoryStream())
+            {
+                image.Save(stream, System.Drawing.Imaging.ImageFormat.Gif);
 
-            //输出图片流
-            Response.ClearContent();
-            Response.ContentType = "image/Gif";
-            Response.BinaryWrite(stream.ToArray());
+                //输出图片流
+                Response.ClearContent();
+                Response.ContentType = "image/Gif";
+                Response.BinaryWrite(stream.ToArray());
+            }
         }
         finally
         {
