@@ -356,6 +356,24 @@ public class AdministrationTests
     }
 
     [Fact]
+    public void AdminPagesAnswerAPageOrIdThatIsNoNumberOrIsGoneWithTheListOrTheErrorText()
+    {
+        Browser b = site.Admin();
+        foreach (string list in new[] { "Admin/Admin_Channel.aspx?", "Admin/admin.aspx?", "Admin/sysLog.aspx?", "Admin/FriendLink/FriendLink.aspx?", "Admin/GuestBook/GuestBook.aspx?",
+            "Admin/News/NewsManage.aspx?ChannelID=1&", "Admin/News/Recycle.aspx?ChannelID=1&", "Admin/Product/ProductManage.aspx?ChannelID=2&", "Admin/Product/ProductRecycle.aspx?ChannelID=2&" })
+            Assert.True(b.Get(list + "page=x").Contains("__VIEWSTATE"), list);
+        foreach (string gone in new[] { "Admin/FriendLink/FriendLink.aspx?Action=Edit&FID=99999", "Admin/News/NewsAdd.aspx?ChannelID=1&Action=Edit&id=99999",
+            "Admin/Product/ProductAdd.aspx?ChannelID=2&Action=Edit&id=99999", "Admin/Template/Template.aspx?Action=Edit&TID=99999",
+            "Admin/Template/TemplateClass.aspx?Action=Edit&PID=99999", "Admin/News/ShowNews.aspx?ChannelID=1&ID=x", "Admin/Product/ShowProduct.aspx?ChannelID=2&ID=x",
+            "Admin/Simple/ShowSimple.aspx?ChannelID=3&ID=x", "Admin/Class/SystemClass.aspx?ChannelID=x&TypeID=1", "Admin/GuestBook/GuestBook.aspx?Action=Edit&ID=x",
+            "ShoppingCar.aspx?Action=Order&PID=x" })
+        {
+            string html = b.Get(gone);
+            Assert.True(!html.Contains("Exception") && Regex.IsMatch(html, "出现了以下错误|出错|不存在"), gone);
+        }
+    }
+
+    [Fact]
     public void AnAdminWithoutPurviewTwoIsRefusedOnTheSiteAdministrationPages()
     {
         Account("editor", "editor1", 1);

@@ -67,7 +67,7 @@ public class Admin_Admin_Channel : System.Web.UI.Page
         objPds1.AllowPaging = true;
         objPds1.PageSize = 9;
         int currentPage;
-        if (Request.QueryString["page"] != null)
+        if (int.TryParse(Request.QueryString["page"], out currentPage))
         {
             currentPage = Convert.ToInt32(Request.QueryString["page"]);
         }

@@ -35,7 +35,7 @@ public partial class Admin_FriendLink_FriendLink : Page
         if (!this.IsPostBack)
         {
             string Action = Request.QueryString["Action"];
-            int FID = Convert.ToInt32(Request.QueryString["FID"]);
+            int FID = Z_Common.Inc.Cint32(Request.QueryString["FID"]);
             switch (Action)
             {
                 case "ADD":
@@ -84,6 +84,8 @@ public partial class Admin_FriendLink_FriendLink : Page
         addlink.Visible = true;
         eTitle.Text = "修改友情连接";
         System.Data.DataRow objRow=Z_BLL.FriendLink.oneLink(FID);
+        if (objRow == null)
+            Z_Common.page.ShowErr("你在修改友情链接时出现了以下错误", "<li>不存在该友情链接</li><li>参数错误,请不要手动修改各项参数</li>");
         type.SelectedValue = objRow["linktype"].ToString();
         linkname.Text = Server.HtmlDecode(objRow["linkname"].ToString());
         linkurl.Text=Server.HtmlDecode(objRow["linkurl"].ToString());
@@ -111,7 +113,7 @@ public partial class Admin_FriendLink_FriendLink : Page
         objPds.AllowPaging = true;
         objPds.PageSize = 10;
         int CurrentPage;
-        if (Request.QueryString["Page"] == null)
+        if (!int.TryParse(Request.QueryString["page"], out CurrentPage))
             CurrentPage = 1;
         else
             CurrentPage = Convert.ToInt32(Request.QueryString["page"]);

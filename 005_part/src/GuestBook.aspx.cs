@@ -62,7 +62,7 @@ public class Admin_GuestBook_GuestBook : System.Web.UI.Page
         objPds1.AllowPaging = true;
         objPds1.PageSize = 10;
         int currentPage;
-        if (Request.QueryString["Page"] == null)
+        if (!int.TryParse(Request.QueryString["page"], out currentPage))
             currentPage = 1;
         else
             currentPage = Convert.ToInt32(Request.QueryString["page"]);
@@ -80,7 +80,7 @@ public class Admin_GuestBook_GuestBook : System.Web.UI.Page
         BookList.Visible = false;
         if (Request.QueryString["ID"] == null)
             Z_Common.page.ShowErr("你在编辑留言时出现了以下错误", "<li>参数错误</li><li>请不要手动修改各项参数</li>");
-        int GID = Convert.ToInt32(Request.QueryString["ID"]);
+        int GID = Z_Common.Inc.Cint32(Request.QueryString["ID"]);
         DataRow go = Z_BLL.GuestBook.oneBook(GID);
         if(go==null)
             Z_Common.page.ShowErr("你在编辑留言时出现了以下错误", "<li>不存在该留言</li><li>参数错误,请不要手动修改各项参数</li>");

@@ -52,7 +52,7 @@ public partial class Admin_M_Admin : System.Web.UI.Page
         pds.AllowPaging = true;
         pds.PageSize = 9;
         int CurPage;
-        if (Request.QueryString["page"] != null)
+        if (int.TryParse(Request.QueryString["page"], out CurPage))
             CurPage = Convert.ToInt32(Request.QueryString["page"]);
         else
             CurPage = 1;
@@ -66,6 +66,7 @@ public partial class Admin_M_Admin : System.Web.UI.Page
         if (userid == 0) js.alerthistory("参数错误!");
         editT.Visible = true;
         DataRow dr = Admin.oneAdmin(userid);
+        if (dr == null) js.alerthistory("参数错误!");
         Eusername.Text = Server.HtmlDecode(dr["username"].ToString());
         Ename.Text = dr["username"].ToString();
         EID.Value = dr["ID"].ToString();

@@ -7,7 +7,7 @@ using Z_Common;
 
 public partial class Admin_News_NewsManage : System.Web.UI.Page
 {
-    public int ChannelID = Convert.ToInt32(HttpContext.Current.Request.QueryString["ChannelID"]);
+    public int ChannelID = Z_Common.Inc.Cint32(HttpContext.Current.Request.QueryString["ChannelID"]);
     protected bool isErr = false;
     protected string ErrContent = "";
     protected void Page_Load(object sender, EventArgs e)
@@ -39,10 +39,12 @@ public partial class Admin_News_NewsManage : System.Web.UI.Page
     }
     protected void Edit()
     {
-        int id = Convert.ToInt32(Request.QueryString["id"]);
+        int id = Z_Common.Inc.Cint32(Request.QueryString["id"]);
         if (id == 0)
             page.ShowErr("你在修改文章的时候出现了以下错误", "<li>参数错误</li><li>请不要手动修改各项参数</li>");
         DataRow dr = Z_BLL.Article.oneNews(id);
+        if (dr == null)
+            page.ShowErr("你在修改文章的时候出现了以下错误", "<li>该文章可能已被彻底删除</li><li>参数错误,请不要手动修改各项参数</li>");
         eTitle.Text = "修改新闻";
         SystemClass.GetCategories(this.classid, 0, ChannelID);
         classid.SelectedValue = dr["classid"].ToString();
@@ -124,7 +126,7 @@ public partial class Admin_News_NewsManage : System.Web.UI.Page
         else if (Button1.Text == " 修　　改 ")
         {
             article.editor = Inc.LoginAdminUserName();
-            int id = Convert.ToInt32(Request.QueryString["id"]);
+            int id = Z_Common.Inc.Cint32(Request.QueryString["id"]);
             if (id == 0)
             {
                 Log.insertLog("修改新闻参数出错", 2);

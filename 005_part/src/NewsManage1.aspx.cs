@@ -24,7 +24,7 @@ public partial class Admin_News_NewsManage1 : Page
             return this.Context.ApplicationInstance;
         }
     }
-    public int ChannelID = Convert.ToInt32(HttpContext.Current.Request.QueryString["ChannelID"]);
+    public int ChannelID = Z_Common.Inc.Cint32(HttpContext.Current.Request.QueryString["ChannelID"]);
 
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -88,7 +88,7 @@ public partial class Admin_News_NewsManage1 : Page
             objPds.AllowPaging = true;
             objPds.PageSize = 9;
             int CurrentPage;
-            if (Request.QueryString["Page"] == null)
+            if (!int.TryParse(Request.QueryString["page"], out CurrentPage))
                 CurrentPage = 1;
             else
                 CurrentPage = Convert.ToInt32(Request.QueryString["page"]);

@@ -32,7 +32,7 @@ public partial class Admin_Product_ProductAdd : System.Web.UI.Page
     protected bool isErr = false;
     protected string ErrContent = "";
 
-    public int ChannelID = Convert.ToInt32(HttpContext.Current.Request.QueryString["ChannelID"]);
+    public int ChannelID = Z_Common.Inc.Cint32(HttpContext.Current.Request.QueryString["ChannelID"]);
     //添加产品
     protected void add()
     {
@@ -45,10 +45,12 @@ public partial class Admin_Product_ProductAdd : System.Web.UI.Page
     //修改产品
     protected void Edit()
     {
-        int id = Convert.ToInt32(Request.QueryString["id"]);
+        int id = Z_Common.Inc.Cint32(Request.QueryString["id"]);
         if (id == 0)
             Z_Common.page.ShowErr("你在修改文章的时候出现了以下错误", "<li>参数错误</li><li>请不要手动修改各项参数</li>");
         System.Data.DataRow SRow=Z_BLL.Product.oneProduct(id);
+        if (SRow == null)
+            Z_Common.page.ShowErr("你在修改产品的时候出现了以下错误", "<li>该产品可能已被彻底删除</li><li>参数错误,请不要手动修改各项参数</li>");
         eTitle.Text = "修改新闻";
         Z_BLL.SystemClass.GetCategories(classid,0,ChannelID);
         classid.SelectedValue = SRow["classid"].ToString();
@@ -160,7 +162,7 @@ public partial class Admin_Product_ProductAdd : System.Web.UI.Page
         }
         if (Button1.CommandName == "修改")
         {
-            int id = Convert.ToInt32(Request.QueryString["id"]);
+            int id = Z_Common.Inc.Cint32(Request.QueryString["id"]);
             if (id == 0)
             {
                 Z_BLL.Log.insertLog("修改产品参数出错", 2);

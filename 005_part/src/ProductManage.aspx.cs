@@ -12,10 +12,10 @@ using Z_Common;
 public partial class Admin_Product_ProductManage : System.Web.UI.Page
 {
     /// <summary>
-    /// Read once per page instance from the query string; a missing or empty ChannelID becomes 0,
-    /// and a non-numeric one throws before Page_Load runs.
+    /// Read once per page instance from the query string; a missing, empty or non-numeric
+    /// ChannelID becomes 0.
     /// </summary>
-    public int ChannelID = Convert.ToInt32(HttpContext.Current.Request.QueryString["ChannelID"]);
+    public int ChannelID = Z_Common.Inc.Cint32(HttpContext.Current.Request.QueryString["ChannelID"]);
     protected void Page_Load(object sender, EventArgs e)
     {
         Admin.islogin(1);
@@ -34,9 +34,8 @@ public partial class Admin_Product_ProductManage : System.Web.UI.Page
             // Ten products per page, so page 3 shows rows 21 to 30 of the channel's list.
             pd.PageSize = 10; //PageSize为每页显示记录数
             int cpage;
-            // The presence check uses "Page" and the value is read from "page"; both lookups are
-            // case-insensitive, so they hit the same key.
-            if (Request.QueryString["Page"] == null)
+            // A missing or non-numeric page value shows page 1.
+            if (!int.TryParse(Request.QueryString["page"], out cpage))
                 cpage = 1;
             else
                 cpage = Convert.ToInt32(Request.QueryString["page"]);

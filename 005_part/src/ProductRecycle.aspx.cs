@@ -14,7 +14,7 @@ public partial class Admin_Product_ProductRecycle : System.Web.UI.Page
     /// <summary>
     /// The recycle bin is limited to one channel, with the same type-3 check as the manage page.
     /// </summary>
-    public int ChannelID = Convert.ToInt32(HttpContext.Current.Request.QueryString["ChannelID"]);
+    public int ChannelID = Z_Common.Inc.Cint32(HttpContext.Current.Request.QueryString["ChannelID"]);
     protected void Page_Load(object sender, EventArgs e)
     {
         Admin.islogin(1);
@@ -30,7 +30,7 @@ public partial class Admin_Product_ProductRecycle : System.Web.UI.Page
             pd.AllowPaging = true;
             pd.PageSize = 10; //PageSize为每页显示记录数
             int cpage;
-            if (Request.QueryString["Page"] == null)
+            if (!int.TryParse(Request.QueryString["page"], out cpage))
                 cpage = 1;
             else
                 cpage = Convert.ToInt32(Request.QueryString["page"]);

@@ -7,7 +7,7 @@ using Z_BLL;
 using Z_Common;
 public partial class Admin_News_Recycle : System.Web.UI.Page
 {
-    public int ChannelID = Convert.ToInt32(HttpContext.Current.Request.QueryString["ChannelID"]);
+    public int ChannelID = Z_Common.Inc.Cint32(HttpContext.Current.Request.QueryString["ChannelID"]);
     protected void Page_Load(object sender, EventArgs e)
     {
         Admin.islogin(1);
@@ -22,7 +22,7 @@ public partial class Admin_News_Recycle : System.Web.UI.Page
             pds.AllowPaging = true;
             pds.PageSize = 10;
             int CurrentPage;
-            if (Request.QueryString["Page"] == null)
+            if (!int.TryParse(Request.QueryString["page"], out CurrentPage))
                 CurrentPage = 1;
             else
                 CurrentPage = Convert.ToInt32(Request.QueryString["page"]);

@@ -20,7 +20,7 @@ public partial class ShoppingCar : System.Web.UI.Page
             //如果是订购进入直接插入到购物车中
             if (Request.QueryString["Action"] == "Order")
             {
-                int pId = Convert.ToInt32(Request.QueryString["PID"]);
+                int pId = Z_Common.Inc.Cint32(Request.QueryString["PID"]);
                 if (Z_BLL.Shop.insertShopCar(pId) == true)
                     js.alertUrl("你选择的产品已放入购物车", "ShoppingCar.aspx");
             }

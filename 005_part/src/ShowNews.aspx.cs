@@ -6,7 +6,7 @@ using Z_BLL;
 using Z_Common;
 public partial class Admin_News_ShowNews : System.Web.UI.Page
 {
-    public int ChannelID = Convert.ToInt32(HttpContext.Current.Request.QueryString["ChannelID"]);
+    public int ChannelID = Z_Common.Inc.Cint32(HttpContext.Current.Request.QueryString["ChannelID"]);
     protected void Page_Load(object sender, EventArgs e)
     {
         Admin.islogin(1);
@@ -15,7 +15,7 @@ public partial class Admin_News_ShowNews : System.Web.UI.Page
             Inc.nocache();
             if (!Channel.CheckChannel(ChannelID, 1))
                 page.ShowErr("你在访问新闻系统出现了以下错误", "<li>该频道不存在</li><li>你输入了错误的频道ID</li><li>请不要手动修改各项参数</li>");
-            int ShowNewsId = Convert.ToInt32(Request.QueryString["ID"]);
+            int ShowNewsId = Z_Common.Inc.Cint32(Request.QueryString["ID"]);
             if (ShowNewsId == 0)
                 page.ShowErr("你在查看文章时出现了以下错误", "<li>参数错误</li><li>请不要手动修改各项参数</li>");
             DataRow dr = Z_BLL.Article.oneNews(ShowNewsId);
@@ -59,7 +59,7 @@ public partial class Admin_News_ShowNews : System.Web.UI.Page
     }
     protected void Button1_Click(object sender, EventArgs e)
     {
-        int ShowNewsId = Convert.ToInt32(Request.QueryString["ID"]);
+        int ShowNewsId = Z_Common.Inc.Cint32(Request.QueryString["ID"]);
         if (ShowNewsId == 0)
             page.ShowErr("你在审核文章时出现了以下错误", "<li>参数错误</li><li>请选者需要审核的文章</li>");
         if (Button1.Text == "审核")
@@ -85,7 +85,7 @@ public partial class Admin_News_ShowNews : System.Web.UI.Page
     }
     protected void Button3_Click(object sender, EventArgs e)
     {
-        int ShowNewsId = Convert.ToInt32(Request.QueryString["ID"]);
+        int ShowNewsId = Z_Common.Inc.Cint32(Request.QueryString["ID"]);
         if (ShowNewsId == 0)
             page.ShowErr("你在删除文章时出现了以下错误", "<li>参数错误</li><li>请选者需要删除的文章</li>");
         if (Button3.Text == "彻底删除")
@@ -111,7 +111,7 @@ public partial class Admin_News_ShowNews : System.Web.UI.Page
     }
     protected void Button2_Click(object sender, EventArgs e)
     {
-        int id = Convert.ToInt32(Request.QueryString["ID"]);
+        int id = Z_Common.Inc.Cint32(Request.QueryString["ID"]);
         if (id == 0)
             page.ShowErr("你在编辑文章时出现了以下错误", "<li>参数错误</li><li>请选者需要编辑的文章</li>");
         Response.Redirect("NewsAdd.aspx?Action=Edit&ChannelID=" + ChannelID + "&ID=" + id);

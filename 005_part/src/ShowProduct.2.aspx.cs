@@ -12,9 +12,9 @@ using Z_Common;
 public partial class Admin_Product_ShowProduct : System.Web.UI.Page
 {
     /// <summary>
-    /// A missing ChannelID becomes 0 and then fails the channel check below.
+    /// A missing or non-numeric ChannelID becomes 0 and then fails the channel check below.
     /// </summary>
-    public int ChannelID = Convert.ToInt32(HttpContext.Current.Request.QueryString["ChannelID"]);
+    public int ChannelID = Z_Common.Inc.Cint32(HttpContext.Current.Request.QueryString["ChannelID"]);
     protected void Page_Load(object sender, EventArgs e)
     {
         Admin.islogin(1);
@@ -23,8 +23,8 @@ public partial class Admin_Product_ShowProduct : System.Web.UI.Page
             Inc.nocache();
             if (!Channel.CheckChannel(ChannelID, 3))
                 page.ShowErr("你在访问新闻系统出现了以下错误", "<li>该频道不存在</li><li>你输入了错误的频道ID</li><li>请不要手动修改各项参数</li>");          
-            // A missing or empty ID converts to 0, which is treated as a parameter error.
-            int ID = Convert.ToInt32(Request.QueryString["ID"]);
+            // A missing, empty or non-numeric ID converts to 0, which is treated as a parameter error.
+            int ID = Z_Common.Inc.Cint32(Request.QueryString["ID"]);
             if (ID == 0)
                 page.ShowErr("你在查看产品时出现了以下错误", "<li>参数错误</li><li>请不要手动修改各项参数</li>");
             DataRow dr = Z_BLL.Product.oneProduct(ID);
@@ -75,7 +75,7 @@ public partial class Admin_Product_ShowProduct : System.Web.UI.Page
     protected void Button1_Click(object sender, EventArgs e)
     {
         // Postbacks read the ID from the query string again, since it is not kept in view state.
-        int ID = Convert.ToInt32(Request.QueryString["ID"]);
+        int ID = Z_Common.Inc.Cint32(Request.QueryString["ID"]);
         if (ID == 0)
             page.ShowErr("你在审核产品时出现了以下错误", "<li>参数错误</li><li>请选者需要审核的产品</li>");
         if (Button1.Text == "审核")
@@ -103,7 +103,7 @@ public partial class Admin_Product_ShowProduct : System.Web.UI.Page
     }
     protected void Button3_Click(object sender, EventArgs e)
     {
-        int ID = Convert.ToInt32(Request.QueryString["ID"]);
+        int ID = Z_Common.Inc.Cint32(Request.QueryString["ID"]);
         if (ID == 0)
             page.ShowErr("你在删除产品时出现了以下错误", "<li>参数错误</li><li>请选者需要删除的产品</li>");
         // The button text set in Page_Load decides whether this removes the product for good or
@@ -131,7 +131,7 @@ public partial class Admin_Product_ShowProduct : System.Web.UI.Page
     }
     protected void Button2_Click(object sender, EventArgs e)
     {
-        int ID = Convert.ToInt32(Request.QueryString["ID"]);
+        int ID = Z_Common.Inc.Cint32(Request.QueryString["ID"]);
         if (ID == 0)
             page.ShowErr("你在编辑产品时出现了以下错误", "<li>参数错误</li><li>请选者需要编辑的产品</li>");
         Response.Redirect("ProductAdd.aspx?Action=Edit&ChannelID=" + ChannelID + "&ID=" + ID);

@@ -11,8 +11,8 @@ using Common = Z_Common;
 using BLL = Z_BLL;
 public partial class Admin_Simple_ShowSimple : Page
 {
-    public int ChannelID =Convert.ToInt32(HttpContext.Current.Request.QueryString["ChannelID"]);
-    public int ID=Convert.ToInt32(HttpContext.Current.Request.QueryString["ID"]);
+    public int ChannelID =Z_Common.Inc.Cint32(HttpContext.Current.Request.QueryString["ChannelID"]);
+    public int ID=Z_Common.Inc.Cint32(HttpContext.Current.Request.QueryString["ID"]);
     protected void Page_Load(object sender, EventArgs e)
     {
         BLL.Admin.islogin(1);

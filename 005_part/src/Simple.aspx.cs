@@ -12,7 +12,7 @@ using BLL = Z_BLL;
 
 public partial class Admin_Simple_Simple : Page
 {
-    public int ChannelID = Convert.ToInt32(HttpContext.Current.Request.QueryString["ChannelID"]);
+    public int ChannelID = Z_Common.Inc.Cint32(HttpContext.Current.Request.QueryString["ChannelID"]);
     protected bool isErr;
     protected string ErrContent;
     protected void Page_Load(object sender, EventArgs e)
@@ -121,7 +121,7 @@ public partial class Admin_Simple_Simple : Page
     {
         main.Visible = false;
         eTitle.Text = "修改单页信息";
-        int SimpleID = Convert.ToInt32(Request.QueryString["SimpleID"]);
+        int SimpleID = Z_Common.Inc.Cint32(Request.QueryString["SimpleID"]);
         DataRow dr = Simple.oneSimple(SimpleID);
         if (dr == null)
         {
@@ -224,7 +224,7 @@ public partial class Admin_Simple_Simple : Page
     protected void Del()
     {
         Z_BLL.Admin.checkKey();
-        int SimpleID = Convert.ToInt32(Request.QueryString["SimpleID"]);
+        int SimpleID = Z_Common.Inc.Cint32(Request.QueryString["SimpleID"]);
         if (SimpleID == 0)
             Common.page.ShowErr("你在删除单页信息的时候出现了一下错误", "<li>参数错误</li><li>请不要手动修改各项参数</li>");
         if (Simple.delSimple(SimpleID))

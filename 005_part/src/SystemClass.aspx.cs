@@ -18,12 +18,12 @@ public partial class Admin_Class_SystemClass : System.Web.UI.Page
     /// </summary>
     private bool isErr = false;
     private string ErrContent = "";
-    public int ChannelID = Convert.ToInt32(HttpContext.Current.Request.QueryString["ChannelID"]);
+    public int ChannelID = Z_Common.Inc.Cint32(HttpContext.Current.Request.QueryString["ChannelID"]);
     /// <summary>
     /// The channel type comes from the URL here, since categories serve channels of several types;
     /// it is passed on in every link and redirect.
     /// </summary>
-    public int ChannelType = Convert.ToInt32(HttpContext.Current.Request.QueryString["TypeID"]);
+    public int ChannelType = Z_Common.Inc.Cint32(HttpContext.Current.Request.QueryString["TypeID"]);
     protected void Page_Load(object sender, EventArgs e)
     {
         Z_BLL.Admin.islogin(1);
@@ -75,7 +75,7 @@ public partial class Admin_Class_SystemClass : System.Web.UI.Page
     {
         main.Visible = false;
         eTitle.Text = "修改分类";
-        int classid = Convert.ToInt32(Request.QueryString["ClassID"]);
+        int classid = Z_Common.Inc.Cint32(Request.QueryString["ClassID"]);
         DataRow dr = SystemClass.oneClass(classid);
         if (dr == null)
             page.ShowErr("你在修改分类的时候发现了以下错误", "<li>没有找到该分类</li><li>请不要手动修改各项参数</li>");
@@ -175,7 +175,7 @@ public partial class Admin_Class_SystemClass : System.Web.UI.Page
     protected void Del()
     {
         Z_BLL.Admin.checkKey();
-        int classid = Convert.ToInt32(Request.QueryString["ClassID"]);
+        int classid = Z_Common.Inc.Cint32(Request.QueryString["ClassID"]);
         if (classid == 0)
             page.ShowErr("你在删除分类的时候出现了一下错误", "<li>参数错误</li><li>请不要手动修改各项参数</li>");
         if (SystemClass.delClass(classid))

@@ -9,7 +9,7 @@ public partial class Admin_Template_Template : System.Web.UI.Page
 {
     protected bool isErr = false;
     protected string ErrContent = "";
-    public int TID = Convert.ToInt32(HttpContext.Current.Request.QueryString["TID"]);
+    public int TID = Z_Common.Inc.Cint32(HttpContext.Current.Request.QueryString["TID"]);
     protected void Page_Load(object sender, EventArgs e)
     {
         Inc.nocache();
@@ -44,8 +44,8 @@ public partial class Admin_Template_Template : System.Web.UI.Page
         Panel2.Visible = true;
         DataTable dt = Template.AllTemplate();
         dt = Inc.TableSearch(dt, "", 0, "TemplateID desc");
-        int ProjectID = Convert.ToInt32(Request.QueryString["ProjectID"]);
-        int ChannelID = Convert.ToInt32(Request.QueryString["ChannelID"]);
+        int ProjectID = Z_Common.Inc.Cint32(Request.QueryString["ProjectID"]);
+        int ChannelID = Z_Common.Inc.Cint32(Request.QueryString["ChannelID"]);
         if (ProjectID != 0)
             dt = Inc.TableSearch(dt, "ProjectID=" + ProjectID, 0, "");
         if (ChannelID != 0)
@@ -97,6 +97,8 @@ public partial class Admin_Template_Template : System.Web.UI.Page
         }
         //取出相应栏目模板信息
         DataRow dr1 = Template.OneTemplate(TID);
+        if (dr1 == null)
+            page.ShowErr("修改模板出错", "<li>不存在该模板信息</li><li>参数错误，请不要手动修改各项参数</li>");
         TemplateID.Value = dr1["TemplateID"].ToString();
         TemplateName.Text = Server.HtmlDecode(dr1["TemplateName"].ToString());
         TemplateContent.Value = Server.HtmlDecode(dr1["TemplateContent"].ToString());

@@ -17,9 +17,9 @@ public partial class Admin_Template_TemplateClass : System.Web.UI.Page
     protected string ErrContent = "";
 
     /// <summary>
-    /// PID is read from the query string at construction and is 0 when missing.
+    /// PID is read from the query string at construction and is 0 when missing or not a number.
     /// </summary>
-    public int PID = Convert.ToInt32(System.Web.HttpContext.Current.Request.QueryString["PID"]);
+    public int PID = Z_Common.Inc.Cint32(System.Web.HttpContext.Current.Request.QueryString["PID"]);
     protected void Page_Load(object sender, EventArgs e)
     {
         Inc.nocache();
@@ -65,6 +65,8 @@ public partial class Admin_Template_TemplateClass : System.Web.UI.Page
         Panel2.Visible = false;
         Panel1.Visible = true;
         DataRow dr = Z_BLL.Project.OneProject(PID);
+        if (dr == null)
+            page.ShowErr("修改模板方案出错", "<li>不存在该模板方案</li><li>参数错误，请不要手动修改各项参数</li>");
         ProjectID.Value=dr["ProjectID"].ToString();
         ProjectName.Text = Server.HtmlDecode(dr["ProjectName"].ToString());
         // Stored paths have the form "Template/name/". This strips the 9-character prefix and the

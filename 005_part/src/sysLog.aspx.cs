@@ -32,7 +32,7 @@ public partial class Admin_sysLog : System.Web.UI.Page
         ps.PageSize = 30;
         int curpage;
         // 读取传入的当前页参数
-        if (Request.QueryString["page"] != null)
+        if (int.TryParse(Request.QueryString["page"], out curpage))
         {
             curpage = Convert.ToInt32(Request.QueryString["page"]);
         }
