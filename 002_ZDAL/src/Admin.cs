@@ -9,6 +9,7 @@ namespace Z_DAL
         public Admin()
         {
         }
+        [ThreadStatic]
         private static string sSql;
         /// <summary>
         /// 添加管理员

@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.Web;
 using Z_Model;
@@ -9,6 +10,7 @@ namespace Z_DAL
     /// </summary>
     public class Article
     {
+        [ThreadStatic]
         private static string sSql;
         /// <summary>
         /// 添加新闻

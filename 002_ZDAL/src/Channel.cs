@@ -15,6 +15,7 @@ namespace Z_DAL
 	/// </summary>
 	public class Channel
 	{
+		[ThreadStatic]
 		public static string sSql;
 		/// <summary>
         /// 增加模块

@@ -9,14 +9,22 @@ using System.Web;
 /// </summary>
 public class DBFun
 {
-    protected static OleDbConnection conn = new OleDbConnection();
-    protected static OleDbCommand comm = new OleDbCommand();
+    //每个线程一个连接和命令，同时的请求互不干扰
+    [ThreadStatic]
+    protected static OleDbConnection conn;
+    [ThreadStatic]
+    protected static OleDbCommand comm;
 	public DBFun()
 	{
 	}
     //打开连接
     public static void openConnection()
     {
+        if (conn == null)
+        {
+            conn = new OleDbConnection();
+            comm = new OleDbCommand();
+        }
         if (conn.State == ConnectionState.Closed)
         {
             conn.ConnectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;" + "Data Source=" + HttpContext.Current.Server.MapPath(ConfigurationManager.ConnectionStrings["DbPath"].ToString());

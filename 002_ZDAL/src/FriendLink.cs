@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.Data.OleDb;
 using System.Web;
@@ -13,6 +14,7 @@ namespace Z_DAL
 	/// </summary>
 	public class FriendLink
 	{
+        [ThreadStatic]
         private static string sSql;
         #region 添加（增）
         /// <summary>

@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.Data.OleDb;
 using System.Web;
@@ -11,11 +12,12 @@ using System.Web.Security;
 namespace Z_DAL
 {
 	/// <summary>
-	/// Static data access for the GuestBook table. Every method builds its SQL into the shared sSql
-	/// field and then runs it.
+	/// Static data access for the GuestBook table. Every method builds its SQL into the sSql field (one
+	/// per thread, so concurrent requests keep their own) and then runs it.
 	/// </summary>
 	public class GueatBook
 	{
+        [ThreadStatic]
         private static string sSql;
         #region 添加
         /// <summary>

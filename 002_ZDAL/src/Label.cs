@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.Data.OleDb;
 using System.Web;
@@ -14,8 +15,9 @@ namespace Z_DAL
     public class Label
     {
         /// <summary>
-        /// Shared SQL text field, protected so subclasses can reach it.
+        /// SQL text field, one per thread, protected so subclasses can reach it.
         /// </summary>
+        [ThreadStatic]
         protected static string sSql;
         /// <summary>
         /// 所以标签列表

@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.Data.OleDb;
 using System.Web;
@@ -15,6 +16,7 @@ namespace Z_DAL
 	/// </summary>
 	public class Log
 	{
+        [ThreadStatic]
         private static string sSql;
         #region 添加
         /// <summary>

@@ -9,6 +9,7 @@ namespace Z_DAL
     /// </summary>
     public class Project
     {
+        [ThreadStatic]
         protected static string sSql;
         /// <summary>
         /// 添加项目

@@ -15,6 +15,7 @@ namespace Z_DAL
 	/// </summary>
 	public class Shop
 	{
+        [ThreadStatic]
         protected static string sSql;
 
         /// <summary>

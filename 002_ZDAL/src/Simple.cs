@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.Data.OleDb;
 using System.Web;
@@ -14,6 +15,7 @@ namespace Z_DAL
 	/// </summary>
 	public class Simple
 	{
+        [ThreadStatic]
         private static string sSql;
         #region 读取
         /// <summary>

@@ -9,6 +9,7 @@ namespace Z_DAL
     /// </summary>
     public class Template
     {
+        [ThreadStatic]
         protected static string sSql;
         /// <summary>
         /// 添加模板
