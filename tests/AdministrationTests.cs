@@ -207,7 +207,10 @@ public class AdministrationTests
         int sibling = Category(b, url, "兄弟", "0");
         foreach (int c in new[] { top, child, grand, sibling })
             site.Execute("insert into Article(ClassID,ChannelID,Title) values(" + c + ",(select ChannelID from SystemClass where ClassID=" + c + "),'文章" + c + "')");
+        File.WriteAllText(site.InRoot("UploadFiles/del.gif"), "GIF");
+        site.Execute("update SystemClass set ClassImg='/UploadFiles/del.gif' where ClassID=" + child);
         Assert.Contains("成功删除分类", b.Get(url + "&Action=Del&ClassID=" + top));
+        Assert.False(File.Exists(site.InRoot("UploadFiles/del.gif")));
         string among = " where ClassID in(" + top + "," + child + "," + grand + "," + sibling + ")";
         Assert.Equal(new[] { sibling }, site.Query("select ClassID from SystemClass" + among).Select(Convert.ToInt32));
         Assert.Equal(new[] { sibling }, site.Query("select ClassID from Article" + among).Select(Convert.ToInt32));

@@ -70,7 +70,7 @@ namespace Z_BLL
             string sClassID = sClassPath(ClassPath);
             string strPic = "";
             string strContent = "";
-            DataTable dt = DBFun.dataTable("Select ClassImg From ProductClass Where ClassID in(" + ClassID.ToString() + ")");
+            DataTable dt = DBFun.dataTable("Select ClassImg From SystemClass Where ClassID in(" + ClassID.ToString() + ")");
             for (int i = 0; i < dt.Rows.Count; i++)
             {
                 strPic += dt.Rows[i]["ClassImg"] + "|||";
@@ -108,7 +108,7 @@ namespace Z_BLL
                 }
                 dt = new DataTable();
                 strPic = "";
-                dt = DBFun.dataTable("Select ClassImg From ProductClass Where ClassID in(" + sClassID + ")");
+                dt = DBFun.dataTable("Select ClassImg From SystemClass Where ClassID in(" + sClassID + ")");
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
                     strPic += dt.Rows[i]["ClassImg"] + "|||";

@@ -151,9 +151,9 @@ public class DBFun
                 return null;
             return ds.Tables[0].Rows[0];
         }
-        catch
+        catch (Exception ex)
         {
-            return null;
+            throw new Exception(ex.Message);
         }
         finally
         {
@@ -202,7 +202,7 @@ public class DBFun
             }
             return false;
         }
-        catch
+        catch (Exception ex)
         {
             try
             {
@@ -212,7 +212,7 @@ public class DBFun
             catch
             {
             }
-            return false;
+            throw new Exception(ex.Message);
         }
         finally
         {
@@ -237,7 +237,7 @@ public class DBFun
             }
             return "";
         }
-        catch
+        catch (Exception ex)
         {
             try
             {
@@ -247,7 +247,7 @@ public class DBFun
             catch
             {
             }
-            return "";
+            throw new Exception(ex.Message);
         }
         finally
         {
@@ -271,7 +271,7 @@ public class DBFun
             //采用调用dataReader对象的close方法，conn会自动close
             sdr = comm.ExecuteReader(CommandBehavior.CloseConnection);
         }
-        catch
+        catch (Exception ex)
         {
             try
             {
@@ -279,6 +279,7 @@ public class DBFun
                 closeConnection();
             }
             catch { }
+            throw new Exception(ex.Message);
         }
         return sdr;
     }
@@ -365,8 +366,9 @@ public class DBFun
             da.SelectCommand = comm;
             da.Fill(dt);
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            throw new Exception(ex.Message);
         }
         finally
         {
