@@ -139,6 +139,31 @@ public class DBFun
             return false;
         }
     }
+    /// <summary>
+    /// 执行插入，返回这条插入在同一连接上得到的自动编号(@@IDENTITY)，没有插入时返回0
+    /// </summary>
+    /// <param name="sqlstr"></param>
+    public static int ExecuteInsert(string sqlstr)
+    {
+        try
+        {
+            openConnection();
+            comm.CommandType = CommandType.Text;
+            comm.CommandText = sqlstr;
+            if (comm.ExecuteNonQuery() == 0)
+                return 0;
+            comm.CommandText = "SELECT @@IDENTITY";
+            return Convert.ToInt32(comm.ExecuteScalar());
+        }
+        catch (Exception ex)
+        {
+            throw new Exception(ex.Message);
+        }
+        finally
+        {
+            closeConnection();
+        }
+    }
     public static DataRow GetDataRow(string strSQL)
     {
         try

@@ -41,16 +41,10 @@ namespace Z_DAL
            sSql = "insert into [OrderForm](UserName,TEl,Phone,ZIP,address,Total,Email,way,Other,AddTIme,IP,State,[PassWord])values"
                 + "('" + SqlSafe.Quote(s.UserName) + "','" + SqlSafe.Quote(s.Tel) + "','" + SqlSafe.Quote(s.Phone) + "','" + SqlSafe.Quote(s.ZIP) + "','" + SqlSafe.Quote(s.Address) + "',"
                 + s.Total + ",'" + SqlSafe.Quote(s.Email) + "','" + SqlSafe.Quote(s.Way) + "','" + SqlSafe.Quote(s.Other) + "','" + SqlSafe.Quote(s.AddTime) + "','" + SqlSafe.Quote(s.IP) + "',0,'" + SqlSafe.Quote(s.PassWord) + "')";
-            if (DBFun.ExecuteUpdate(sSql))
-            {
-                // Reads back the highest OrderID, which is used as the new order's ID so items can
-                // be attached to it through insertItem.
-                sSql = "Select Top 1 OrderID From [OrderForm] Order by OrderID desc";
-                DataRow dr = DBFun.GetDataRow(sSql);
-                return Int32.Parse(dr["OrderID"].ToString());
-            }
-            else
-                return 0;
+            // Returns the new order's own OrderID (read on the insert's connection, so another
+            // customer's order at the same moment can't take its place), or 0 if nothing was
+            // inserted; items are attached to it through insertItem.
+            return DBFun.ExecuteInsert(sSql);
         }
         /// <summary>
         /// 向数据表中插入表单

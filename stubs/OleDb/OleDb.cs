@@ -1,7 +1,7 @@
 // Stand-in for System.Data.OleDb with the Microsoft Jet provider, which Mono does not implement.
 // Only the types and members that Z_DAL.DBFun calls are declared; they hand the work on to
 // Mono.Data.Sqlite on the file that the connection string's "Data Source" names. The SQL stays
-// as the code writes it: Jet syntax that SQLite lacks (TOP n, now(), datediff) is rewritten
+// as the code writes it: Jet syntax that SQLite lacks (TOP n, now(), datediff, @@IDENTITY) is rewritten
 // here, and values come back typed as Jet gives them (long integers as Int32; a column that a
 // join names twice as Table.Column). The Jet functions are rewritten to SQLite's date functions
 // rather than registered, since registered callbacks outlive an application restart.
@@ -80,6 +80,15 @@ namespace System.Data.OleDb
         {
             using (SqliteCommand c = Create())
                 return c.ExecuteNonQuery();
+        }
+
+        public object ExecuteScalar()
+        {
+            using (SqliteCommand c = Create())
+            {
+                object value = c.ExecuteScalar();
+                return value is long ? (object)Convert.ToInt32(value) : value;
+            }
         }
 
         public OleDbDataReader ExecuteReader(CommandBehavior behavior)
@@ -211,15 +220,18 @@ namespace System.Data.OleDb
 
         private static readonly Regex DateDiff = new Regex(@"datediff\(\s*'d'\s*,\s*([^,()]+?)\s*,\s*(now\(\)|[^,()]+?)\s*\)", RegexOptions.IgnoreCase);
         private static readonly Regex Now = new Regex(@"\bnow\(\)", RegexOptions.IgnoreCase);
+        private static readonly Regex Identity = new Regex(@"@@identity\b", RegexOptions.IgnoreCase);
 
         /// <summary>
         /// Moves each "SELECT TOP n" to a LIMIT n at the end of its own query, nested ones included;
-        /// datediff('d', a, b) becomes the days from a's date to b's, now() the local date and time.
+        /// datediff('d', a, b) becomes the days from a's date to b's, now() the local date and time,
+        /// @@IDENTITY the key that the connection's last insert gave.
         /// </summary>
         public static string ToSqlite(string sql)
         {
             sql = DateDiff.Replace(sql, "cast(julianday(date($2)) - julianday(date($1)) as integer)");
             sql = Now.Replace(sql, "datetime('now','localtime')");
+            sql = Identity.Replace(sql, "last_insert_rowid()");
             Match m;
             while ((m = Top.Match(sql)).Success)
             {
