@@ -70,8 +70,9 @@ public class FrontTemplateTests
             string edit = b.Get("Admin/Template/Template.aspx?Action=Edit&TID=1");
             string content = Regex.Match(edit, "<textarea name=\"TemplateContent\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline).Groups[1].Value;
             Assert.Equal(WebUtility.HtmlDecode(seeded), WebUtility.HtmlDecode(content));
-            Assert.Contains("你已成功的修改模板", b.Submit(edit, "Admin/Template/Template.aspx?Action=Edit&TID=1",
-                "TemplateContent", WebUtility.HtmlDecode(content).Replace("<h2>最新文章</h2>", "<h2>改过的首页</h2>"), "ImageButton3", "修改模板"));
+            string saved = WebUtility.HtmlDecode(content).Replace("<h2>最新文章</h2>", "<h2>改过的首页</h2>");
+            Assert.Contains("你已成功的修改模板", b.Submit(edit, "Admin/Template/Template.aspx?Action=Edit&TID=1", "TemplateContent", saved, "ImageButton3", "修改模板"));
+            Assert.Equal(saved, WebUtility.HtmlDecode((string)site.Query("select TemplateContent from Template where TemplateID=1")[0]));
             string home = site.Client().Get("Default.aspx");
             Assert.Contains("<h2>改过的首页</h2>", home);
             Assert.Contains("版权所有", home);
