@@ -83,12 +83,13 @@ public class PagesBookLinksTests
     public void FrontSinglePageShowsThePageAndItsSiblingMenuByIdAndByChannel()
     {
         int ch = NewSingleChannel("前台单页");
-        site.Execute("INSERT INTO Simple(Title,ClassPath,ParentID,Content,ChannelID) VALUES('首个页面','0',0,'<p>首个正文</p>'," + ch + ")");
-        site.Execute("INSERT INTO Simple(Title,ClassPath,ParentID,Content,ChannelID) VALUES('第二页面','0',0,'<p>第二正文</p>'," + ch + ")");
+        site.Execute("INSERT INTO Simple(Title,ClassPath,ParentID,Content,ChannelID,ClassSort) VALUES('首个页面','0',0,'<p>首个正文</p>'," + ch + ",2)");
+        site.Execute("INSERT INTO Simple(Title,ClassPath,ParentID,Content,ChannelID,ClassSort) VALUES('第二页面','0',0,'<p>第二正文</p>'," + ch + ",1)");
         int second = site.Int("SELECT max(SimpleID) FROM Simple"), first = site.Int("SELECT SimpleID FROM Simple WHERE Title='首个页面'");
         string html = site.Client().Get("Simple.aspx?ID=" + second);
         Assert.Contains("<p>第二正文</p>", html);
         Assert.Contains("Simple.Aspx?ID=" + first, html);
+        Assert.True(html.IndexOf("Simple.Aspx?ID=" + second) < html.IndexOf("Simple.Aspx?ID=" + first), "the menu follows the pages' sort values");
         Assert.Contains("<p>首个正文</p>", site.Client().Get("Simple.aspx?ChannelID=" + ch));
         Assert.Contains("不存在该单页图文信息", site.Client().Get("Simple.aspx?ChannelID=" + NewSingleChannel("空单页")));
     }

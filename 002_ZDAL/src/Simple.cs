@@ -26,10 +26,9 @@ namespace Z_DAL
         /// <returns></returns>
         public static DataView SimpleList(int parentid, int channelid)
         {
-            // This orders by simpleid before ClassSort. ClassSort therefore only matters if two
-            // rows share a simpleid. The result is a DataView so callers can filter or sort it
-            // further.
-            sSql = "select * from [Simple] where parentid=" + parentid + " and [channelID]=" + channelid + " order by simpleid,ClassSort";
+            // Pages are sorted by ClassSort first; simpleid only orders pages that share a sort
+            // value. The result is a DataView so callers can filter or sort it further.
+            sSql = "select * from [Simple] where parentid=" + parentid + " and [channelID]=" + channelid + " order by ClassSort,simpleid";
             return DBFun.GetDataView(sSql);
         }
         /// <summary>
