@@ -205,15 +205,18 @@ public class AdministrationTests
         int child = Category(b, url, "子类", "0|" + top);
         int grand = Category(b, url, "孙类", "0|" + top + "|" + child);
         int sibling = Category(b, url, "兄弟", "0");
-        foreach (int c in new[] { top, child, grand, sibling })
+        // A category whose ID starts with the deleted one's digits (path "0|" + top + "0" below it) stays.
+        site.Execute("insert into SystemClass(ClassID,ClassName,ChannelID) select " + top * 10 + ",'十倍',ChannelID from SystemClass where ClassID=" + top);
+        int cousin = Category(b, url, "表亲", "0|" + top * 10);
+        foreach (int c in new[] { top, child, grand, sibling, cousin })
             site.Execute("insert into Article(ClassID,ChannelID,Title) values(" + c + ",(select ChannelID from SystemClass where ClassID=" + c + "),'文章" + c + "')");
         File.WriteAllText(site.InRoot("UploadFiles/del.gif"), "GIF");
         site.Execute("update SystemClass set ClassImg='/UploadFiles/del.gif' where ClassID=" + child);
         Assert.Contains("成功删除分类", b.Get(url + "&Action=Del&ClassID=" + top));
         Assert.False(File.Exists(site.InRoot("UploadFiles/del.gif")));
-        string among = " where ClassID in(" + top + "," + child + "," + grand + "," + sibling + ")";
-        Assert.Equal(new[] { sibling }, site.Query("select ClassID from SystemClass" + among).Select(Convert.ToInt32));
-        Assert.Equal(new[] { sibling }, site.Query("select ClassID from Article" + among).Select(Convert.ToInt32));
+        string among = " where ClassID in(" + top + "," + child + "," + grand + "," + sibling + "," + cousin + ")";
+        Assert.Equal(new[] { sibling, cousin }, site.Query("select ClassID from SystemClass" + among + " order by ClassID").Select(Convert.ToInt32));
+        Assert.Equal(new[] { sibling, cousin }, site.Query("select ClassID from Article" + among + " order by ClassID").Select(Convert.ToInt32));
     }
 
     [Fact]

@@ -60,11 +60,15 @@ public class PagesBookLinksTests
         Assert.Equal(5, site.Int("SELECT ClassSort FROM Simple WHERE SimpleID=" + child));
         Assert.Contains("分类排序必须为整数", b.Submit(form, page, "classsort", "x", "ImageButton3", " 修  改  "));
 
+        // A page below another whose ID starts with the deleted one's digits stays.
+        site.Execute("INSERT INTO Simple(SimpleID,Title,ClassPath,ParentID,Content,ChannelID) VALUES(" + parent * 10 + ",'十倍','0',0,'x'," + ch + ")");
+        site.Execute("INSERT INTO Simple(Title,ClassPath,ParentID,Content,ChannelID) VALUES('表亲','0|" + parent * 10 + "'," + parent * 10 + ",'x'," + ch + ")");
         page = "Admin/Simple/ShowSimple.aspx?ChannelID=" + ch + "&ID=" + parent;
         string view = b.Get(page);
         Assert.Contains("<p>简介正文</p>", view);
         Assert.Contains("删除单页信息成功", b.Submit(view, page, "ImageButton3", " 删　　除 "));
         Assert.Empty(site.Query("SELECT SimpleID FROM Simple WHERE SimpleID in (" + parent + "," + child + ")"));
+        Assert.Equal(1, site.Int("SELECT count(*) FROM Simple WHERE Title='表亲'"));
     }
 
     [Fact]

@@ -99,9 +99,9 @@ namespace Z_DAL
         /// <returns></returns>
         public static bool delSimplePath(string simplePath)
         {
-            // A prefix match on ClassPath, which removes a page together with every page beneath
-            // its path.
-            sSql = "delete from [Simple] where [ClassPath] like '" + SqlSafe.Quote(simplePath) + "%'";
+            // The pages at this path and at every path beneath it ("0|4" and "0|4|9", not "0|45"),
+            // which removes a page's children together with every page beneath them.
+            sSql = "delete from [Simple] where [ClassPath]='" + SqlSafe.Quote(simplePath) + "' or [ClassPath] like '" + SqlSafe.Quote(simplePath) + "|%'";
             if (DBFun.ExecuteUpdate(sSql))
                 return true;
             else

@@ -101,9 +101,9 @@ namespace Z_DAL
         /// <returns></returns>
         public static bool delClassPath(string ClassPath)
         {
-            // A prefix match on ClassPath. It removes the category at this path and every category
-            // whose path starts with it, which means the whole subtree.
-            sSql = "delete from [SystemClass] where [ClassPath] like '" + SqlSafe.Quote(ClassPath) + "%'";
+            // The categories at this path and at every path beneath it ("0|4" and "0|4|9", not
+            // "0|45"), which means the whole subtree.
+            sSql = "delete from [SystemClass] where [ClassPath]='" + SqlSafe.Quote(ClassPath) + "' or [ClassPath] like '" + SqlSafe.Quote(ClassPath) + "|%'";
             if (DBFun.ExecuteUpdate(sSql))
                 return true;
             else
@@ -118,9 +118,9 @@ namespace Z_DAL
 
         public static DataTable sClassPath(string ClassPath)
         {
-            // The same prefix match as delClassPath, used to collect the subtree's IDs before it
-            // is deleted. It returns only ClassID, highest first.
-            sSql = "select [ClassID] From [SystemClass] where [ClassPath] like '" + SqlSafe.Quote(ClassPath) + "%' order by ClassID desc";
+            // The same match as delClassPath, used to collect the subtree's IDs before it is
+            // deleted. It returns only ClassID, highest first.
+            sSql = "select [ClassID] From [SystemClass] where [ClassPath]='" + SqlSafe.Quote(ClassPath) + "' or [ClassPath] like '" + SqlSafe.Quote(ClassPath) + "|%' order by ClassID desc";
             return DBFun.dataTable(sSql);
         }
 
