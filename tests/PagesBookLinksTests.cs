@@ -219,6 +219,7 @@ public class PagesBookLinksTests
         Assert.Contains("幻灯片图片地址不能为空", b.Submit(form, page, "PTitle", "第一张", "Purl", "http://a.example/", "ImageButton3", " 添　　加 "));
         Assert.Contains("成功添加幻灯片", b.Submit(form, page, "PTitle", "第一张", "Purl", "http://a.example/", "ImgUpload1$PicUrl", "/UploadFiles/a.jpg", "ImageButton3", " 添　　加 "));
         string pid = Regex.Match(File.ReadAllText(xml), "PID=\"([^\"]+)\"").Groups[1].Value;
+        Assert.InRange(DateTime.ParseExact(pid.Substring(0, 14), "yyyyMMddHHmmss", null), DateTime.Now.AddMinutes(-5), DateTime.Now);
         Assert.Contains("img=\"/UploadFiles/a.jpg\"", File.ReadAllText(xml));
 
         string list = b.Get("Admin/PowerPoint/PowerPoint.aspx");
@@ -232,5 +233,13 @@ public class PagesBookLinksTests
         list = b.Get("Admin/PowerPoint/PowerPoint.aspx");
         Assert.Contains("删除成功", b.Submit(list, "Admin/PowerPoint/PowerPoint.aspx", "__EVENTTARGET", Target(list, "改过的", "LinkButton2")));
         Assert.DoesNotContain("<item", File.ReadAllText(xml));
+
+        // Two slides that share a PID both go; a second press on the old list finds nothing left to delete.
+        File.WriteAllText(xml, "<viewer><item PID=\"7\" title=\"甲\" img=\"\" url=\"\" target=\"_blank\" /><item PID=\"7\" title=\"乙\" img=\"\" url=\"\" target=\"_blank\" /><item PID=\"8\" title=\"丙\" img=\"\" url=\"\" target=\"_blank\" /></viewer>");
+        list = b.Get("Admin/PowerPoint/PowerPoint.aspx");
+        Assert.Contains("删除成功", b.Submit(list, "Admin/PowerPoint/PowerPoint.aspx", "__EVENTTARGET", Target(list, "甲", "LinkButton2")));
+        Assert.DoesNotContain("PID=\"7\"", File.ReadAllText(xml));
+        Assert.Contains("删除成功", b.Submit(list, "Admin/PowerPoint/PowerPoint.aspx", "__EVENTTARGET", Target(list, "甲", "LinkButton2")));
+        Assert.Contains("PID=\"8\"", File.ReadAllText(xml));
     }
 }

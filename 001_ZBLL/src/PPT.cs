@@ -22,8 +22,9 @@ namespace Z_BLL
         {
             string strPic = "";
             DataTable dt = PPTlist();
-            DataRow[] dr=dt.Select("PID='" + PID + "'");
-            strPic = dr[0].ItemArray[2].ToString();
+            DataRow[] dr = dt == null ? new DataRow[0] : dt.Select("PID='" + PID + "'");
+            if (dr.Length > 0)
+                strPic = dr[0].ItemArray[2].ToString();
             Z_Common.Inc.DelPicUrl(strPic);
             Z_DAL.PPT.delPPT(PID);
         }

@@ -1,5 +1,7 @@
 using System.Data;
 using System.Configuration;
+using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Xml;
 using Z_Model;
 using System.Web;
@@ -11,7 +13,8 @@ namespace Z_DAL
         protected static string SitePath = ConfigurationManager.AppSettings["SitePath"].ToString();     //站点根目录
         protected static string xmlPath = HttpContext.Current.Server.MapPath(SitePath + "XMl/viewerData.xml");
         protected static XmlDocument xmlDoc;
-        //查询幻灯列表
+        //查询幻灯列表（读写文件的方法一次只运行一个，同时的修改不会互相覆盖）
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static DataTable PPTlist()
         {
             DataSet ds = new DataSet();
@@ -26,6 +29,7 @@ namespace Z_DAL
                 return ds.Tables["Item"];
             else return null;
         }
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static void insert(Z_Model.PPT p)
         {
             xmlDoc = new XmlDocument();
@@ -45,6 +49,7 @@ namespace Z_DAL
 
         }
         //修改
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static void modifyPPT(Z_Model.PPT p, string PID)
         {
             xmlDoc = new XmlDocument();
@@ -67,14 +72,15 @@ namespace Z_DAL
             xmlDoc.Save(xmlPath);
         }
         //删除
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static void delPPT(string PID)
         {
             xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
             xmlDoc.Load(xmlPath);
-            //取得所有Item节点列表
+            //取得所有Item节点列表（删除时遍历其副本）
             XmlNodeList xmlNodeList = xmlDoc.SelectSingleNode("viewer").ChildNodes;
-            foreach (XmlNode xn in xmlNodeList)
+            foreach (XmlNode xn in xmlNodeList.Cast<XmlNode>().ToList())
             {
                 XmlElement xe = (XmlElement)xn;
                 if (xe.GetAttribute("PID") == PID)

@@ -112,7 +112,7 @@ public partial class Admin_PowerPoint_PowerPoint : Page
             pt.title = Common.Inc.Htmls(PTitle.Text );
             if (ImageButton3.CommandName == "添加")
             {
-                string strpid = System.DateTime.Now.ToString("yyyymmddhhmmss") + Common.Inc.RndNum(6);
+                string strpid = System.DateTime.Now.ToString("yyyyMMddHHmmss") + Common.Inc.RndNum(6);
                 pt.pid = strpid;
                 PPT.insertPPT(pt);
                 Common.page.ShowRight("添加成功", "<li>成功添加幻灯片</li>", "PowerPoint.aspx");
