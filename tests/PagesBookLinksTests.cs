@@ -62,11 +62,15 @@ public class PagesBookLinksTests
         Assert.Equal("R&amp;D &lt;新&gt;", site.Query("SELECT SimpleKey FROM Simple WHERE SimpleID=" + child)[0]);
         Assert.Contains("分类排序必须为整数", b.Submit(form, page, "classsort", "x", "ImageButton3", " 修  改  "));
 
+        // A page below another whose ID starts with the deleted one's digits stays.
+        site.Execute("INSERT INTO Simple(SimpleID,Title,ClassPath,ParentID,Content,ChannelID) VALUES(" + parent * 10 + ",'十倍','0',0,'x'," + ch + ")");
+        site.Execute("INSERT INTO Simple(Title,ClassPath,ParentID,Content,ChannelID) VALUES('表亲','0|" + parent * 10 + "'," + parent * 10 + ",'x'," + ch + ")");
         page = "Admin/Simple/ShowSimple.aspx?ChannelID=" + ch + "&ID=" + parent;
         string view = b.Get(page);
         Assert.Contains("<p>简介正文</p>", view);
         Assert.Contains("删除单页信息成功", b.Submit(view, page, "ImageButton3", " 删　　除 "));
         Assert.Empty(site.Query("SELECT SimpleID FROM Simple WHERE SimpleID in (" + parent + "," + child + ")"));
+        Assert.Equal(1, site.Int("SELECT count(*) FROM Simple WHERE Title='表亲'"));
     }
 
     [Fact]
@@ -87,12 +91,13 @@ public class PagesBookLinksTests
     public void FrontSinglePageShowsThePageAndItsSiblingMenuByIdAndByChannel()
     {
         int ch = NewSingleChannel("前台单页");
-        site.Execute("INSERT INTO Simple(Title,ClassPath,ParentID,Content,ChannelID) VALUES('首个页面','0',0,'<p>首个正文</p>'," + ch + ")");
-        site.Execute("INSERT INTO Simple(Title,ClassPath,ParentID,Content,ChannelID) VALUES('第二页面','0',0,'<p>第二正文</p>'," + ch + ")");
+        site.Execute("INSERT INTO Simple(Title,ClassPath,ParentID,Content,ChannelID,ClassSort) VALUES('首个页面','0',0,'<p>首个正文</p>'," + ch + ",2)");
+        site.Execute("INSERT INTO Simple(Title,ClassPath,ParentID,Content,ChannelID,ClassSort) VALUES('第二页面','0',0,'<p>第二正文</p>'," + ch + ",1)");
         int second = site.Int("SELECT max(SimpleID) FROM Simple"), first = site.Int("SELECT SimpleID FROM Simple WHERE Title='首个页面'");
         string html = site.Client().Get("Simple.aspx?ID=" + second);
         Assert.Contains("<p>第二正文</p>", html);
         Assert.Contains("Simple.Aspx?ID=" + first, html);
+        Assert.True(html.IndexOf("Simple.Aspx?ID=" + second) < html.IndexOf("Simple.Aspx?ID=" + first), "the menu follows the pages' sort values");
         Assert.Contains("<p>首个正文</p>", site.Client().Get("Simple.aspx?ChannelID=" + ch));
         Assert.Contains("<p>首个正文</p>", site.Client().Get("Simple.aspx?ID=x&ChannelID=" + ch));
         Assert.Contains("不存在该单页图文信息", site.Client().Get("Simple.aspx?ChannelID=" + NewSingleChannel("空单页")));
@@ -225,6 +230,7 @@ public class PagesBookLinksTests
         Assert.Contains("幻灯片图片地址不能为空", b.Submit(form, page, "PTitle", "第一张", "Purl", "http://a.example/", "ImageButton3", " 添　　加 "));
         Assert.Contains("成功添加幻灯片", b.Submit(form, page, "PTitle", "第一张", "Purl", "http://a.example/", "ImgUpload1$PicUrl", "/UploadFiles/a.jpg", "ImageButton3", " 添　　加 "));
         string pid = Regex.Match(File.ReadAllText(xml), "PID=\"([^\"]+)\"").Groups[1].Value;
+        Assert.InRange(DateTime.ParseExact(pid.Substring(0, 14), "yyyyMMddHHmmss", null), DateTime.Now.AddMinutes(-5), DateTime.Now);
         Assert.Contains("img=\"/UploadFiles/a.jpg\"", File.ReadAllText(xml));
 
         string list = b.Get("Admin/PowerPoint/PowerPoint.aspx");
@@ -238,5 +244,13 @@ public class PagesBookLinksTests
         list = b.Get("Admin/PowerPoint/PowerPoint.aspx");
         Assert.Contains("删除成功", b.Submit(list, "Admin/PowerPoint/PowerPoint.aspx", "__EVENTTARGET", Target(list, "改过的", "LinkButton2")));
         Assert.DoesNotContain("<item", File.ReadAllText(xml));
+
+        // Two slides that share a PID both go; a second press on the old list finds nothing left to delete.
+        File.WriteAllText(xml, "<viewer><item PID=\"7\" title=\"甲\" img=\"\" url=\"\" target=\"_blank\" /><item PID=\"7\" title=\"乙\" img=\"\" url=\"\" target=\"_blank\" /><item PID=\"8\" title=\"丙\" img=\"\" url=\"\" target=\"_blank\" /></viewer>");
+        list = b.Get("Admin/PowerPoint/PowerPoint.aspx");
+        Assert.Contains("删除成功", b.Submit(list, "Admin/PowerPoint/PowerPoint.aspx", "__EVENTTARGET", Target(list, "甲", "LinkButton2")));
+        Assert.DoesNotContain("PID=\"7\"", File.ReadAllText(xml));
+        Assert.Contains("删除成功", b.Submit(list, "Admin/PowerPoint/PowerPoint.aspx", "__EVENTTARGET", Target(list, "甲", "LinkButton2")));
+        Assert.Contains("PID=\"8\"", File.ReadAllText(xml));
     }
 }

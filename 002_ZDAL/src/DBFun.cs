@@ -9,14 +9,22 @@ using System.Web;
 /// </summary>
 public class DBFun
 {
-    protected static OleDbConnection conn = new OleDbConnection();
-    protected static OleDbCommand comm = new OleDbCommand();
+    //每个线程一个连接和命令，同时的请求互不干扰
+    [ThreadStatic]
+    protected static OleDbConnection conn;
+    [ThreadStatic]
+    protected static OleDbCommand comm;
 	public DBFun()
 	{
 	}
     //打开连接
     public static void openConnection()
     {
+        if (conn == null)
+        {
+            conn = new OleDbConnection();
+            comm = new OleDbCommand();
+        }
         if (conn.State == ConnectionState.Closed)
         {
             conn.ConnectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;" + "Data Source=" + HttpContext.Current.Server.MapPath(ConfigurationManager.ConnectionStrings["DbPath"].ToString());
@@ -131,6 +139,31 @@ public class DBFun
             return false;
         }
     }
+    /// <summary>
+    /// 执行插入，返回这条插入在同一连接上得到的自动编号(@@IDENTITY)，没有插入时返回0
+    /// </summary>
+    /// <param name="sqlstr"></param>
+    public static int ExecuteInsert(string sqlstr)
+    {
+        try
+        {
+            openConnection();
+            comm.CommandType = CommandType.Text;
+            comm.CommandText = sqlstr;
+            if (comm.ExecuteNonQuery() == 0)
+                return 0;
+            comm.CommandText = "SELECT @@IDENTITY";
+            return Convert.ToInt32(comm.ExecuteScalar());
+        }
+        catch (Exception ex)
+        {
+            throw new Exception(ex.Message);
+        }
+        finally
+        {
+            closeConnection();
+        }
+    }
     public static DataRow GetDataRow(string strSQL)
     {
         try
@@ -143,9 +176,9 @@ public class DBFun
                 return null;
             return ds.Tables[0].Rows[0];
         }
-        catch
+        catch (Exception ex)
         {
-            return null;
+            throw new Exception(ex.Message);
         }
         finally
         {
@@ -194,7 +227,7 @@ public class DBFun
             }
             return false;
         }
-        catch
+        catch (Exception ex)
         {
             try
             {
@@ -204,7 +237,7 @@ public class DBFun
             catch
             {
             }
-            return false;
+            throw new Exception(ex.Message);
         }
         finally
         {
@@ -229,7 +262,7 @@ public class DBFun
             }
             return "";
         }
-        catch
+        catch (Exception ex)
         {
             try
             {
@@ -239,7 +272,7 @@ public class DBFun
             catch
             {
             }
-            return "";
+            throw new Exception(ex.Message);
         }
         finally
         {
@@ -263,7 +296,7 @@ public class DBFun
             //采用调用dataReader对象的close方法，conn会自动close
             sdr = comm.ExecuteReader(CommandBehavior.CloseConnection);
         }
-        catch
+        catch (Exception ex)
         {
             try
             {
@@ -271,6 +304,7 @@ public class DBFun
                 closeConnection();
             }
             catch { }
+            throw new Exception(ex.Message);
         }
         return sdr;
     }
@@ -357,8 +391,9 @@ public class DBFun
             da.SelectCommand = comm;
             da.Fill(dt);
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            throw new Exception(ex.Message);
         }
         finally
         {

@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.Data.OleDb;
 using System.Web;
@@ -14,6 +15,7 @@ namespace Z_DAL
 	/// </summary>
 	public class Simple
 	{
+        [ThreadStatic]
         private static string sSql;
         #region 读取
         /// <summary>
@@ -24,10 +26,9 @@ namespace Z_DAL
         /// <returns></returns>
         public static DataView SimpleList(int parentid, int channelid)
         {
-            // This orders by simpleid before ClassSort. ClassSort therefore only matters if two
-            // rows share a simpleid. The result is a DataView so callers can filter or sort it
-            // further.
-            sSql = "select * from [Simple] where parentid=" + parentid + " and [channelID]=" + channelid + " order by simpleid,ClassSort";
+            // Pages are sorted by ClassSort first; simpleid only orders pages that share a sort
+            // value. The result is a DataView so callers can filter or sort it further.
+            sSql = "select * from [Simple] where parentid=" + parentid + " and [channelID]=" + channelid + " order by ClassSort,simpleid";
             return DBFun.GetDataView(sSql);
         }
         /// <summary>
@@ -98,9 +99,9 @@ namespace Z_DAL
         /// <returns></returns>
         public static bool delSimplePath(string simplePath)
         {
-            // A prefix match on ClassPath, which removes a page together with every page beneath
-            // its path.
-            sSql = "delete from [Simple] where [ClassPath] like '" + SqlSafe.Quote(simplePath) + "%'";
+            // The pages at this path and at every path beneath it ("0|4" and "0|4|9", not "0|45"),
+            // which removes a page's children together with every page beneath them.
+            sSql = "delete from [Simple] where [ClassPath]='" + SqlSafe.Quote(simplePath) + "' or [ClassPath] like '" + SqlSafe.Quote(simplePath) + "|%'";
             if (DBFun.ExecuteUpdate(sSql))
                 return true;
             else
