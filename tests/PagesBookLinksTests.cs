@@ -64,13 +64,15 @@ public class PagesBookLinksTests
 
         // A page below another whose ID starts with the deleted one's digits stays.
         site.Execute("INSERT INTO Simple(SimpleID,Title,ClassPath,ParentID,Content,ChannelID) VALUES(" + parent * 10 + ",'十倍','0',0,'x'," + ch + ")");
-        site.Execute("INSERT INTO Simple(Title,ClassPath,ParentID,Content,ChannelID) VALUES('表亲','0|" + parent * 10 + "'," + parent * 10 + ",'x'," + ch + ")");
+        site.Execute("INSERT INTO Simple(Title,ClassPath,ParentID,Content,ChannelID) VALUES('表亲','0|" + parent * 10 + "'," + parent * 10 + ",'<img src=\"/UploadFiles/cousin.gif\" />'," + ch + ")");
+        File.WriteAllText(site.InRoot("UploadFiles/cousin.gif"), "GIF");
         page = "Admin/Simple/ShowSimple.aspx?ChannelID=" + ch + "&ID=" + parent;
         string view = b.Get(page);
         Assert.Contains("<p>简介正文</p>", view);
         Assert.Contains("删除单页信息成功", b.Submit(view, page, "ImageButton3", " 删　　除 "));
         Assert.Empty(site.Query("SELECT SimpleID FROM Simple WHERE SimpleID in (" + parent + "," + child + ")"));
         Assert.Equal(1, site.Int("SELECT count(*) FROM Simple WHERE Title='表亲'"));
+        Assert.True(File.Exists(site.InRoot("UploadFiles/cousin.gif")));
     }
 
     [Fact]

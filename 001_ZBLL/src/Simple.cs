@@ -74,7 +74,7 @@ namespace Z_BLL
                 Z_Common.Inc.DelContentPic(strContent);
                 strContent = "";
                 dt = new DataTable();
-                dt = DBFun.dataTable("select content From [Simple] where [ClassPath] like '" + (ClassPath + "|" + SimpleID).Replace("'", "''") + "%'");
+                dt = DBFun.dataTable("select content From [Simple] where [ClassPath]='" + (ClassPath + "|" + SimpleID).Replace("'", "''") + "' or [ClassPath] like '" + (ClassPath + "|" + SimpleID).Replace("'", "''") + "|%'");
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
                     strContent += dt.Rows[i]["content"];
