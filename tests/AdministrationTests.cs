@@ -258,13 +258,15 @@ public class AdministrationTests
             Browser b = site.Admin();
             string form = b.Get("Admin/Admin_Config.aspx");
             Assert.Contains("value=\"企业网站\"", form);
-            string done = b.Submit(form, "Admin/Admin_Config.aspx", "sitetitle", "新的网站名", "companytel", "010-123", "Button1", " 保  存 ");
+            string done = b.Submit(form, "Admin/Admin_Config.aspx", "sitetitle", "新的网站名", "companytel", "010-123", "SiteLogo$PicUrl", "/UploadFiles/a&b.gif", "Button1", " 保  存 ");
             Assert.Contains("配置修改成功", done);
             string config = File.ReadAllText(site.InRoot("Web.Config"));
             Assert.Contains("key=\"SiteTitle\" value=\"新的网站名\"", config);
             Assert.Contains("key=\"CompanyTel\" value=\"010-123\"", config);
             Restarted(b);
-            Assert.Contains("value=\"新的网站名\"", site.Admin().Get("Admin/Admin_Config.aspx"));
+            string saved = site.Admin().Get("Admin/Admin_Config.aspx");
+            Assert.Contains("value=\"新的网站名\"", saved);
+            Assert.Contains("value=\"/UploadFiles/a&amp;b.gif\"", saved);
             if (site.Query("select count(*) from Template where Type=1").Cast<long>().First() == 0)
                 site.Execute("insert into Template(ProjectID,TemplateName,Type,IsDefault,TemplateContent) values((select ProjectID from Project where IsDefault=1),'首页',1,1,'<title>[Z:SiteTitle]</title>')");
             Assert.Contains("新的网站名", site.Client().Get("Default.aspx"));

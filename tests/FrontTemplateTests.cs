@@ -108,7 +108,7 @@ public class FrontTemplateTests
             Assert.Contains("你已成功的修改模板方案", b.Submit(edit, "Admin/Template/TemplateClass.aspx?Action=Edit&PID=" + pid,
                 "ProjectName", "绿色方案", "isDefault", "on", "ImageButton3", "修改分类"));
             Assert.Equal(new object[] { (long)pid }, site.Query("select ProjectID from Project where IsDefault=1").ToArray());
-            Assert.EndsWith("说明 R&amp;D", (string)site.Query("select Intro from Project where ProjectID=" + pid)[0]);
+            Assert.Equal("说明 R&amp;D", site.Query("select Intro from Project where ProjectID=" + pid)[0]);
             Assert.Contains("未找到模板", site.Client().Get("Default.aspx"));
         }
         finally
@@ -131,7 +131,9 @@ public class FrontTemplateTests
         Assert.Contains("你已成功的添加标签分类", b.Submit(cform, "Admin/Template/LabelClass.aspx?Action=ADD", "classname", "测试分类", "ImageButton3", "添加分类"));
         int lc = site.Int("select max(LabelClassID) from LabelClass");
         string cedit = b.Get("Admin/Template/LabelClass.aspx?Action=Edit&LCID=" + lc);
-        Assert.Contains("你已成功的修改标签分类", b.Submit(cedit, "Admin/Template/LabelClass.aspx?Action=Edit&LCID=" + lc, "classname", "改名分类", "ImageButton3", "修改分类"));
+        Assert.Contains("你已成功的修改标签分类", b.Submit(cedit, "Admin/Template/LabelClass.aspx?Action=Edit&LCID=" + lc, "classname", "改名分类", "classintro", "R&D", "ImageButton3", "修改分类"));
+        Assert.Contains("你已成功的修改标签分类", b.Submit(b.Get("Admin/Template/LabelClass.aspx?Action=Edit&LCID=" + lc), "Admin/Template/LabelClass.aspx?Action=Edit&LCID=" + lc, "ImageButton3", "修改分类"));
+        Assert.Equal("R&amp;D", site.Query("select Intro from LabelClass where LabelClassID=" + lc)[0]);
         Assert.Contains("改名分类", b.Get("Admin/Template/LabelClass.aspx"));
 
         string form = b.Get("Admin/Template/Label.aspx?Action=ADD&pid=" + lc);

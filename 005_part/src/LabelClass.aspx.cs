@@ -78,8 +78,8 @@ public partial class Admin_Template_LabelClass : System.Web.UI.Page
         if (dr == null)
             page.ShowErr("修改标签分类出错", "<li>不存在该标签分类信息</li><li>参数错误，请确保该标签分类存在</li>");
         ClassID.Value = dr["LabelClassID"].ToString();
-        classname.Text = dr["LabelClassName"].ToString();
-        classintro.Text = dr["intro"].ToString();
+        classname.Text = Server.HtmlDecode(dr["LabelClassName"].ToString());
+        classintro.Text = Server.HtmlDecode(dr["intro"].ToString());
         ImageButton3.Text = "修改分类";
         ImageButton3.CommandName = "Edit";
     }

@@ -127,12 +127,12 @@ public class Admin_Admin_Config : System.Web.UI.Page
                     case "SiteLogo":
                         TextBox txLogo = (TextBox)SiteLogo.FindControl("PicUrl");
                         xe.SetAttribute("value",
-                                        Server.HtmlEncode(Z_Common.Inc.Htmls(txLogo.Text)));
+                                        Server.HtmlEncode(txLogo.Text));
                         break;
                     case "SiteBanner":
                         TextBox txBanner = (TextBox)SiteBanner.FindControl("PicUrl");
                         xe.SetAttribute("value",
-                                        Server.HtmlEncode(Z_Common.Inc.Htmls(txBanner.Text)));
+                                        Server.HtmlEncode(txBanner.Text));
                         break;
                     case "HtmlName":
                         xe.SetAttribute("value", Server.HtmlEncode(HtmlName.Text));
