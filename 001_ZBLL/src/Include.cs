@@ -89,7 +89,7 @@ namespace Z_BLL
                 case 6:
                     break;
                 case 7:
-                    dt = DBFun.dataTable("Select ClassImg From ProductClass Where ClassID in(" + safeId + ")");
+                    dt = DBFun.dataTable("Select ClassImg From SystemClass Where ClassID in(" + safeId + ")");
                     for (int i = 0; i < dt.Rows.Count; i++)
                     {
                         strPic += dt.Rows[i]["ClassImg"] + "|||";
