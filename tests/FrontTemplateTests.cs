@@ -174,7 +174,7 @@ public class FrontTemplateTests
 
     /// <summary>
     /// The links that Z_Publish writes with isHtml=1 (HtmlName "html"), each on the page and query it stands for.
-    /// (isHtml itself is not switched here: a changed Web.Config restarts the shared site, which Mono does not always survive.)
+    /// (isHtml itself is not switched here: a changed Web.Config restarts the shared site.)
     /// </summary>
     [Fact]
     public void HtmlModeLinksLeadToTheirPages()
