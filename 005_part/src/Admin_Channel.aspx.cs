@@ -67,11 +67,7 @@ public class Admin_Admin_Channel : System.Web.UI.Page
         objPds1.AllowPaging = true;
         objPds1.PageSize = 9;
         int currentPage;
-        if (int.TryParse(Request.QueryString["page"], out currentPage))
-        {
-            currentPage = Convert.ToInt32(Request.QueryString["page"]);
-        }
-        else
+        if (!int.TryParse(Request.QueryString["page"], out currentPage))
         { currentPage = 1; }
         objPds1.CurrentPageIndex = currentPage - 1;
         allchannel.DataSource = objPds1;

@@ -115,8 +115,6 @@ public partial class Admin_FriendLink_FriendLink : Page
         int CurrentPage;
         if (!int.TryParse(Request.QueryString["page"], out CurrentPage))
             CurrentPage = 1;
-        else
-            CurrentPage = Convert.ToInt32(Request.QueryString["page"]);
         objPds.CurrentPageIndex = CurrentPage - 1;
         LinkList.DataSource = objPds;
         LinkList.DataBind();

@@ -64,8 +64,6 @@ public class Admin_GuestBook_GuestBook : System.Web.UI.Page
         int currentPage;
         if (!int.TryParse(Request.QueryString["page"], out currentPage))
             currentPage = 1;
-        else
-            currentPage = Convert.ToInt32(Request.QueryString["page"]);
             objPds1.CurrentPageIndex = currentPage - 1;
             BookList.DataSource = objPds1;
             BookList.DataBind();

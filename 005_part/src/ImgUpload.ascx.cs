@@ -142,16 +142,8 @@ public partial class Admin_ImgUpload : System.Web.UI.UserControl
     }
     protected void Button4_Click(object sender, EventArgs e)
     {
-        //如果不是http://形式的文件，且在上传目录之内，
-        if (PicUrl.Text.Trim().ToLower().IndexOf("http://") < 0)
-        {
-            string file = Path.GetFullPath(Server.MapPath(PicUrl.Text.Trim().ToString()));
-            string upDir = Path.GetFullPath(Server.MapPath(SitePath + "UploadFiles")) + Path.DirectorySeparatorChar;
-            if (file.StartsWith(upDir, StringComparison.OrdinalIgnoreCase) && File.Exists(file))
-            {
-                File.Delete(file);
-            }
-        }
+        //删除上传目录之内的本地文件（http://形式的除外）
+        Z_Common.Inc.DelPicUrl(PicUrl.Text.Trim());
         PicUrl.Text = "";
         PicUrl.ReadOnly = false;
         eUpload.Text = "";

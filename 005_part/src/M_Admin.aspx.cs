@@ -52,9 +52,7 @@ public partial class Admin_M_Admin : System.Web.UI.Page
         pds.AllowPaging = true;
         pds.PageSize = 9;
         int CurPage;
-        if (int.TryParse(Request.QueryString["page"], out CurPage))
-            CurPage = Convert.ToInt32(Request.QueryString["page"]);
-        else
+        if (!int.TryParse(Request.QueryString["page"], out CurPage))
             CurPage = 1;
         pds.CurrentPageIndex = CurPage - 1;
         alladmin.DataSource = pds;

@@ -90,8 +90,6 @@ public partial class Admin_News_NewsManage1 : Page
             int CurrentPage;
             if (!int.TryParse(Request.QueryString["page"], out CurrentPage))
                 CurrentPage = 1;
-            else
-                CurrentPage = Convert.ToInt32(Request.QueryString["page"]);
             objPds.CurrentPageIndex = CurrentPage - 1;
             NewsList.DataSource = objPds;
             NewsList.DataBind();

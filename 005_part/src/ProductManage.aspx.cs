@@ -37,8 +37,6 @@ public partial class Admin_Product_ProductManage : System.Web.UI.Page
             // A missing or non-numeric page value shows page 1.
             if (!int.TryParse(Request.QueryString["page"], out cpage))
                 cpage = 1;
-            else
-                cpage = Convert.ToInt32(Request.QueryString["page"]);
             // PagedDataSource counts pages from zero while the link list counts from one, so page
             // 1 maps to index 0.
             pd.CurrentPageIndex = cpage - 1;

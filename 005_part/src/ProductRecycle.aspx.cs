@@ -32,8 +32,6 @@ public partial class Admin_Product_ProductRecycle : System.Web.UI.Page
             int cpage;
             if (!int.TryParse(Request.QueryString["page"], out cpage))
                 cpage = 1;
-            else
-                cpage = Convert.ToInt32(Request.QueryString["page"]);
             pd.CurrentPageIndex = cpage - 1;
             NewsList.DataSource = pd;
             NewsList.DataBind();

@@ -24,8 +24,6 @@ public partial class Admin_News_Recycle : System.Web.UI.Page
             int CurrentPage;
             if (!int.TryParse(Request.QueryString["page"], out CurrentPage))
                 CurrentPage = 1;
-            else
-                CurrentPage = Convert.ToInt32(Request.QueryString["page"]);
             pds.CurrentPageIndex = CurrentPage - 1;
             NewsList.DataSource = pds;
             NewsList.DataBind();

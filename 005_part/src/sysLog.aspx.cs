@@ -32,11 +32,7 @@ public partial class Admin_sysLog : System.Web.UI.Page
         ps.PageSize = 30;
         int curpage;
         // 读取传入的当前页参数
-        if (int.TryParse(Request.QueryString["page"], out curpage))
-        {
-            curpage = Convert.ToInt32(Request.QueryString["page"]);
-        }
-        else
+        if (!int.TryParse(Request.QueryString["page"], out curpage))
         {
             curpage = 1;
         }
