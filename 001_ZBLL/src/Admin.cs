@@ -67,7 +67,7 @@ namespace Z_BLL
                 if (Z_DAL.Admin.doublename(a.username)) { return 2; } 
             }
 
-            if (Z_DAL.Admin.updataAdmin(a, userid))
+            if (Z_DAL.Admin.updateAdmin(a, userid))
                 return 1;
             else
                 return 0;
@@ -93,7 +93,7 @@ namespace Z_BLL
 		/// <param name="rndpassword">登录随机码</param>
 		public static void updataLogin(string username, DateTime logintime, string loginip,string rndpassword)
         {
-            Z_DAL.Admin.updataLogin(username, logintime, loginip,rndpassword);
+            Z_DAL.Admin.updateLogin(username, logintime, loginip,rndpassword);
         }
 		/// <summary>
 		/// 用户COOKIE　　

@@ -89,7 +89,7 @@ namespace Z_BLL
         /// </summary>
         public static bool CheckChannel(int channelid,int channeltype)
         {
-            if (Z_DAL.Channel.ChackChannel(channelid,channeltype)) 
+            if (Z_DAL.Channel.CheckChannel(channelid,channeltype)) 
             {
                 if ((bool)(oneChannel(channelid)["display"])) 
                     return true; 

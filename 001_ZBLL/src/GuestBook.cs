@@ -20,7 +20,7 @@ namespace Z_BLL
         /// </summary>
         public static bool insert(Z_Model.guestBook g)
         {
-            if (Z_DAL.GueatBook.insert(g))
+            if (Z_DAL.GuestBook.insert(g))
                 return true;
             else
                 return false;
@@ -31,7 +31,7 @@ namespace Z_BLL
         /// </summary>
         public static DataTable BoolList()
         {
-            return Z_DAL.GueatBook.BookList();
+            return Z_DAL.GuestBook.BookList();
         }
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace Z_BLL
         /// </summary>
         public static DataTable checkBoolList()
         {
-            return Z_DAL.GueatBook.checkBookList();
+            return Z_DAL.GuestBook.checkBookList();
         }
 
 
@@ -48,7 +48,7 @@ namespace Z_BLL
         /// </summary>
         public static DataRow oneBook(int GID)
         {
-            return Z_DAL.GueatBook.oneBook(GID);
+            return Z_DAL.GuestBook.oneBook(GID);
         }
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace Z_BLL
         /// </summary>
         public static bool Edit(Z_Model.guestBook g,int GID)
         {
-            if (Z_DAL.GueatBook.Edit(g,GID))
+            if (Z_DAL.GuestBook.Edit(g,GID))
                 return true;
             else
                 return false;
@@ -68,7 +68,7 @@ namespace Z_BLL
         /// </summary>
         public static bool isDel(string GID)
         {
-            if (Z_DAL.GueatBook.isDel(GID))
+            if (Z_DAL.GuestBook.isDel(GID))
                 return true;
             else
                 return false;
@@ -79,7 +79,7 @@ namespace Z_BLL
         /// </summary>
         public static bool isChecked(string GID)
         {
-            if (Z_DAL.GueatBook.isChecked(GID))
+            if (Z_DAL.GuestBook.isChecked(GID))
                 return true;
             else
                 return false;
@@ -90,7 +90,7 @@ namespace Z_BLL
         /// </summary>
         public static bool noChecked(string GID)
         {
-            if (Z_DAL.GueatBook.noChecked(GID))
+            if (Z_DAL.GuestBook.noChecked(GID))
                 return true;
             else
                 return false;

@@ -40,7 +40,7 @@ namespace Z_BLL
         /// </summary>
         public static bool DelProject(string PID)
         {
-            if (Z_DAL.Project.DelProJect(PID))
+            if (Z_DAL.Project.DelProject(PID))
                 return true;
             else
                 return false;

@@ -44,7 +44,7 @@ namespace Z_DAL
             sSql = "select * From [admin] where id=" + id;
             return DBFun.GetDataRow(sSql);
         }
-        public static bool updataAdmin(Z_Model.Admin a, int id)
+        public static bool updateAdmin(Z_Model.Admin a, int id)
         {
 
             if (a.password1 == string.Empty)
@@ -92,7 +92,7 @@ namespace Z_DAL
         /// <param name="username"></param>
         /// <param name="logintime"></param>
         /// <param name="loginip"></param>
-        public static void updataLogin(string username, DateTime logintime, string loginip, string rndpassword)
+        public static void updateLogin(string username, DateTime logintime, string loginip, string rndpassword)
         {
             sSql = "update [Admin] Set [LoginTime]='" + DBFun.SqlText(logintime) + "',[LoginIp]='" + DBFun.SqlText(loginip) + "',[RndPassWord]='" + DBFun.SqlText(rndpassword) + "' where username='" + DBFun.SqlText(username) + "' ";
             DBFun.ExecuteUpdate(sSql);

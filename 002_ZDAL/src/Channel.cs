@@ -107,7 +107,7 @@ namespace Z_DAL
         /// <param name="channelid">模块ID</param>
         /// <param name="channeltype">模块类型</param>
         /// <returns></returns>
-        public static bool ChackChannel(int channelid, int channeltype)
+        public static bool CheckChannel(int channelid, int channeltype)
         {
             // True only when a module has both this ID and this type. This lets a page confirm
             // that an ID belongs to the kind of module it expects.

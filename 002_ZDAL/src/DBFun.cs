@@ -60,7 +60,7 @@ public class DBFun
     /// <returns></returns>
     public static string SqlText(object value)
     {
-        return (value is DateTime ? ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss") : Convert.ToString(value)).Replace("'", "''");
+        return Z_DAL.SqlSafe.Quote(value);
     }
 
     /// <summary>
@@ -120,7 +120,7 @@ public class DBFun
             comm.CommandType = CommandType.Text;
             // --执行SQL
             comm.CommandText = sqlstr;
-            result = Convert.ToInt32(comm.ExecuteNonQuery());
+            result = comm.ExecuteNonQuery();
         }
         catch (Exception ex)
         {

@@ -37,7 +37,7 @@ namespace Z_DAL
         /// </summary>
         /// <param name="PID"></param>
         /// <returns></returns>
-        public static bool DelProJect(string PID)
+        public static bool DelProject(string PID)
         {
             sSql = "delete from [Project] where ProjectID in(" + DBFun.SqlIdList(PID) + ")";
             if (DBFun.ExecuteUpdate(sSql)) return true; else return false;

@@ -28,7 +28,7 @@ namespace Z_DAL
         /// <returns></returns>
         public static bool EditTemplate(Z_Model.Template t)
         {
-            sSql = "update [Template] set ChannelID=" + t.ChannelID + ",ProjectID=" + t.ProjectID + ",TemplateName='" + DBFun.SqlText(t.TemplateName) + "',intro='" + DBFun.SqlText(t.intro) + "',Type=" + t.Type + ",TemplateURL='" + DBFun.SqlText(t.TemplateUrl) + "',isDefault=" + t.IsDefault + ",TemplateContent=\"" + Convert.ToString(t.TemplateContent).Replace("\"", "\"\"") + "\" where TemplateID=" + t.TemplateID + " ";
+            sSql = "update [Template] set ChannelID=" + t.ChannelID + ",ProjectID=" + t.ProjectID + ",TemplateName='" + DBFun.SqlText(t.TemplateName) + "',intro='" + DBFun.SqlText(t.intro) + "',Type=" + t.Type + ",TemplateURL='" + DBFun.SqlText(t.TemplateUrl) + "',isDefault=" + t.IsDefault + ",TemplateContent=\"" + t.TemplateContent.Replace("\"", "\"\"") + "\" where TemplateID=" + t.TemplateID + " ";
             if (DBFun.ExecuteUpdate(sSql)) return true; else return false;
         }
         /// <summary>

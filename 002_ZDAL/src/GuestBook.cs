@@ -15,7 +15,7 @@ namespace Z_DAL
 	/// Static data access for the GuestBook table. Every method builds its SQL into the sSql field (one
 	/// per thread, so concurrent requests keep their own) and then runs it.
 	/// </summary>
-	public class GueatBook
+	public class GuestBook
 	{
         [ThreadStatic]
         private static string sSql;
