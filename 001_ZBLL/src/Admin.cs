@@ -91,7 +91,7 @@ namespace Z_BLL
 		/// <param name="logintime">登陆时间</param>
 		/// <param name="loginip">登陆IP</param>
 		/// <param name="rndpassword">登录随机码</param>
-		public static void updataLogin(string username, DateTime logintime, string loginip,string rndpassword)
+		public static void updateLogin(string username, DateTime logintime, string loginip,string rndpassword)
         {
             Z_DAL.Admin.updateLogin(username, logintime, loginip,rndpassword);
         }
@@ -113,10 +113,10 @@ namespace Z_BLL
         {
 
             string SitePath = System.Configuration.ConfigurationManager.AppSettings["SitePath"].ToString();
-            string Cookie = System.Configuration.ConfigurationManager.AppSettings["SiteCookie"].ToString();
+            string cookieName = System.Configuration.ConfigurationManager.AppSettings["SiteCookie"].ToString();
             HttpRequest request = System.Web.HttpContext.Current.Request;
 
-            HttpCookie AdminCookies = request.Cookies[Cookie];
+            HttpCookie AdminCookies = request.Cookies[cookieName];
             if (AdminCookies == null)
                 Z_Common.page.ShowErr("你在访问页面时出现了以下错误", "<li>你还没有登陆，或者登陆超时</li><li>你没有打开 cookie</li><li>太长时间停留而没执行任何操作</li><li>请<a href='" + SitePath + "admin/Login.aspx' target='_top'>点此重新登陆</a></li>");
 

@@ -82,7 +82,7 @@ namespace Z_BLL
             if (Z_DAL.Channel.edit(c, CID))
                 return true;
             else
-                return false; ;
+                return false;
         }
         /// <summary>
         /// 检查栏目是否存在及是否可用

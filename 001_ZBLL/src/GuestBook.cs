@@ -29,7 +29,7 @@ namespace Z_BLL
         /// <summary>
         /// 获得留言列表
         /// </summary>
-        public static DataTable BoolList()
+        public static DataTable BookList()
         {
             return Z_DAL.GuestBook.BookList();
         }
@@ -37,7 +37,7 @@ namespace Z_BLL
         /// <summary>
         /// 获得过审留言列表
         /// </summary>
-        public static DataTable checkBoolList()
+        public static DataTable checkBookList()
         {
             return Z_DAL.GuestBook.checkBookList();
         }

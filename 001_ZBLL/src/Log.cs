@@ -30,8 +30,8 @@ namespace Z_BLL
         public static void insertLog(string content,int type)
         {
             System.Web.HttpRequest Request = System.Web.HttpContext.Current.Request; //创建Request对象
-            string Cookie = System.Configuration.ConfigurationManager.AppSettings["SiteCookie"]; //自定义COOKIE验证变量名称
-            System.Web.HttpCookie AdminCookies = Request.Cookies[Cookie]; //从客户端读取COOKIE
+            string cookieName = System.Configuration.ConfigurationManager.AppSettings["SiteCookie"]; //自定义COOKIE验证变量名称
+            System.Web.HttpCookie AdminCookies = Request.Cookies[cookieName]; //从客户端读取COOKIE
             Z_Model.Log l=new Z_Model.Log();
             l.content = content;
             l.logip = Z_Common.Inc.GetRealIP();

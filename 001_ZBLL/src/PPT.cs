@@ -22,9 +22,9 @@ namespace Z_BLL
         {
             string strPic = "";
             DataTable dt = PPTlist();
-            DataRow[] dr = dt == null ? new DataRow[0] : dt.Select("PID='" + PID + "'");
-            if (dr.Length > 0)
-                strPic = dr[0].ItemArray[2].ToString();
+            DataRow[] rows = dt == null ? new DataRow[0] : dt.Select("PID='" + PID + "'");
+            if (rows.Length > 0)
+                strPic = rows[0].ItemArray[2].ToString();
             Z_Common.Inc.DelPicUrl(strPic);
             Z_DAL.PPT.delPPT(PID);
         }

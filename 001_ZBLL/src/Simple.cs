@@ -62,9 +62,7 @@ namespace Z_BLL
             string ClassPath = dr["classPath"].ToString();
             //栏目内容
             string strContent = "";
-            //该栏目的ID
-            string sClassID = SimpleID.ToString();
-            DataTable dt = DBFun.dataTable("select content From [Simple] where SimpleID in (" + sClassID + ")");
+            DataTable dt = DBFun.dataTable("select content From [Simple] where SimpleID in (" + SimpleID + ")");
             for (int i = 0; i < dt.Rows.Count; i++)
             {
                 strContent += dt.Rows[i]["content"];

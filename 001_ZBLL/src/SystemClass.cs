@@ -18,9 +18,9 @@ namespace Z_BLL
         /// <summary>
         /// 获得栏目列表
         /// </summary>
-        public static DataTable ClassList(int parnetid, int channelid)
+        public static DataTable ClassList(int parentid, int channelid)
         {
-            return Z_DAL.SystemClass.sysClassList(parnetid,channelid);
+            return Z_DAL.SystemClass.sysClassList(parentid,channelid);
         }
 
         /// <summary>
@@ -159,12 +159,12 @@ namespace Z_BLL
         {
             DataTable dt = Z_DAL.SystemClass.sClassPath(ClassPath);
             DataView classview = dt.DefaultView;
-            string strSQL = "";
+            string classIDs = "";
             foreach (DataRowView Drv in classview)
             {
-                strSQL += Drv[0].ToString() + ",";
+                classIDs += Drv[0].ToString() + ",";
             }
-            return strSQL + "0";
+            return classIDs + "0";
         }
 
         /// <summary>
@@ -178,9 +178,9 @@ namespace Z_BLL
             for (int i = 0; i < table.Rows.Count; i++)
             {
 
-                string title = (new string((char)12288, table.Rows[i]["ClassPath"].ToString().Split('|').Length - 1)) + "┗"; //缩进字符
+                string indent = (new string((char)12288, table.Rows[i]["ClassPath"].ToString().Split('|').Length - 1)) + "┗"; //缩进字符
 
-                lb.Items.Add(new ListItem(title + table.Rows[i]["ClassName"].ToString(), table.Rows[i]["ClassID"].ToString())); //显示分类
+                lb.Items.Add(new ListItem(indent + table.Rows[i]["ClassName"].ToString(), table.Rows[i]["ClassID"].ToString())); //显示分类
 
                 GetCategories(lb, (int)table.Rows[i]["ClassID"], ChannelID);//查询此分类的子分类
 

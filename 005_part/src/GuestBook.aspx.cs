@@ -56,7 +56,7 @@ public class Admin_GuestBook_GuestBook : System.Web.UI.Page
         reply.Visible = false;
         BookList.Visible = true;
         eTitle.Text = "留言管理";
-        DataTable dt = Z_BLL.GuestBook.BoolList();
+        DataTable dt = Z_BLL.GuestBook.BookList();
         PagedDataSource objPds1 = new PagedDataSource();
         objPds1.DataSource = dt.DefaultView;
         objPds1.AllowPaging = true;

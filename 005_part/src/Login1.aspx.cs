@@ -65,7 +65,7 @@ public partial class Login1 : Page
             Response.AppendCookie(rf);
             Request.Cookies.Set(rf); //本次请求的日志从Request读取登录用户（Mono不会把Response新加的COOKIE放入Request）
             //增加管理员登录时间和登录IP
-            BLL.Admin.updataLogin(ad.username, DateTime.Now, Common.Inc.GetRealIP(), RndPassWord);
+            BLL.Admin.updateLogin(ad.username, DateTime.Now, Common.Inc.GetRealIP(), RndPassWord);
              BLL.Log.insertLog("登陆成功", 1);
             Response.Redirect("default.aspx");
             Response.End();
