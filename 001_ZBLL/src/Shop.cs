@@ -75,10 +75,9 @@ namespace Z_BLL
         /// </summary>
         public static bool insertForm(Z_Model.Shop s,DataTable dt)
         {
-            int sint = 0;            
-            sint = Z_DAL.Shop.insertCart(s); //订单添加
+            int cartID = Z_DAL.Shop.insertCart(s); //订单添加
 
-            if (sint == 0) 
+            if (cartID == 0) 
                 return false;
 
             //订单项目添加
@@ -93,10 +92,10 @@ namespace Z_BLL
                 c.Total = double.Parse(dt.Rows[i]["Total"].ToString());
                 
                 //添加数据
-                if (!Z_DAL.Shop.insertItem(c, sint))
+                if (!Z_DAL.Shop.insertItem(c, cartID))
                 {
-                    Z_DAL.Shop.DelCart(sint.ToString());
-                    Z_DAL.Shop.DelItem(sint.ToString());
+                    Z_DAL.Shop.DelCart(cartID.ToString());
+                    Z_DAL.Shop.DelItem(cartID.ToString());
                     return false;
                 }
             }
