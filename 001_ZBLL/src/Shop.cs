@@ -65,7 +65,7 @@ namespace Z_BLL
                 Drow["PNum"] =1;
 				Drow["Total"] = dr["Price"];
                 dt.Rows.Add(Drow);
-                System.Web.HttpContext.Current.Session["ShoppingCart"] = dt;
+                System.Web.HttpContext.Current.Session["ShoppingCar"] = dt;
                 return true;
 
             }
