@@ -753,20 +753,20 @@ public class Template
         private string ChannelTag(string template)
         {
 
-            Regex regex = new Regex(@"\[Z:Channel_List\((?<text1>[^\)]*?)\)\](?<text2>[\s\S]*?)\[/Z:Channel_List\]", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+            Regex regex = new Regex(@"\[Z:Channel_List\((?<attributes>[^\)]*?)\)\](?<text>[\s\S]*?)\[/Z:Channel_List\]", RegexOptions.IgnoreCase | RegexOptions.Compiled);
             foreach (Match match1 in regex.Matches(template))
             {
-                string RegString1 = match1.Groups["text1"].ToString();
-                string RegString2 = match1.Groups["text2"].ToString();
-                String[] att = RegString1.Split(',');
+                string LoopAttribute = match1.Groups["attributes"].ToString();
+                string LoopText = match1.Groups["text"].ToString();
+                String[] att = LoopAttribute.Split(',');
                 string MatchString = match1.Value.ToString();
                 string MatchValue = "";
                 if (att.Length != 5)
                 {
                     MatchValue = "频道列表参数不正确";
                 }else{
-                    int t0 = Convert.ToInt32(att[3]);
-                    string t1 = att[4];               
+                    int NameLen = Convert.ToInt32(att[3]);
+                    string NameSuffix = att[4];               
                     string Where;
                     if (att[0] == "0")
                         Where = "";
@@ -777,9 +777,9 @@ public class Template
 
                     foreach (DataRow dr in dt.Rows)
                     {
-                        string b = RegString2;
+                        string b = LoopText;
                         b = Replace(b, "\\[Z:Channel_ID\\]", dr["ChannelID"].ToString());
-                        b = Replace(b, "\\[Z:Channel_Name\\]", Z_Common.Inc.LenStr(dr["ChannelName"].ToString(), t0, t1));
+                        b = Replace(b, "\\[Z:Channel_Name\\]", Z_Common.Inc.LenStr(dr["ChannelName"].ToString(), NameLen, NameSuffix));
                         b = Replace(b, "\\[Z:Channel_ItemName\\]", dr["ItemName"].ToString());
                         b = Replace(b, "\\[Z:Channel_Target\\]", dr["Target"].ToString());
                         b = Replace(b, "\\[Z:Channel_Url\\]", ChannelUrl(Convert.ToInt32(dr["ChannelID"])));
@@ -820,14 +820,13 @@ public class Template
         #region 更新分类标签
         private string ClassTag(string template)
         {
-            string CUrl;
             #region ClassList 分类列表
-            Regex regex = new Regex(@"\[Z:Class_List\((?<text1>[^\)]*?)\)\](?<text2>[\s\S]*?)\[/Z:Class_List\]", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+            Regex regex = new Regex(@"\[Z:Class_List\((?<attributes>[^\)]*?)\)\](?<text>[\s\S]*?)\[/Z:Class_List\]", RegexOptions.IgnoreCase | RegexOptions.Compiled);
             foreach (Match match1 in regex.Matches(template))
             {
-                string RegString1 = match1.Groups["text1"].ToString();
-                string RegString2 = match1.Groups["text2"].ToString();
-                String[] att = RegString1.Split(',');
+                string LoopAttribute = match1.Groups["attributes"].ToString();
+                string LoopText = match1.Groups["text"].ToString();
+                String[] att = LoopAttribute.Split(',');
                 string MatchString = match1.Value.ToString();
                 string MatchValue = "";
                 if (att.Length != 6)
@@ -836,14 +835,14 @@ public class Template
                     break;
                 }
                 string ParentID = att[1];
-                int cols = Convert.ToInt32(att[2]);
-                string type = att[3].ToString();
+                int WithSubClass = Convert.ToInt32(att[2]);
+                string OrderBy = att[3].ToString();
 
-                int t0 = Convert.ToInt32(att[4]);
-                string t1 = att[5].ToString();
-                int t2 = Convert.ToInt32(att[0]);
-                if (t2 == 0) t2 = ChannelID;
-                MatchValue = ClassLoop(RegString2, MatchValue,t2,ParentID, cols, type, t0, t1);
+                int NameLen = Convert.ToInt32(att[4]);
+                string NameSuffix = att[5].ToString();
+                int ChanID = Convert.ToInt32(att[0]);
+                if (ChanID == 0) ChanID = ChannelID;
+                MatchValue = ClassLoop(LoopText, MatchValue,ChanID,ParentID, WithSubClass, OrderBy, NameLen, NameSuffix);
                 template = template.Replace(MatchString, MatchValue);
             }
 
@@ -856,7 +855,6 @@ public class Template
     
             if (ClassDr != null)
             {
-                CUrl = ChannelUrl(Convert.ToInt32(ClassDr["ChannelID"].ToString()));
                 template = Replace(template, @"\[Z:Class_ID\]", ClassDr["ClassID"].ToString());
                 template = Replace(template, @"\[Z:Class_Name\]", ClassDr["ClassName"].ToString());
                 template = Replace(template, @"\[Z:Class_Content\]", ClassDr["ClassContent"].ToString());
@@ -890,11 +888,10 @@ public class Template
             return template;
         }
 
-        private string ClassLoop(string text2, string newText, int t0, string t1, int t2, string t3, int t4, string t5)
+        private string ClassLoop(string LoopText, string LoopValue, int ChanID, string Parent, int WithSubClass, string OrderBy, int NameLen, string NameSuffix)
         {
-            string ParentUrl = ChannelUrl(t0);
             int ParentID;
-            switch (t1.ToLower())
+            switch (Parent.ToLower())
             {
                 case "channel":
                     ParentID = 0;
@@ -903,26 +900,26 @@ public class Template
                     ParentID = ClassID;
                     break;
                 default:
-                    ParentID = Convert.ToInt32(t1);
+                    ParentID = Convert.ToInt32(Parent);
                     break;
             }
 
-            DataTable dt = Z_BLL.SystemClass.ClassList(ParentID,t0);
-            dt = Z_Common.Inc.TableSearch(dt, "", 0, t3);
+            DataTable dt = Z_BLL.SystemClass.ClassList(ParentID,ChanID);
+            dt = Z_Common.Inc.TableSearch(dt, "", 0, OrderBy);
             foreach (DataRow dr in dt.Rows)
             {
-                string b = text2;
+                string b = LoopText;
                 b = Replace(b, "\\[Z:Class_ID\\]", dr["ClassID"].ToString());
-                b = Replace(b, "\\[Z:Class_Name\\]", Z_Common.Inc.LenStr(dr["ClassName"].ToString(),t4,t5));
+                b = Replace(b, "\\[Z:Class_Name\\]", Z_Common.Inc.LenStr(dr["ClassName"].ToString(),NameLen,NameSuffix));
                 b = Replace(b, @"\[Z:Class_Content\]", dr["ClassContent"].ToString());
                 b = Replace(b, @"\[Z:Class_ImageUrl\]", dr["ClassImg"].ToString());
                 b = Replace(b, @"\[Z:Class_Url\]", ClassUrl(Convert.ToInt32(dr["ClassID"])));
-                newText = newText + b;
-                if (t2 == 1)
-                    newText = ClassLoop(text2, newText, t0, dr["ClassID"].ToString(), t2, t3, t4, t5);
+                LoopValue = LoopValue + b;
+                if (WithSubClass == 1)
+                    LoopValue = ClassLoop(LoopText, LoopValue, ChanID, dr["ClassID"].ToString(), WithSubClass, OrderBy, NameLen, NameSuffix);
             }
 
-            return newText;
+            return LoopValue;
         }
         
         #region 生成URL
@@ -1053,14 +1050,14 @@ public class Template
                 }
             }
             template = Replace(template, @"\[Z:Simple_ClassList\]", s);
-            Regex regex = new Regex(@"\[Z:Simple_List\((?<text1>[^\)]*?)\)\](?<text2>[\s\S]*?)\[/Z:Simple_List\]", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+            Regex regex = new Regex(@"\[Z:Simple_List\((?<attributes>[^\)]*?)\)\](?<text>[\s\S]*?)\[/Z:Simple_List\]", RegexOptions.IgnoreCase | RegexOptions.Compiled);
             foreach (Match match1 in regex.Matches(template))
             {
-                string RegString1 = match1.Groups["text1"].ToString();
-                string RegString2 = match1.Groups["text2"].ToString();
+                string LoopAttribute = match1.Groups["attributes"].ToString();
+                string LoopText = match1.Groups["text"].ToString();
                 string MatchString = match1.Value.ToString();
                 String MatchValue = "";
-                String[] att = RegString1.Split(',');
+                String[] att = LoopAttribute.Split(',');
                 if (att.Length != 2)
                 {
                     template = template.Replace(MatchString, "[Z:Simple_List]参数错误");
@@ -1082,7 +1079,7 @@ public class Template
                 }
                 foreach (DataRowView drv in Lsdv)
                 {
-                    string b = RegString2;
+                    string b = LoopText;
                     b = Replace(b, "\\[Z:Simple_Title\\]", drv["Title"].ToString());
                     b = Replace(b, "\\[Z:Simple_ID\\]", drv["SimpleID"].ToString());
                     b = Replace(b, "\\[Z:Simple_Content\\]", drv["Content"].ToString());
