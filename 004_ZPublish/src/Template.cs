@@ -409,7 +409,7 @@ public class Template
                     regex = new Regex(@"\[Z:Book_Post\](?<text1>[\s\S]*?)\[/Z:Book_Post\]", RegexOptions.IgnoreCase | RegexOptions.Compiled);
                     foreach (Match match1 in regex.Matches(template))
                     {
-                        MatchString = match1.Value.ToString();
+                        MatchString = match1.Value;
                         template = template.Replace(MatchString, "");
                     }
 
@@ -417,7 +417,7 @@ public class Template
                     regex = new Regex(@"\[Z:Book_Err\](?<text1>[\s\S]*?)\[/Z:Book_Err\]", RegexOptions.IgnoreCase | RegexOptions.Compiled);
                     foreach (Match match1 in regex.Matches(template))
                     {
-                        MatchString = match1.Value.ToString();
+                        MatchString = match1.Value;
                         template = template.Replace(MatchString, "");
                     }
 
@@ -426,7 +426,7 @@ public class Template
                     foreach (Match match1 in regex.Matches(template))
                     {
                         RegString = match1.Groups["text1"].ToString();
-                        MatchString = match1.Value.ToString();
+                        MatchString = match1.Value;
                         template = template.Replace(MatchString, RegString);
                     }
                     break;
@@ -435,7 +435,7 @@ public class Template
                     regex = new Regex(@"\[Z:Book_Post\](?<text1>[\s\S]*?)\[/Z:Book_Post\]", RegexOptions.IgnoreCase | RegexOptions.Compiled);
                     foreach (Match match1 in regex.Matches(template))
                     {
-                        MatchString = match1.Value.ToString();
+                        MatchString = match1.Value;
                         template = template.Replace(MatchString, "");
                     }
 
@@ -443,7 +443,7 @@ public class Template
                     regex = new Regex(@"\[Z:Book_Success\](?<text1>[\s\S]*?)\[/Z:Book_Success\]", RegexOptions.IgnoreCase | RegexOptions.Compiled);
                     foreach (Match match1 in regex.Matches(template))
                     {
-                        MatchString = match1.Value.ToString();
+                        MatchString = match1.Value;
                         template = template.Replace(MatchString, "");
                     }
 
@@ -452,7 +452,7 @@ public class Template
                     foreach (Match match1 in regex.Matches(template))
                     {
                         RegString = match1.Groups["text1"].ToString();
-                        MatchString = match1.Value.ToString();
+                        MatchString = match1.Value;
                         template = template.Replace(MatchString, RegString);
                     }
                     break;
@@ -461,7 +461,7 @@ public class Template
                     regex = new Regex(@"\[Z:Book_Err\](?<text1>[\s\S]*?)\[/Z:Book_Err\]", RegexOptions.IgnoreCase | RegexOptions.Compiled);
                     foreach (Match match1 in regex.Matches(template))
                     {
-                        MatchString = match1.Value.ToString();
+                        MatchString = match1.Value;
                         template = template.Replace(MatchString, "");
                     }
 
@@ -469,7 +469,7 @@ public class Template
                     regex = new Regex(@"\[Z:Book_Success\](?<text1>[\s\S]*?)\[/Z:Book_Success\]", RegexOptions.IgnoreCase | RegexOptions.Compiled);
                     foreach (Match match1 in regex.Matches(template))
                     {
-                        MatchString = match1.Value.ToString();
+                        MatchString = match1.Value;
                         template = template.Replace(MatchString, "");
                     }
 
@@ -478,7 +478,7 @@ public class Template
                     foreach (Match match1 in regex.Matches(template))
                     {
                         RegString = match1.Groups["text1"].ToString();
-                        MatchString = match1.Value.ToString();
+                        MatchString = match1.Value;
                         template = template.Replace(MatchString, RegString);
                     }
 
@@ -490,7 +490,7 @@ public class Template
             foreach (Match match1 in regex.Matches(template))
             {
                 RegString = match1.Groups["text1"].ToString();
-                MatchString = match1.Value.ToString();
+                MatchString = match1.Value;
                 MatchValue = "";
                 if (isHtml == "1")
                     MatchValue = "<form action=\"Write." + HtmlName + "?Action=WriteSave\" method=\"post\" name=\"Book\" id=\"Book\">";
@@ -567,7 +567,7 @@ public class Template
                     regex = new Regex(@"\[Z:Order_Post\](?<text1>[\s\S]*?)\[/Z:Order_Post\]", RegexOptions.IgnoreCase | RegexOptions.Compiled);
                     foreach (Match match1 in regex.Matches(template))
                     {
-                        MatchString = match1.Value.ToString();
+                        MatchString = match1.Value;
                         template = template.Replace(MatchString, "");
                     }
 
@@ -575,7 +575,7 @@ public class Template
                     regex = new Regex(@"\[Z:Order_Err\](?<text1>[\s\S]*?)\[/Z:Order_Err\]", RegexOptions.IgnoreCase | RegexOptions.Compiled);
                     foreach (Match match1 in regex.Matches(template))
                     {
-                        MatchString = match1.Value.ToString();
+                        MatchString = match1.Value;
                         template = template.Replace(MatchString, "");
                     }
 
@@ -584,7 +584,7 @@ public class Template
                     foreach (Match match1 in regex.Matches(template))
                     {
                         RegString = match1.Groups["text1"].ToString();
-                        MatchString = match1.Value.ToString();
+                        MatchString = match1.Value;
                         template = template.Replace(MatchString, RegString);
                     }
                     break;
@@ -593,7 +593,7 @@ public class Template
                     regex = new Regex(@"\[Z:Order_Post\](?<text1>[\s\S]*?)\[/Z:Order_Post\]", RegexOptions.IgnoreCase | RegexOptions.Compiled);
                     foreach (Match match1 in regex.Matches(template))
                     {
-                        MatchString = match1.Value.ToString();
+                        MatchString = match1.Value;
                         template = template.Replace(MatchString, "");
                     }
 
@@ -601,7 +601,7 @@ public class Template
                     regex = new Regex(@"\[Z:Order_Success\](?<text1>[\s\S]*?)\[/Z:Order_Success\]", RegexOptions.IgnoreCase | RegexOptions.Compiled);
                     foreach (Match match1 in regex.Matches(template))
                     {
-                        MatchString = match1.Value.ToString();
+                        MatchString = match1.Value;
                         template = template.Replace(MatchString, "");
                     }
 
@@ -610,7 +610,7 @@ public class Template
                     foreach (Match match1 in regex.Matches(template))
                     {
                         RegString = match1.Groups["text1"].ToString();
-                        MatchString = match1.Value.ToString();
+                        MatchString = match1.Value;
                         template = template.Replace(MatchString, RegString);
                     }
                     break;
@@ -619,7 +619,7 @@ public class Template
                     regex = new Regex(@"\[Z:Order_Err\](?<text1>[\s\S]*?)\[/Z:Order_Err\]", RegexOptions.IgnoreCase | RegexOptions.Compiled);
                     foreach (Match match1 in regex.Matches(template))
                     {
-                        MatchString = match1.Value.ToString();
+                        MatchString = match1.Value;
                         template = template.Replace(MatchString, "");
                     }
 
@@ -627,7 +627,7 @@ public class Template
                     regex = new Regex(@"\[Z:Order_Success\](?<text1>[\s\S]*?)\[/Z:Order_Success\]", RegexOptions.IgnoreCase | RegexOptions.Compiled);
                     foreach (Match match1 in regex.Matches(template))
                     {
-                        MatchString = match1.Value.ToString();
+                        MatchString = match1.Value;
                         template = template.Replace(MatchString, "");
                     }
 
@@ -636,7 +636,7 @@ public class Template
                     foreach (Match match1 in regex.Matches(template))
                     {
                         RegString = match1.Groups["text1"].ToString();
-                        MatchString = match1.Value.ToString();
+                        MatchString = match1.Value;
                         template = template.Replace(MatchString, RegString);
                     }
 
@@ -647,7 +647,7 @@ public class Template
             foreach (Match match1 in regex.Matches(template))
             {
                 RegString = match1.Groups["text1"].ToString();
-                MatchString = match1.Value.ToString();
+                MatchString = match1.Value;
                 MatchValue = "";
                 if (isHtml == "1")
                     MatchValue = "<form action=\"Order." + HtmlName + "?Action=Search\" method=\"post\" name=\"Order\" id=\"Order\">";
@@ -759,7 +759,7 @@ public class Template
                 string LoopAttribute = match1.Groups["attributes"].ToString();
                 string LoopText = match1.Groups["text"].ToString();
                 String[] att = LoopAttribute.Split(',');
-                string MatchString = match1.Value.ToString();
+                string MatchString = match1.Value;
                 string MatchValue = "";
                 if (att.Length != 5)
                 {
@@ -827,7 +827,7 @@ public class Template
                 string LoopAttribute = match1.Groups["attributes"].ToString();
                 string LoopText = match1.Groups["text"].ToString();
                 String[] att = LoopAttribute.Split(',');
-                string MatchString = match1.Value.ToString();
+                string MatchString = match1.Value;
                 string MatchValue = "";
                 if (att.Length != 6)
                 {
@@ -836,10 +836,10 @@ public class Template
                 }
                 string ParentID = att[1];
                 int WithSubClass = Convert.ToInt32(att[2]);
-                string OrderBy = att[3].ToString();
+                string OrderBy = att[3];
 
                 int NameLen = Convert.ToInt32(att[4]);
-                string NameSuffix = att[5].ToString();
+                string NameSuffix = att[5];
                 int ChanID = Convert.ToInt32(att[0]);
                 if (ChanID == 0) ChanID = ChannelID;
                 MatchValue = ClassLoop(LoopText, MatchValue,ChanID,ParentID, WithSubClass, OrderBy, NameLen, NameSuffix);
@@ -1055,7 +1055,7 @@ public class Template
             {
                 string LoopAttribute = match1.Groups["attributes"].ToString();
                 string LoopText = match1.Groups["text"].ToString();
-                string MatchString = match1.Value.ToString();
+                string MatchString = match1.Value;
                 String MatchValue = "";
                 String[] att = LoopAttribute.Split(',');
                 if (att.Length != 2)
@@ -1064,7 +1064,7 @@ public class Template
                     break;
                 }
 
-                string type = att[0].ToString();
+                string type = att[0];
                 int ChanID = Convert.ToInt32(att[1]);
                 if (ChanID == 0)
                     ChanID = ChannelID;
@@ -1157,7 +1157,7 @@ public class Template
             template = Replace(template, @"\[Z:Article_CopyFrom\]", dr["CopyFrom"].ToString());
             template = Replace(template, @"\[Z:Article_hits\]", dr["Hits"].ToString());
             template = Replace(template, @"\[Z:Article_Year\]", DateTime.Parse(dr["AddTime"].ToString()).Year.ToString());
-            template = Replace(template, @"\[Z:Article_Month\]", DateTime.Parse(dr["AddTime"].ToString().ToString()).Month.ToString());
+            template = Replace(template, @"\[Z:Article_Month\]", DateTime.Parse(dr["AddTime"].ToString()).Month.ToString());
             template = Replace(template, @"\[Z:Article_Day\]", DateTime.Parse(dr["AddTime"].ToString()).Day.ToString());
             template = Replace(template, @"\[Z:Article_AddTime\]", dr["AddTime"].ToString());     
             template = Replace(template, @"\[Z:ArticleKey\]", dr["ArticleKey"].ToString());
@@ -1240,7 +1240,7 @@ public class Template
             {
                 LoopAttribute = m.Groups["attributes"].ToString();
                 LoopText = m.Groups["text"].ToString();
-                LoopAll = m.Groups[0].Value.ToString();
+                LoopAll = m.Groups[0].Value;
                 string LoopValue = "";
                 String[] att = LoopAttribute.Split(',');
                 if (att.Length != 6)
@@ -1255,8 +1255,8 @@ public class Template
                 string OrderBy = null;
 
                 int size = Convert.ToInt32(att[0]);
-                isChecked = att[1].ToString().ToLower();
-                isContent = att[2].ToString().ToLower();
+                isChecked = att[1].ToLower();
+                isContent = att[2].ToLower();
                 TitleLen = Convert.ToInt32(att[3]);
                 TitlePath = att[4];
                 if (TitlePath == null) TitlePath = "";
@@ -1306,7 +1306,7 @@ public class Template
                         string Mtitle = dr["Title"].ToString();
                         newText = Replace(newText, @"\[Z:Book_Title\]", HttpUtility.HtmlEncode(Z_Common.Inc.LenStr(Mtitle, TitleLen, TitlePath)));
                         newText = Replace(newText, @"\[Z:Book_Year\]", DateTime.Parse(dr["AddTime"].ToString()).Year.ToString());
-                        newText = Replace(newText, @"\[Z:Book_Month\]", DateTime.Parse(dr["AddTime"].ToString().ToString()).Month.ToString());
+                        newText = Replace(newText, @"\[Z:Book_Month\]", DateTime.Parse(dr["AddTime"].ToString()).Month.ToString());
                         newText = Replace(newText, @"\[Z:Book_Day\]", DateTime.Parse(dr["AddTime"].ToString()).Day.ToString());
                         newText = Replace(newText, @"\[Z:Book_AddTime\]", dr["AddTime"].ToString()); 
              
@@ -1333,7 +1333,7 @@ public class Template
                         else
                         {
                             newText = Replace(newText, @"\[Z:Book_ReplyYear\]", DateTime.Parse(dr["ReplyTime"].ToString()).Year.ToString());
-                            newText = Replace(newText, @"\[Z:Book_ReplyMonth\]", DateTime.Parse(dr["ReplyTime"].ToString().ToString()).Month.ToString());
+                            newText = Replace(newText, @"\[Z:Book_ReplyMonth\]", DateTime.Parse(dr["ReplyTime"].ToString()).Month.ToString());
                             newText = Replace(newText, @"\[Z:Book_ReplyDay\]", DateTime.Parse(dr["ReplyTime"].ToString()).Day.ToString());
                             newText = Replace(newText, @"\[Z:Book_ReplyTime\]", dr["ReplyTime"].ToString());
                         }
@@ -1369,7 +1369,7 @@ public class Template
             {
                 LoopAttribute = m.Groups["attributes"].ToString();
                 LoopText = m.Groups["text"].ToString();
-                LoopAll = m.Groups[0].Value.ToString();
+                LoopAll = m.Groups[0].Value;
                 string LoopValue = "";
                 String[] att = LoopAttribute.Split(',');
                 if (att.Length != 6)
@@ -1384,8 +1384,8 @@ public class Template
                 string OrderBy = null;
               
                 int size = Convert.ToInt32(att[0]);
-                isChecked = att[1].ToString().ToLower();
-                isContent = att[2].ToString().ToLower();
+                isChecked = att[1].ToLower();
+                isContent = att[2].ToLower();
                 TitleLen = Convert.ToInt32(att[3]);
                 TitlePath = att[4];
                 if (TitlePath == null) TitlePath = "";
@@ -1443,7 +1443,7 @@ public class Template
                         string Mtitle = dr["Title"].ToString();
                         newText = Replace(newText, @"\[Z:Book_Title\]", HttpUtility.HtmlEncode(Z_Common.Inc.LenStr(Mtitle, TitleLen, TitlePath)));
                         newText = Replace(newText, @"\[Z:Book_Year\]", DateTime.Parse(dr["AddTime"].ToString()).Year.ToString());
-                        newText = Replace(newText, @"\[Z:Book_Month\]", DateTime.Parse(dr["AddTime"].ToString().ToString()).Month.ToString());
+                        newText = Replace(newText, @"\[Z:Book_Month\]", DateTime.Parse(dr["AddTime"].ToString()).Month.ToString());
                         newText = Replace(newText, @"\[Z:Book_Day\]", DateTime.Parse(dr["AddTime"].ToString()).Day.ToString());
                         newText = Replace(newText, @"\[Z:Book_Time\]", dr["AddTime"].ToString());
               
@@ -1476,7 +1476,7 @@ public class Template
                         else
                         {
                             newText = Replace(newText, @"\[Z:Book_ReplyYear\]", DateTime.Parse(dr["ReplyTime"].ToString()).Year.ToString());
-                            newText = Replace(newText, @"\[Z:Book_ReplyMonth\]", DateTime.Parse(dr["ReplyTime"].ToString().ToString()).Month.ToString());
+                            newText = Replace(newText, @"\[Z:Book_ReplyMonth\]", DateTime.Parse(dr["ReplyTime"].ToString()).Month.ToString());
                             newText = Replace(newText, @"\[Z:Book_ReplyDay\]", DateTime.Parse(dr["ReplyTime"].ToString()).Day.ToString());
                             newText = Replace(newText, @"\[Z:Book_ReplyTime\]", dr["ReplyTime"].ToString());
                         }
@@ -1520,7 +1520,7 @@ public class Template
             {
                 LoopAttribute = m.Groups["attributes"].ToString();
                 LoopText = m.Groups["text"].ToString();
-                LoopAll = m.Groups[0].Value.ToString();
+                LoopAll = m.Groups[0].Value;
                 string LoopValue = "";
                 String[] att = LoopAttribute.Split(',');
                 if (att.Length != 3)
@@ -1533,7 +1533,7 @@ public class Template
                 string OrderBy = null;
 
                 int size = Convert.ToInt32(att[0]);
-                isState = att[1].ToString().ToLower();
+                isState = att[1].ToLower();
                 OrderBy = att[2];
                 if (isState == null) isState = "both";
                 if (string.IsNullOrEmpty(OrderBy)) OrderBy = "OrderID desc";
@@ -1574,7 +1574,7 @@ public class Template
 
                         newText = Replace(newText, @"\[Z:Order_ID\]", dr["OrderID"].ToString());
                         newText = Replace(newText, @"\[Z:Order_Year\]", DateTime.Parse(dr["AddTime"].ToString()).Year.ToString());
-                        newText = Replace(newText, @"\[Z:Order_Month\]", DateTime.Parse(dr["AddTime"].ToString().ToString()).Month.ToString());
+                        newText = Replace(newText, @"\[Z:Order_Month\]", DateTime.Parse(dr["AddTime"].ToString()).Month.ToString());
                         newText = Replace(newText, @"\[Z:Order_Day\]", DateTime.Parse(dr["AddTime"].ToString()).Day.ToString());
                         newText = Replace(newText, @"\[Z:Order_Time\]", dr["AddTime"].ToString());
                         if (dr["State"].ToString() == "1")
@@ -1617,7 +1617,7 @@ public class Template
                         else
                         {
                             newText = Replace(newText, @"\[Z:Order_StateYear\]", DateTime.Parse(dr["StateTime"].ToString()).Year.ToString());
-                            newText = Replace(newText, @"\[Z:Order_StateMonth\]", DateTime.Parse(dr["StateTime"].ToString().ToString()).Month.ToString());
+                            newText = Replace(newText, @"\[Z:Order_StateMonth\]", DateTime.Parse(dr["StateTime"].ToString()).Month.ToString());
                             newText = Replace(newText, @"\[Z:Order_StateDay\]", DateTime.Parse(dr["StateTime"].ToString()).Day.ToString());
                             newText = Replace(newText, @"\[Z:Order_StateTime\]", dr["StateTime"].ToString());
                         }
@@ -1661,7 +1661,7 @@ public class Template
             {
                 LoopAttribute = m.Groups["attributes"].ToString();
                 LoopText = m.Groups["text"].ToString();
-                LoopAll = m.Groups[0].Value.ToString();
+                LoopAll = m.Groups[0].Value;
                 string LoopValue = "";
                 String[] att = LoopAttribute.Split(',');
                 if (att.Length != 2)
@@ -1703,7 +1703,7 @@ public class Template
 
                         newText = Replace(newText, @"\[Z:Order_ID\]", dr["OrderID"].ToString());
                         newText = Replace(newText, @"\[Z:Order_Year\]", DateTime.Parse(dr["AddTime"].ToString()).Year.ToString());
-                        newText = Replace(newText, @"\[Z:Order_Month\]", DateTime.Parse(dr["AddTime"].ToString().ToString()).Month.ToString());
+                        newText = Replace(newText, @"\[Z:Order_Month\]", DateTime.Parse(dr["AddTime"].ToString()).Month.ToString());
                         newText = Replace(newText, @"\[Z:Order_Day\]", DateTime.Parse(dr["AddTime"].ToString()).Day.ToString());
                         newText = Replace(newText, @"\[Z:Order_Time\]", dr["AddTime"].ToString());
                         if (dr["State"].ToString() == "1")
@@ -1745,7 +1745,7 @@ public class Template
                         else
                         {
                             newText = Replace(newText, @"\[Z:Order_StateYear\]", DateTime.Parse(dr["StateTime"].ToString()).Year.ToString());
-                            newText = Replace(newText, @"\[Z:Order_StateMonth\]", DateTime.Parse(dr["StateTime"].ToString().ToString()).Month.ToString());
+                            newText = Replace(newText, @"\[Z:Order_StateMonth\]", DateTime.Parse(dr["StateTime"].ToString()).Month.ToString());
                             newText = Replace(newText, @"\[Z:Order_StateDay\]", DateTime.Parse(dr["StateTime"].ToString()).Day.ToString());
                             newText = Replace(newText, @"\[Z:Order_StateTime\]", dr["StateTime"].ToString());
                         }
@@ -1796,7 +1796,7 @@ public class Template
 
             template = Replace(template, @"\[Z:Order_ID\]", ShopDr["OrderID"].ToString());
             template = Replace(template, @"\[Z:Order_Year\]", DateTime.Parse(ShopDr["AddTime"].ToString()).Year.ToString());
-            template = Replace(template, @"\[Z:Order_Month\]", DateTime.Parse(ShopDr["AddTime"].ToString().ToString()).Month.ToString());
+            template = Replace(template, @"\[Z:Order_Month\]", DateTime.Parse(ShopDr["AddTime"].ToString()).Month.ToString());
             template = Replace(template, @"\[Z:Order_Day\]", DateTime.Parse(ShopDr["AddTime"].ToString()).Day.ToString());
             template = Replace(template, @"\[Z:Order_Time\]", ShopDr["AddTime"].ToString());
             if (ShopDr["State"].ToString() == "1")
@@ -1831,7 +1831,7 @@ public class Template
             else
             {
                 template = Replace(template, @"\[Z:Order_StateYear\]", DateTime.Parse(ShopDr["StateTime"].ToString()).Year.ToString());
-                template = Replace(template, @"\[Z:Order_StateMonth\]", DateTime.Parse(ShopDr["StateTime"].ToString().ToString()).Month.ToString());
+                template = Replace(template, @"\[Z:Order_StateMonth\]", DateTime.Parse(ShopDr["StateTime"].ToString()).Month.ToString());
                 template = Replace(template, @"\[Z:Order_StateDay\]", DateTime.Parse(ShopDr["StateTime"].ToString()).Day.ToString());
                 template = Replace(template, @"\[Z:Order_StateTime\]", ShopDr["StateTime"].ToString());
             }
@@ -1843,7 +1843,7 @@ public class Template
             foreach (Match m in regLoopList.Matches(template))
             {
                 string LoopText = m.Groups["text"].ToString();
-                string LoopAll = m.Groups[0].Value.ToString();
+                string LoopAll = m.Groups[0].Value;
                 string LoopValue = "";
 
                 string newValue = "";
@@ -1895,7 +1895,7 @@ public class Template
             {
                 LoopAttribute = m.Groups["attributes"].ToString();
                 LoopText = m.Groups["text"].ToString();
-                LoopAll = m.Groups[0].Value.ToString();
+                LoopAll = m.Groups[0].Value;
                 string LoopValue = "";
                 String[] att = LoopAttribute.Split(',');
                 if (att.Length != 3)
@@ -1908,7 +1908,7 @@ public class Template
                 string OrderBy = null;
 
                 int size = Convert.ToInt32(att[0]);
-                isState = att[1].ToString().ToLower();
+                isState = att[1].ToLower();
                 OrderBy = att[2];
                 if (isState == null) isState = "both";
                 if (string.IsNullOrEmpty(OrderBy)) OrderBy = "OrderID desc";
@@ -1942,7 +1942,7 @@ public class Template
                         string newText = LoopText;
 
                         newText = Replace(newText, @"\[Z:Order_Year\]", DateTime.Parse(dr["AddTime"].ToString()).Year.ToString());
-                        newText = Replace(newText, @"\[Z:Order_Month\]", DateTime.Parse(dr["AddTime"].ToString().ToString()).Month.ToString());
+                        newText = Replace(newText, @"\[Z:Order_Month\]", DateTime.Parse(dr["AddTime"].ToString()).Month.ToString());
                         newText = Replace(newText, @"\[Z:Order_Day\]", DateTime.Parse(dr["AddTime"].ToString()).Day.ToString());
                         newText = Replace(newText, @"\[Z:Order_Time\]", dr["AddTime"].ToString());
                         if (dr["State"].ToString() == "1")
@@ -1984,7 +1984,7 @@ public class Template
                         else
                         {
                             newText = Replace(newText, @"\[Z:Order_StateYear\]", DateTime.Parse(dr["StateTime"].ToString()).Year.ToString());
-                            newText = Replace(newText, @"\[Z:Order_StateMonth\]", DateTime.Parse(dr["StateTime"].ToString().ToString()).Month.ToString());
+                            newText = Replace(newText, @"\[Z:Order_StateMonth\]", DateTime.Parse(dr["StateTime"].ToString()).Month.ToString());
                             newText = Replace(newText, @"\[Z:Order_StateDay\]", DateTime.Parse(dr["StateTime"].ToString()).Day.ToString());
                             newText = Replace(newText, @"\[Z:Order_StateTime\]", dr["StateTime"].ToString());
                         }
@@ -2018,7 +2018,7 @@ public class Template
             {
                 LoopAttribute = m.Groups["attributes"].ToString();
                 LoopText = m.Groups["text"].ToString();
-                LoopAll = m.Groups[0].Value.ToString();
+                LoopAll = m.Groups[0].Value;
               
                 string LoopValue = "";
                 String[] att = LoopAttribute.Split(',');
@@ -2045,7 +2045,7 @@ public class Template
                     if (TitlePath == null) TitlePath = "";
                     isElite = att[5];
                     if (isElite == null) isElite = "all";
-                    OrderBy = att[6].ToString();
+                    OrderBy = att[6];
                     if (string.IsNullOrEmpty(OrderBy)) OrderBy = "ProductID desc";
 
                     #endregion
@@ -2072,7 +2072,7 @@ public class Template
 
                         if (ProductID != null && ProductID != "0")
                         {
-                            Sql = Sql + " And ClassID in(" + ProductID.Replace("|", ",").ToString() + ")";
+                            Sql = Sql + " And ClassID in(" + ProductID.Replace("|", ",") + ")";
                         }
 
 
@@ -2106,7 +2106,7 @@ public class Template
                                 newText = Replace(newText, @"\[Z:Product_Units\]", dr["Units"].ToString());
                                 newText = Replace(newText, @"\[Z:Product_Price\]", dr["Price"].ToString());
                                 newText = Replace(newText, @"\[Z:Product_Year\]", DateTime.Parse(dr["AddTime"].ToString()).Year.ToString());
-                                newText = Replace(newText, @"\[Z:Product_Month\]", DateTime.Parse(dr["AddTime"].ToString().ToString()).Month.ToString());
+                                newText = Replace(newText, @"\[Z:Product_Month\]", DateTime.Parse(dr["AddTime"].ToString()).Month.ToString());
                                 newText = Replace(newText, @"\[Z:Product_Day\]", DateTime.Parse(dr["AddTime"].ToString()).Day.ToString());
                                 newText = Replace(newText, @"\[Z:Product_AddTime\]", dr["AddTime"].ToString());
                                 if ((Boolean)dr["Elite"] == true)
@@ -2167,7 +2167,7 @@ public class Template
             {
                 LoopAttribute = m.Groups["attributes"].ToString();
                 LoopText = m.Groups["text"].ToString();
-                LoopAll = m.Groups[0].Value.ToString();
+                LoopAll = m.Groups[0].Value;
 
                 string LoopValue = "";
                 String[] att = LoopAttribute.Split(',');
@@ -2193,7 +2193,7 @@ public class Template
                 if (TitlePath == null) TitlePath = "";
                 isElite = att[4];
                 if (isElite == null) isElite = "all";
-                OrderBy = att[5].ToString();
+                OrderBy = att[5];
                 if (string.IsNullOrEmpty(OrderBy)) OrderBy = "ProductID desc";
 
                 #endregion
@@ -2272,9 +2272,9 @@ public class Template
                     else
                     {
                         //如果ChanID的值类似1|3|4的格式，则为是属于这几个分类的产品都输出
-                        Sql = Sql + " And ClassID in(" + ChanID.Replace("|", ",").ToString() + ")";
-                        SqlCount = SqlCount + " And ClassID in(" + ChanID.Replace("|", ",").ToString() + ")";
-                        SqlCount1 = SqlCount1 + " And ClassID in(" + ChanID.Replace("|", ",").ToString() + ")";
+                        Sql = Sql + " And ClassID in(" + ChanID.Replace("|", ",") + ")";
+                        SqlCount = SqlCount + " And ClassID in(" + ChanID.Replace("|", ",") + ")";
+                        SqlCount1 = SqlCount1 + " And ClassID in(" + ChanID.Replace("|", ",") + ")";
                         if (isHtml == "1")
                             ProductUrl = ProductUrl + "_" + ChanID;
                         else
@@ -2323,7 +2323,7 @@ public class Template
                         newText = Replace(newText, @"\[Z:Product_Units\]", dr["Units"].ToString());
                         newText = Replace(newText, @"\[Z:Product_Price\]", dr["Price"].ToString());
                         newText = Replace(newText, @"\[Z:Product_Year\]", DateTime.Parse(dr["AddTime"].ToString()).Year.ToString());
-                        newText = Replace(newText, @"\[Z:Product_Month\]", DateTime.Parse(dr["AddTime"].ToString().ToString()).Month.ToString());
+                        newText = Replace(newText, @"\[Z:Product_Month\]", DateTime.Parse(dr["AddTime"].ToString()).Month.ToString());
                         newText = Replace(newText, @"\[Z:Product_Day\]", DateTime.Parse(dr["AddTime"].ToString()).Day.ToString());
                         newText = Replace(newText, @"\[Z:Product_AddTime\]", dr["AddTime"].ToString());
                         if ((Boolean)dr["Elite"] == true)
@@ -2479,7 +2479,7 @@ public class Template
             template = Replace(template, @"\[Z:Product_Units\]", dr["Units"].ToString());
             template = Replace(template, @"\[Z:Product_Price\]", dr["Price"].ToString());
             template = Replace(template, @"\[Z:Product_Year\]", DateTime.Parse(dr["AddTime"].ToString()).Year.ToString());
-            template = Replace(template, @"\[Z:Product_Month\]", DateTime.Parse(dr["AddTime"].ToString().ToString()).Month.ToString());
+            template = Replace(template, @"\[Z:Product_Month\]", DateTime.Parse(dr["AddTime"].ToString()).Month.ToString());
             template = Replace(template, @"\[Z:Product_Day\]", DateTime.Parse(dr["AddTime"].ToString()).Day.ToString());
             template = Replace(template, @"\[Z:Product_AddTime\]", dr["AddTime"].ToString());
             if ((Boolean)dr["Elite"] == true)
@@ -2569,7 +2569,7 @@ public class Template
             {
                 LoopAttribute = m.Groups["attributes"].ToString();
                 LoopText = m.Groups["text"].ToString();
-                LoopAll = m.Groups[0].Value.ToString();
+                LoopAll = m.Groups[0].Value;
                 String[] att = LoopAttribute.Split(',');
 
                 string LoopValue = "";
@@ -2599,7 +2599,7 @@ public class Template
                                 string RegString = dr[fieldName].ToString();
                                 int len = Convert.ToInt32(ss[1]);
                                 RegString = Z_Common.Inc.LenStr(RegString, len, ss[2]);
-                                newText = newText.Replace(m1.Groups[0].Value.ToString(), RegString.Replace("\\", "/"));
+                                newText = newText.Replace(m1.Groups[0].Value, RegString.Replace("\\", "/"));
                             }
                             catch
                             {
@@ -2628,7 +2628,7 @@ public class Template
                             Regex r = new Regex(@"(\[Z:Field\((?<attributes>[^\]]*?)\)\])", RegexOptions.IgnoreCase | RegexOptions.Compiled);
                             foreach (Match m1 in r.Matches(newText))
                             {
-                                newText = newText.Replace(m1.Groups[0].Value.ToString(), "");
+                                newText = newText.Replace(m1.Groups[0].Value, "");
                             }
                             LoopValue = LoopValue + newText;
                         }
@@ -2730,7 +2730,7 @@ public class Template
             {
                 LoopAttribute = m.Groups["attributes"].ToString();
                 LoopText = m.Groups["text"].ToString();
-                LoopAll = m.Groups[0].Value.ToString();
+                LoopAll = m.Groups[0].Value;
                
                 String[] att = LoopAttribute.Split(',');
 
@@ -2758,7 +2758,7 @@ public class Template
                 if (TitlePath == null) TitlePath = "";
                 isElite = att[5];
                 if (isElite == null) isElite = "all";
-                OrderBy = att[6].ToString();
+                OrderBy = att[6];
                 if (string.IsNullOrEmpty(OrderBy)) OrderBy = "ArticleID desc";
 
                 #endregion
@@ -2785,7 +2785,7 @@ public class Template
 
                 if (ClassID != null && ClassID != "0")
                 {
-                    Sql = Sql + " And ClassID in(" + ClassID.Replace("|", ",").ToString() + ")";
+                    Sql = Sql + " And ClassID in(" + ClassID.Replace("|", ",") + ")";
                 }
 
 
@@ -2824,7 +2824,7 @@ public class Template
                         newText = Replace(newText, @"\[Z:Article_hits\]", dr["Hits"].ToString());
                         newText = Replace(newText, @"\[Z:Article_AddTime\]", dr["AddTime"].ToString());
                         newText = Replace(newText, @"\[Z:Article_Year\]", DateTime.Parse(dr["AddTime"].ToString()).Year.ToString());
-                        newText = Replace(newText, @"\[Z:Article_Month\]", DateTime.Parse(dr["AddTime"].ToString().ToString()).Month.ToString());
+                        newText = Replace(newText, @"\[Z:Article_Month\]", DateTime.Parse(dr["AddTime"].ToString()).Month.ToString());
                         newText = Replace(newText, @"\[Z:Article_Day\]", DateTime.Parse(dr["AddTime"].ToString()).Day.ToString());
                         if ((Boolean)dr["Elite"] == true)
                             newText = Replace(newText, @"\[Z:Article_Elite\]", "<font color=red>[推荐]</font>");
@@ -2875,7 +2875,7 @@ public class Template
             {
                 LoopAttribute = m.Groups["attributes"].ToString();
                 LoopText = m.Groups["text"].ToString();
-                LoopAll = m.Groups[0].Value.ToString();
+                LoopAll = m.Groups[0].Value;
                
                 String[] att = LoopAttribute.Split(',');
 
@@ -2899,7 +2899,7 @@ public class Template
                 if (TitlePath == null) TitlePath = "";
                 isElite = att[4];
                 if (isElite == null) isElite = "all";
-                OrderBy = att[5].ToString();
+                OrderBy = att[5];
                 if (string.IsNullOrEmpty(OrderBy)) OrderBy = "ArticleID desc";
 
                 #endregion
@@ -2978,9 +2978,9 @@ public class Template
                     else
                     {
                         //如果ChanID的值类似1|3|4的格式，则为是属于这几个分类的文章都输出
-                        Sql = Sql + " And ClassID in(" + ChanID.Replace("|", ",").ToString() + ")";
-                        SqlCount = SqlCount + " And ClassID in(" + ChanID.Replace("|", ",").ToString() + ")";
-                        SqlCount1 = SqlCount1 + " And ClassID in(" + ChanID.Replace("|", ",").ToString() + ")";
+                        Sql = Sql + " And ClassID in(" + ChanID.Replace("|", ",") + ")";
+                        SqlCount = SqlCount + " And ClassID in(" + ChanID.Replace("|", ",") + ")";
+                        SqlCount1 = SqlCount1 + " And ClassID in(" + ChanID.Replace("|", ",") + ")";
                         if (isHtml == "1")
                             ArticleUrl = ArticleUrl + "_" + ChanID;
                         else
@@ -3030,7 +3030,7 @@ public class Template
                         newText = Replace(newText, @"\[Z:Article_Editor\]", dr["Editor"].ToString());
                         newText = Replace(newText, @"\[Z:Article_CopyFrom\]", dr["CopyFrom"].ToString());
                         newText = Replace(newText, @"\[Z:Article_Year\]", DateTime.Parse(dr["AddTime"].ToString()).Year.ToString());
-                        newText = Replace(newText, @"\[Z:Article_Month\]", DateTime.Parse(dr["AddTime"].ToString().ToString()).Month.ToString());
+                        newText = Replace(newText, @"\[Z:Article_Month\]", DateTime.Parse(dr["AddTime"].ToString()).Month.ToString());
                         newText = Replace(newText, @"\[Z:Article_Day\]", DateTime.Parse(dr["AddTime"].ToString()).Day.ToString());
                         newText = Replace(newText, @"\[Z:Article_AddTime\]", dr["AddTime"].ToString());
                         if ((Boolean)dr["Elite"] == true)
@@ -3092,7 +3092,7 @@ public class Template
             {
                 LoopAttribute = m.Groups["attributes"].ToString();
                 LoopText = m.Groups["text"].ToString();
-                LoopAll = m.Groups[0].Value.ToString();
+                LoopAll = m.Groups[0].Value;
                 string LoopValue = "";
                 String[] att = LoopAttribute.Split(',');
                 if (att.Length != 5)
@@ -3107,9 +3107,9 @@ public class Template
                 string OrderBy = null;
 
                 int size = Convert.ToInt32(att[0]);
-                isType = att[1].ToString().ToLower();
-                isShow= att[2].ToString().ToLower();
-                isIndex = att[3].ToString().ToLower();
+                isType = att[1].ToLower();
+                isShow= att[2].ToLower();
+                isIndex = att[3].ToLower();
                 OrderBy = att[4];
                 if (isShow == null) isShow = "both";
                 if (isIndex == null) isIndex = "both";
@@ -3171,7 +3171,7 @@ public class Template
                         string newText = LoopText;
                         newText = Replace(newText, @"\[Z:Link_Name\]", dr["LinkName"].ToString());
                         newText = Replace(newText, @"\[Z:Link_Year\]", DateTime.Parse(dr["AddTime"].ToString()).Year.ToString());
-                        newText = Replace(newText, @"\[Z:Link_Month\]", DateTime.Parse(dr["AddTime"].ToString().ToString()).Month.ToString());
+                        newText = Replace(newText, @"\[Z:Link_Month\]", DateTime.Parse(dr["AddTime"].ToString()).Month.ToString());
                         newText = Replace(newText, @"\[Z:Link_Day\]", DateTime.Parse(dr["AddTime"].ToString()).Day.ToString());
                         newText = Replace(newText, @"\[Z:Link_AddTime\]", dr["AddTime"].ToString());                 
                         if ((Boolean)dr["isIndex"] == true)
@@ -3213,7 +3213,7 @@ public class Template
             {
                 LoopAttribute = m.Groups["attributes"].ToString();
                 LoopText = m.Groups["text"].ToString();
-                LoopAll = m.Groups[0].Value.ToString();
+                LoopAll = m.Groups[0].Value;
                 string LoopValue = "";
                 String[] att = LoopAttribute.Split(',');
                 if (att.Length != 5)
@@ -3228,11 +3228,11 @@ public class Template
                 string OrderBy = null;
 
                 int size = Convert.ToInt32(att[0]);
-                isType = att[1].ToString().ToLower();
+                isType = att[1].ToLower();
 
-                isShow = att[2].ToString().ToLower();
-                isIndex = att[3].ToString().ToLower();
-                OrderBy = att[4].ToString();
+                isShow = att[2].ToLower();
+                isIndex = att[3].ToLower();
+                OrderBy = att[4];
                 if (isShow == null) isShow = "both";
                 if (isIndex == null) isIndex = "both";
                 if (isType == null) isIndex = "type";
@@ -3311,7 +3311,7 @@ public class Template
                         string newText = LoopText;
                         newText = Replace(newText, @"\[Z:Link_Name\]", dr["LinkName"].ToString());
                         newText = Replace(newText, @"\[Z:Link_Year\]", DateTime.Parse(dr["AddTime"].ToString()).Year.ToString());
-                        newText = Replace(newText, @"\[Z:Link_Month\]", DateTime.Parse(dr["AddTime"].ToString().ToString()).Month.ToString());
+                        newText = Replace(newText, @"\[Z:Link_Month\]", DateTime.Parse(dr["AddTime"].ToString()).Month.ToString());
                         newText = Replace(newText, @"\[Z:Link_Day\]", DateTime.Parse(dr["AddTime"].ToString()).Day.ToString());
                         newText = Replace(newText, @"\[Z:Link_AddTime\]", dr["AddTime"].ToString());
                         if ((Boolean)dr["isIndex"] == true)
