@@ -506,19 +506,19 @@ public class Template
                 RegString = Replace(RegString, "\\[Z:Book_Post_Submit\\]", "<input type=\"submit\" name=\"Submit\" value=\"发表留言\" />");
                 RegString = Replace(RegString, "\\[Z:Book_Post_Reset\\]", "<input type=\"reset\" name=\"Submit\" value=\"重写\" />");
                 
-                string fckEditer = "<script type=\"text/javascript\" src=\"" + ConfigurationManager.AppSettings["SitePath"].ToString() + "fckeditor/fckeditor.js\"></script>\r";
-                fckEditer += "<script type=\"text/javascript\">\r";
-                fckEditer += "<!--\r";
-                fckEditer += "var sBasePath = '" + ConfigurationManager.AppSettings["SitePath"].ToString() + "fckeditor/' ;\r";
-                fckEditer += "var oFCKeditor = new FCKeditor( 'content' ) ;\r";
-                fckEditer += "oFCKeditor.BasePath\t= sBasePath ;\r";
-                fckEditer += "oFCKeditor.ToolbarSet='book' ;\r";
-                fckEditer += "oFCKeditor.Height\t= 300 ;\r";
-                fckEditer += "oFCKeditor.Value\t= '' ;\r";
-                fckEditer += "oFCKeditor.Create() ;\r";
-                fckEditer += "//-->\r";
-                fckEditer += "</script>\r";
-                RegString = Replace(RegString, "\\[Z:Book_Post_Content\\]", fckEditer);
+                string fckEditor = "<script type=\"text/javascript\" src=\"" + ConfigurationManager.AppSettings["SitePath"].ToString() + "fckeditor/fckeditor.js\"></script>\r";
+                fckEditor += "<script type=\"text/javascript\">\r";
+                fckEditor += "<!--\r";
+                fckEditor += "var sBasePath = '" + ConfigurationManager.AppSettings["SitePath"].ToString() + "fckeditor/' ;\r";
+                fckEditor += "var oFCKeditor = new FCKeditor( 'content' ) ;\r";
+                fckEditor += "oFCKeditor.BasePath\t= sBasePath ;\r";
+                fckEditor += "oFCKeditor.ToolbarSet='book' ;\r";
+                fckEditor += "oFCKeditor.Height\t= 300 ;\r";
+                fckEditor += "oFCKeditor.Value\t= '' ;\r";
+                fckEditor += "oFCKeditor.Create() ;\r";
+                fckEditor += "//-->\r";
+                fckEditor += "</script>\r";
+                RegString = Replace(RegString, "\\[Z:Book_Post_Content\\]", fckEditor);
 
                 MatchValue = MatchValue + RegString;
                 MatchValue = MatchValue + @"</form>";
@@ -1098,12 +1098,12 @@ public class Template
         }
         private string SimpleTag(string template)
         {
-            DataRow ClassDr = Z_BLL.Simple.oneSimple(ID);
-            if (ClassDr != null)
+            DataRow SimpleDr = Z_BLL.Simple.oneSimple(ID);
+            if (SimpleDr != null)
             {
-                if (ClassDr["Parentid"].ToString() != "0")
+                if (SimpleDr["Parentid"].ToString() != "0")
                 {
-                    DataRow dr = DBFun.GetDataRow("select SimpleID,title from Simple where SImpleID=" + ClassDr["Parentid"].ToString() + "");
+                    DataRow dr = DBFun.GetDataRow("select SimpleID,title from Simple where SImpleID=" + SimpleDr["Parentid"].ToString() + "");
                     if (isHtml == "1")
                     {
                         PageNav = PageNav + " - <a href='Simple_" + dr["SimpleID"].ToString() + "." + HtmlName + "'>" + dr["Title"].ToString() + "</a>";
@@ -1114,25 +1114,25 @@ public class Template
                     }
              
                 }
-                PageTitle = ClassDr["Title"].ToString() + " - " + PageTitle;
+                PageTitle = SimpleDr["Title"].ToString() + " - " + PageTitle;
                 if (isHtml == "1")
                 {
-                    PageNav = PageNav + " - <a href='Simple_" + ClassDr["SimpleID"].ToString() + "." + HtmlName + "'>" + ClassDr["Title"].ToString() + "</a>";
+                    PageNav = PageNav + " - <a href='Simple_" + SimpleDr["SimpleID"].ToString() + "." + HtmlName + "'>" + SimpleDr["Title"].ToString() + "</a>";
                 }
                 else
                 {
-                    PageNav = PageNav + " - <a href='Simple.aspx?ID=" + ClassDr["SimpleID"].ToString() + "'>" + ClassDr["Title"].ToString() + "</a>";
+                    PageNav = PageNav + " - <a href='Simple.aspx?ID=" + SimpleDr["SimpleID"].ToString() + "'>" + SimpleDr["Title"].ToString() + "</a>";
                 }
-                template = Replace(template, @"\[Z:Simple_Title\]", ClassDr["Title"].ToString());
-                template = Replace(template, @"\[Z:Simple_ID\]", ClassDr["SimpleID"].ToString());
-                template = Replace(template, @"\[Z:Simple_Content\]", ClassDr["Content"].ToString());
-                template = Replace(template, @"\[Z:SimpleKey]", ClassDr["SimpleKey"].ToString());
+                template = Replace(template, @"\[Z:Simple_Title\]", SimpleDr["Title"].ToString());
+                template = Replace(template, @"\[Z:Simple_ID\]", SimpleDr["SimpleID"].ToString());
+                template = Replace(template, @"\[Z:Simple_Content\]", SimpleDr["Content"].ToString());
+                template = Replace(template, @"\[Z:SimpleKey]", SimpleDr["SimpleKey"].ToString());
                 if (isHtml == "1")
                 {
-                    template = Replace(template, @"\[Z:Simple_Url\]", "Simple_"+ClassDr["SimpleID"].ToString()+"." + HtmlName + "");
+                    template = Replace(template, @"\[Z:Simple_Url\]", "Simple_"+SimpleDr["SimpleID"].ToString()+"." + HtmlName + "");
                 }
                 else     
-                template = Replace(template, @"\[Z:Simple_Url\]", "Simple.aspx?ID="+ClassDr["SimpleID"].ToString());
+                template = Replace(template, @"\[Z:Simple_Url\]", "Simple.aspx?ID="+SimpleDr["SimpleID"].ToString());
             }
 
             return template;
@@ -1251,15 +1251,15 @@ public class Template
                 }
                 string isChecked = null;
                 string isContent = null;
-                int TitleLen = 0; string TitlePath = null;
+                int TitleLen = 0; string TitleSuffix = null;
                 string OrderBy = null;
 
                 int size = Convert.ToInt32(att[0]);
                 isChecked = att[1].ToLower();
                 isContent = att[2].ToLower();
                 TitleLen = Convert.ToInt32(att[3]);
-                TitlePath = att[4];
-                if (TitlePath == null) TitlePath = "";
+                TitleSuffix = att[4];
+                if (TitleSuffix == null) TitleSuffix = "";
                 OrderBy = att[5];
                 if (isChecked == null) isChecked = "both";
                 if (isContent == null) isContent = "both";
@@ -1304,7 +1304,7 @@ public class Template
                     {
                         string newText = LoopText;
                         string Mtitle = dr["Title"].ToString();
-                        newText = Replace(newText, @"\[Z:Book_Title\]", HttpUtility.HtmlEncode(Z_Common.Inc.LenStr(Mtitle, TitleLen, TitlePath)));
+                        newText = Replace(newText, @"\[Z:Book_Title\]", HttpUtility.HtmlEncode(Z_Common.Inc.LenStr(Mtitle, TitleLen, TitleSuffix)));
                         newText = Replace(newText, @"\[Z:Book_Year\]", DateTime.Parse(dr["AddTime"].ToString()).Year.ToString());
                         newText = Replace(newText, @"\[Z:Book_Month\]", DateTime.Parse(dr["AddTime"].ToString()).Month.ToString());
                         newText = Replace(newText, @"\[Z:Book_Day\]", DateTime.Parse(dr["AddTime"].ToString()).Day.ToString());
@@ -1380,15 +1380,15 @@ public class Template
                 }
                 string isChecked = null;
                 string isContent = null;
-                int TitleLen = 0; string TitlePath = null;
+                int TitleLen = 0; string TitleSuffix = null;
                 string OrderBy = null;
               
                 int size = Convert.ToInt32(att[0]);
                 isChecked = att[1].ToLower();
                 isContent = att[2].ToLower();
                 TitleLen = Convert.ToInt32(att[3]);
-                TitlePath = att[4];
-                if (TitlePath == null) TitlePath = "";
+                TitleSuffix = att[4];
+                if (TitleSuffix == null) TitleSuffix = "";
                 OrderBy = att[5];
                 if (isChecked == null) isChecked = "both";
                 if (isContent == null) isContent = "both";
@@ -1441,7 +1441,7 @@ public class Template
                     {
                         string newText = LoopText;
                         string Mtitle = dr["Title"].ToString();
-                        newText = Replace(newText, @"\[Z:Book_Title\]", HttpUtility.HtmlEncode(Z_Common.Inc.LenStr(Mtitle, TitleLen, TitlePath)));
+                        newText = Replace(newText, @"\[Z:Book_Title\]", HttpUtility.HtmlEncode(Z_Common.Inc.LenStr(Mtitle, TitleLen, TitleSuffix)));
                         newText = Replace(newText, @"\[Z:Book_Year\]", DateTime.Parse(dr["AddTime"].ToString()).Year.ToString());
                         newText = Replace(newText, @"\[Z:Book_Month\]", DateTime.Parse(dr["AddTime"].ToString()).Month.ToString());
                         newText = Replace(newText, @"\[Z:Book_Day\]", DateTime.Parse(dr["AddTime"].ToString()).Day.ToString());
@@ -2025,10 +2025,10 @@ public class Template
 
 
                 int TitleLen = 0;
-                string TitlePath = null;
+                string TitleSuffix = null;
                 string isElite = null;
                 string OrderBy = null;
-                string ProductID = null;
+                string ClassIDs = null;
                 string ChanID;
                int size;
                 #region 参数解析
@@ -2037,12 +2037,12 @@ public class Template
                         template = template.Replace(LoopAll, "{Z:ProductLoopPage]参数不正确");
                         break;
                     }
-                    ProductID = att[1];
+                    ClassIDs = att[1];
                     ChanID = att[0];
                     size = Convert.ToInt32(att[2]);
                     TitleLen = Convert.ToInt32(att[3]);
-                    TitlePath = att[4];
-                    if (TitlePath == null) TitlePath = "";
+                    TitleSuffix = att[4];
+                    if (TitleSuffix == null) TitleSuffix = "";
                     isElite = att[5];
                     if (isElite == null) isElite = "all";
                     OrderBy = att[6];
@@ -2070,9 +2070,9 @@ public class Template
                             Sql = Sql + " AND ChannelID = " + ChanID;
                         }
 
-                        if (ProductID != null && ProductID != "0")
+                        if (ClassIDs != null && ClassIDs != "0")
                         {
-                            Sql = Sql + " And ClassID in(" + ProductID.Replace("|", ",") + ")";
+                            Sql = Sql + " And ClassID in(" + ClassIDs.Replace("|", ",") + ")";
                         }
 
 
@@ -2099,7 +2099,7 @@ public class Template
                             {
                                 string newText = LoopText;
                                 string Mtitle = dr["ProductName"].ToString();
-                                newText = Replace(newText, @"\[Z:Product_Name\]", Z_Common.Inc.LenStr(Mtitle, TitleLen, TitlePath));
+                                newText = Replace(newText, @"\[Z:Product_Name\]", Z_Common.Inc.LenStr(Mtitle, TitleLen, TitleSuffix));
                                 newText = Replace(newText, @"\[Z:Product_Hits\]", dr["Hits"].ToString());
                                 newText = Replace(newText, @"\[Z:Product_ClassName\]", dr["ClassName"].ToString());
                                 newText = Replace(newText, @"\[Z:Product_KeyWords\]", dr["KeyWords"].ToString());
@@ -2174,10 +2174,10 @@ public class Template
 
 
                 int TitleLen = 0;
-                string TitlePath = null;
+                string TitleSuffix = null;
                 string isElite = null;
                 string OrderBy = null;
-                string ChanID;
+                string ClassFilter;
                 int size;
                 #region 参数解析
                 if (att.Length != 6)
@@ -2185,12 +2185,12 @@ public class Template
                     template = template.Replace(LoopAll, "{Z:ProductLoopPage]参数不正确");
                     break;
                 }
-                ChanID = att[0];
+                ClassFilter = att[0];
                 size = Convert.ToInt32(att[1]);
                 TitleLen = Convert.ToInt32(att[2]);
-                TitlePath = att[3];
+                TitleSuffix = att[3];
          
-                if (TitlePath == null) TitlePath = "";
+                if (TitleSuffix == null) TitleSuffix = "";
                 isElite = att[4];
                 if (isElite == null) isElite = "all";
                 OrderBy = att[5];
@@ -2210,7 +2210,7 @@ public class Template
                     Sql = Sql + "SELECT Top " + size + "  *,(SELECT ClassName FROM SystemClass WHERE ClassID=A.ClassID) as ClassName FROM Product A  WHERE IsChecked=True AND IsDel = False ";
 
 
-                if (ChanID == null || ChanID == "0")
+                if (ClassFilter == null || ClassFilter == "0")
                 {
                     if (ClassID == 0)
                     {
@@ -2235,7 +2235,7 @@ public class Template
                 }
                 else
                 {
-                    if (ChanID == "AllClass")
+                    if (ClassFilter == "AllClass")
                     {
                         if (ClassID == 0)
                         {
@@ -2271,14 +2271,14 @@ public class Template
                     }
                     else
                     {
-                        //如果ChanID的值类似1|3|4的格式，则为是属于这几个分类的产品都输出
-                        Sql = Sql + " And ClassID in(" + ChanID.Replace("|", ",") + ")";
-                        SqlCount = SqlCount + " And ClassID in(" + ChanID.Replace("|", ",") + ")";
-                        SqlCount1 = SqlCount1 + " And ClassID in(" + ChanID.Replace("|", ",") + ")";
+                        //如果ClassFilter的值类似1|3|4的格式，则为是属于这几个分类的产品都输出
+                        Sql = Sql + " And ClassID in(" + ClassFilter.Replace("|", ",") + ")";
+                        SqlCount = SqlCount + " And ClassID in(" + ClassFilter.Replace("|", ",") + ")";
+                        SqlCount1 = SqlCount1 + " And ClassID in(" + ClassFilter.Replace("|", ",") + ")";
                         if (isHtml == "1")
-                            ProductUrl = ProductUrl + "_" + ChanID;
+                            ProductUrl = ProductUrl + "_" + ClassFilter;
                         else
-                            ProductUrl = ProductUrl + "?ClassID=" + ChanID;
+                            ProductUrl = ProductUrl + "?ClassID=" + ClassFilter;
 
                     }
 
@@ -2316,7 +2316,7 @@ public class Template
                     {
                         string newText = LoopText;
                         string Mtitle = dr["ProductName"].ToString();
-                        newText = Replace(newText, @"\[Z:Product_Name\]", Z_Common.Inc.LenStr(Mtitle, TitleLen, TitlePath));
+                        newText = Replace(newText, @"\[Z:Product_Name\]", Z_Common.Inc.LenStr(Mtitle, TitleLen, TitleSuffix));
                         newText = Replace(newText, @"\[Z:Product_Hits\]", dr["Hits"].ToString());
                         newText = Replace(newText, @"\[Z:Product_ClassName\]", dr["ClassName"].ToString());
                         newText = Replace(newText, @"\[Z:Product_KeyWords\]", dr["KeyWords"].ToString());
@@ -2736,10 +2736,10 @@ public class Template
 
                 int size = 0;
                 int TitleLen = 0;
-                string TitlePath = null;
+                string TitleSuffix = null;
                 string isElite = null;
                 string OrderBy = null;
-                string ClassID = null;
+                string ClassIDs = null;
                 string ChanID = null;
                 string LoopValue = "";
 
@@ -2750,12 +2750,12 @@ public class Template
                     template = template.Replace(LoopAll, "[Z:ArticleLoop]参数不正确");
                     break;
                 }
-                ClassID = att[1];
+                ClassIDs = att[1];
                 ChanID = att[0];
                 size = Convert.ToInt32(att[2]);
                 TitleLen = Convert.ToInt32(att[3]);
-                TitlePath = att[4];
-                if (TitlePath == null) TitlePath = "";
+                TitleSuffix = att[4];
+                if (TitleSuffix == null) TitleSuffix = "";
                 isElite = att[5];
                 if (isElite == null) isElite = "all";
                 OrderBy = att[6];
@@ -2783,9 +2783,9 @@ public class Template
                     Sql = Sql + " AND ChannelID = " + ChanID;
                 }
 
-                if (ClassID != null && ClassID != "0")
+                if (ClassIDs != null && ClassIDs != "0")
                 {
-                    Sql = Sql + " And ClassID in(" + ClassID.Replace("|", ",") + ")";
+                    Sql = Sql + " And ClassID in(" + ClassIDs.Replace("|", ",") + ")";
                 }
 
 
@@ -2814,7 +2814,7 @@ public class Template
                     {
                         string newText = LoopText;
                         string Mtitle = dr["Title"].ToString();
-                        newText = Replace(newText, @"\[Z:Article_Title\]", Z_Common.Inc.LenStr(Mtitle, TitleLen, TitlePath));
+                        newText = Replace(newText, @"\[Z:Article_Title\]", Z_Common.Inc.LenStr(Mtitle, TitleLen, TitleSuffix));
                         newText = Replace(newText, @"\[Z:Article_Hits\]", dr["Hits"].ToString());
                         newText = Replace(newText, @"\[Z:Article_ClassName\]", dr["ClassName"].ToString());
                         newText = Replace(newText, @"\[Z:Article_SubTitle\]", dr["SubTitle"].ToString());
@@ -2881,10 +2881,10 @@ public class Template
 
                 int size = 0;
                 int TitleLen = 0;
-                string TitlePath = null;
+                string TitleSuffix = null;
                 string isElite = null;
                 string OrderBy = null;
-                string ChanID = null;
+                string ClassFilter = null;
                 string LoopValue = "";
                 #region 参数解析
                 if (att.Length != 6)
@@ -2892,11 +2892,11 @@ public class Template
                     template = template.Replace(LoopAll, "[Z:ArticleLoopPage]参数不正确");
                     break;
                 }
-                ChanID = att[0];
+                ClassFilter = att[0];
                 size = Convert.ToInt32(att[1]);
                 TitleLen = Convert.ToInt32(att[2]);
-                TitlePath = att[3];
-                if (TitlePath == null) TitlePath = "";
+                TitleSuffix = att[3];
+                if (TitleSuffix == null) TitleSuffix = "";
                 isElite = att[4];
                 if (isElite == null) isElite = "all";
                 OrderBy = att[5];
@@ -2916,7 +2916,7 @@ public class Template
                     Sql = Sql + "SELECT Top " + size + "  *,(SELECT ClassName FROM SystemClass WHERE ClassID=A.ClassID) as ClassName FROM Article A  WHERE IsChecked=True AND IsDel = False ";
 
 
-                if (ChanID == null || ChanID == "0")
+                if (ClassFilter == null || ClassFilter == "0")
                 {
                     if (ClassID == 0)
                     {
@@ -2941,7 +2941,7 @@ public class Template
                 }
                 else
                 {
-                    if (ChanID == "AllClass")
+                    if (ClassFilter == "AllClass")
                     {
                         if (ClassID == 0)
                         {
@@ -2977,14 +2977,14 @@ public class Template
                     }
                     else
                     {
-                        //如果ChanID的值类似1|3|4的格式，则为是属于这几个分类的文章都输出
-                        Sql = Sql + " And ClassID in(" + ChanID.Replace("|", ",") + ")";
-                        SqlCount = SqlCount + " And ClassID in(" + ChanID.Replace("|", ",") + ")";
-                        SqlCount1 = SqlCount1 + " And ClassID in(" + ChanID.Replace("|", ",") + ")";
+                        //如果ClassFilter的值类似1|3|4的格式，则为是属于这几个分类的文章都输出
+                        Sql = Sql + " And ClassID in(" + ClassFilter.Replace("|", ",") + ")";
+                        SqlCount = SqlCount + " And ClassID in(" + ClassFilter.Replace("|", ",") + ")";
+                        SqlCount1 = SqlCount1 + " And ClassID in(" + ClassFilter.Replace("|", ",") + ")";
                         if (isHtml == "1")
-                            ArticleUrl = ArticleUrl + "_" + ChanID;
+                            ArticleUrl = ArticleUrl + "_" + ClassFilter;
                         else
-                            ArticleUrl = ArticleUrl + "?ClassID=" + ChanID;
+                            ArticleUrl = ArticleUrl + "?ClassID=" + ClassFilter;
 
                     }
 
@@ -3022,7 +3022,7 @@ public class Template
                     {
                         string newText = LoopText;
                         string Mtitle = dr["Title"].ToString();
-                        newText = Replace(newText, @"\[Z:Article_Title\]", Z_Common.Inc.LenStr(Mtitle, TitleLen, TitlePath));
+                        newText = Replace(newText, @"\[Z:Article_Title\]", Z_Common.Inc.LenStr(Mtitle, TitleLen, TitleSuffix));
                         newText = Replace(newText, @"\[Z:Article_Hits\]", dr["Hits"].ToString());
                         newText = Replace(newText, @"\[Z:Article_ClassName\]", dr["ClassName"].ToString());
                         newText = Replace(newText, @"\[Z:Article_SubTitle\]", dr["SubTitle"].ToString());
