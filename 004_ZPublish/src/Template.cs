@@ -397,7 +397,6 @@ public class Template
         public string WriteBookTag(string template, string type, string ErrContent)
         {
             Regex regex;
-            Match match;
             string RegString;
             string MatchString;  //匹配标签
             string MatchValue;
@@ -555,7 +554,6 @@ public class Template
         public string OrderFormTag(string template, string type, string ErrContent)
         {
             Regex regex;
-            Match match;
             string RegString;
             string MatchString;  //匹配标签
             string MatchValue;
@@ -1844,7 +1842,6 @@ public class Template
             {
                 string LoopText = m.Groups["text"].ToString();
                 string LoopAll = m.Groups[0].Value;
-                string LoopValue = "";
 
                 string newValue = "";
                 DataTable dt = Z_BLL.Shop.allCartItem(ID);
@@ -2006,7 +2003,6 @@ public class Template
         #region 产品页模板循环更新
         private string ProductLoopTag(string template)
         {
-            string TemplateStr = template;
             #region 产品列表 ProductLoop
             string LoopAttribute = "";
             string LoopText = "";
@@ -2150,7 +2146,6 @@ public class Template
 
         private string ProductLoopPageTag(string template)
         {
-            string TemplateStr = template;
             #region 产品列表 ProductLoopPage
             string LoopAttribute = "";
             string LoopText = "";
@@ -2719,7 +2714,6 @@ public class Template
         #region 文章循环标签
         private string ArticleLoopTag(string template)
         {
-            string TemplateStr = template;
             #region 文章列表 ArticleLoop
             string LoopAttribute = "";
             string LoopText = "";
@@ -2859,7 +2853,6 @@ public class Template
 
         private string ArticleLoopPageTag(string template)
         {
-            string TemplateStr = template;
 
             #region 文章列表 ArticleLoopPage
             string ArticleUrl;
