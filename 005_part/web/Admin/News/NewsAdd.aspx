@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_News_NewsManage" ValidateRequest="false" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_News_NewsAdd" ValidateRequest="false" %>
 <%@ Register Assembly="Z_Web" Namespace="FredCK.FCKeditorV2" TagPrefix="FCKeditorV2" %>
 <%@ Register Src="~/Admin/ImgUpload.ascx" TagName="ImgUpload" TagPrefix="uc1" %>
 <!DOCTYPE html>

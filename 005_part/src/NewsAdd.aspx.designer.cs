@@ -1,4 +1,4 @@
-public partial class Admin_News_NewsManage
+public partial class Admin_News_NewsAdd
 {
     protected System.Web.UI.WebControls.Label eTitle;
     protected System.Web.UI.WebControls.DropDownList classid;

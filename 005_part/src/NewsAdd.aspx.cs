@@ -5,7 +5,7 @@ using System.Web.UI.WebControls;
 using Z_BLL;
 using Z_Common;
 
-public partial class Admin_News_NewsManage : System.Web.UI.Page
+public partial class Admin_News_NewsAdd : System.Web.UI.Page
 {
     public int ChannelID = Z_Common.Inc.Cint32(HttpContext.Current.Request.QueryString["ChannelID"]);
     protected bool isErr = false;
