@@ -99,30 +99,30 @@ public class Admin_Admin_Channel : System.Web.UI.Page
             Z_Common.page.ShowErr("你在添加频道的时候出现了以下错误", ErrContent);
         else
         {
-            Z_Model.Channel d = new Z_Model.Channel();
-            d.channelname = Z_Common.Inc.Htmls(this.channelname.Text.ToString());
-            d.display = Convert.ToBoolean(display.Text);
-            d.intro = Z_Common.Inc.Htmls(this.intro.Text.ToString());
-            d.itemname = Z_Common.Inc.Htmls(this.itemname.Text.ToString());
-            d.channelurl = Z_Common.Inc.Htmls(this.ChannelUrl.Text.ToString());
-            if (this.orderid.Text.ToString() == String.Empty) d.orderid = 0;
-            else d.orderid = Convert.ToInt32(this.orderid.Text);
-            d.showclass = Convert.ToBoolean(showclass.Text);
-            d.type = Convert.ToInt32(this.type.Text);
-            d.target = Target.SelectedValue.ToString();
-            d.metakey = Z_Common.Inc.Htmls(MetaKey.Text);
+            Z_Model.Channel channel = new Z_Model.Channel();
+            channel.channelname = Z_Common.Inc.Htmls(this.channelname.Text.ToString());
+            channel.display = Convert.ToBoolean(display.Text);
+            channel.intro = Z_Common.Inc.Htmls(this.intro.Text.ToString());
+            channel.itemname = Z_Common.Inc.Htmls(this.itemname.Text.ToString());
+            channel.channelurl = Z_Common.Inc.Htmls(this.ChannelUrl.Text.ToString());
+            if (this.orderid.Text.ToString() == String.Empty) channel.orderid = 0;
+            else channel.orderid = Convert.ToInt32(this.orderid.Text);
+            channel.showclass = Convert.ToBoolean(showclass.Text);
+            channel.type = Convert.ToInt32(this.type.Text);
+            channel.target = Target.SelectedValue.ToString();
+            channel.metakey = Z_Common.Inc.Htmls(MetaKey.Text);
             if (Button2.CommandName == "添加")
             {
-                if (Z_BLL.Channel.insert(d))
+                if (Z_BLL.Channel.insert(channel))
                 {
-                    Z_BLL.Log.insertLog("添加了频道" + d.channelname, 1);
+                    Z_BLL.Log.insertLog("添加了频道" + channel.channelname, 1);
                     //成功后刷新左侧菜单
                     Response.Write("<script>top.parent.left.location.reload()</script>");
-                    Z_Common.page.ShowRight("添加成功", "<li>成功添加了频道" + d.channelname, "Admin_Channel.aspx");
+                    Z_Common.page.ShowRight("添加成功", "<li>成功添加了频道" + channel.channelname, "Admin_Channel.aspx");
                 }
                 else
                 {
-                    Z_BLL.Log.insertLog("添加频道失败" + d.channelname, 2);
+                    Z_BLL.Log.insertLog("添加频道失败" + channel.channelname, 2);
                     Z_Common.page.ShowErr("你在添加频道出现了以下错误", "<li>请确认你各项填写完整</li>");
                 }
             }
@@ -132,16 +132,16 @@ public class Admin_Admin_Channel : System.Web.UI.Page
                     Z_Common.page.ShowErr("你在修改频道时出现了以下错误", "<li> 参数错误</li><li>请不要手动修改各项参数</li>");
                 else
                 {
-                    if (Z_BLL.Channel.edit(d, Convert.ToInt32(this.CID.Value)))
+                    if (Z_BLL.Channel.edit(channel, Convert.ToInt32(this.CID.Value)))
                     {
-                        Z_BLL.Log.insertLog("修改频道" + d.channelname + "信息", 1);
+                        Z_BLL.Log.insertLog("修改频道" + channel.channelname + "信息", 1);
                         //成功后刷新左侧菜单
                         Response.Write("<script>top.parent.left.location.reload()</script>");
-                        Z_Common.page.ShowRight("修改成功", "<li>成功修改了频道" + d.channelname, "Admin_Channel.aspx");
+                        Z_Common.page.ShowRight("修改成功", "<li>成功修改了频道" + channel.channelname, "Admin_Channel.aspx");
                     }
                     else
                     {
-                        Z_BLL.Log.insertLog("修改频道内容失败" + d.channelname, 2);
+                        Z_BLL.Log.insertLog("修改频道内容失败" + channel.channelname, 2);
                         Z_Common.page.ShowErr("你在修改频道出现了以下错误", "<li>请确认你各项填写完整</li>");
                     }
                 }

@@ -72,7 +72,7 @@ public partial class Admin_Admin_Database : System.Web.UI.Page
             }
         }
     }
-    protected void Button5_Click1(object sender, EventArgs e)
+    protected void Button5_Click(object sender, EventArgs e)
     {
         if (RestoreFile.Text.Trim().ToString() == string.Empty)
             Z_Common.page.ShowErr("你在还原数据库时出现了以下错误", "<li>请输入备份数据数据库路径</li>");
@@ -99,7 +99,7 @@ public partial class Admin_Admin_Database : System.Web.UI.Page
             Z_Common.page.ShowErr("你在还原数据库时出现了以下错误", "<li>未找到备份数据库的路径</li><li>请确保你的地址输入正确</li><li>请使用相对路径地址</li>");
         }
     }
-    protected void Button6_Click1(object sender, EventArgs e)
+    protected void Button6_Click(object sender, EventArgs e)
     {
         string connStr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Server.MapPath(System.Configuration.ConfigurationManager.ConnectionStrings["DbPath"].ToString());
         string destStr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Server.MapPath("~/app_data/temp.mdb");

@@ -50,9 +50,9 @@ public partial class Admin_Admin_Edit : Page
         {
             Common.js.alerthistory("用户名不能为空！");
         }
-        Z_Model.Admin aML = new Z_Model.Admin();
+        Z_Model.Admin admin = new Z_Model.Admin();
         if (password1.Text == string.Empty)
-            aML.password1 = "";
+            admin.password1 = "";
         else
         {
             if (password1.Text.Length < 6)
@@ -62,19 +62,19 @@ public partial class Admin_Admin_Edit : Page
                 Common.js.alerthistory("两次输入密码不一样，请重新输入");
             }
             else
-                aML.password1 = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(password1.Text.Trim(), "SHA1");
+                admin.password1 = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(password1.Text.Trim(), "SHA1");
         }
-        aML.username = username.Text.Trim();
-        aML.purview = dr["purView"].ToString() == "2" ? 2 : 1;
-        aML.multilogin = Convert.ToInt32(multilogin.Text);
-        switch (Admin.edit(aML, Convert.ToInt32(dr["ID"])))
+        admin.username = username.Text.Trim();
+        admin.purview = dr["purView"].ToString() == "2" ? 2 : 1;
+        admin.multilogin = Convert.ToInt32(multilogin.Text);
+        switch (Admin.edit(admin, Convert.ToInt32(dr["ID"])))
         {
             case 0:
-                Z_BLL.Log.insertLog(aML.username+ "资料修改失败！", 2);
+                Z_BLL.Log.insertLog(admin.username+ "资料修改失败！", 2);
                 Common.js.alerthistory("资料修改失败!");
                 break;
             case 1:
-                Z_BLL.Log.insertLog(aML.username + "资料修改成功！", 1);
+                Z_BLL.Log.insertLog(admin.username + "资料修改成功！", 1);
                 Z_Common.page.ShowRight("修改资料成功", "<li>你已成功的修改了资料</li><li>如果修改了密码需要<a href=\"login.aspx\" target=\"_top\">点此重新登陆</a></li>","Login.aspx");
                 break;
             case 2:

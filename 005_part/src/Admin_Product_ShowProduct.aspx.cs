@@ -47,13 +47,13 @@ public partial class Admin_Product_ShowProduct : System.Web.UI.Page
                 other.Text += "推荐，";
             if ((bool)dr["isIndex"])
                 other.Text += "首页显示，";
-            newsImage.Attributes.Add("OnLoad", "DrawImage(this,400,200)");
+            productImage.Attributes.Add("OnLoad", "DrawImage(this,400,200)");
             if(dr["defaultpicurl"].ToString()==string.Empty)
             {
-                newsImage.ImageUrl = "../images/nopic.gif";
+                productImage.ImageUrl = "../images/nopic.gif";
             }
             else
-            newsImage.ImageUrl = dr["defaultpicurl"].ToString();
+            productImage.ImageUrl = dr["defaultpicurl"].ToString();
             // Button labels carry the product's state into the postback handlers, which branch on
             // the exact text; keep these strings in step with Button1_Click and Button3_Click.
             if ((bool)dr["isChecked"])

@@ -20,22 +20,22 @@ public partial class Article : System.Web.UI.Page
             // channel index below.
             int ClassID = Z_Common.Inc.Cint32(Request.QueryString["ClassID"]);
             int ChannelID = Z_Common.Inc.Cint32(Request.QueryString["ChannelID"]);
-            int Page;
+            int CurrentPage;
             // Page numbers are 1-based, and page 1 is the default.
-            if (!int.TryParse(Request.QueryString["Page"], out Page))
-                Page = 1;
+            if (!int.TryParse(Request.QueryString["Page"], out CurrentPage))
+                CurrentPage = 1;
             Template template = new Template();
             // ClassID 0 means no class was chosen, so the channel's article index is shown instead
             // of one class's list.
             if (ClassID == 0)
             {
 
-                Response.Write(template.ArticleIndex(ChannelID, Page));
+                Response.Write(template.ArticleIndex(ChannelID, CurrentPage));
             }
             else
             {
 
-                Response.Write(template.ArticleList(ClassID, Page));
+                Response.Write(template.ArticleList(ClassID, CurrentPage));
             }
         }
     }

@@ -161,47 +161,47 @@ public partial class Admin_FriendLink_FriendLink : Page
     protected void Button1_Click(object sender, EventArgs e)
     {
         //添加处理
-        Z_Model.FriendLink objNews = new Z_Model.FriendLink();
-        objNews.linkname = Z_Common.Inc.Htmls(linkname.Text);
-        objNews.linkurl = Z_Common.Inc.Htmls(linkurl.Text);
+        Z_Model.FriendLink objLink = new Z_Model.FriendLink();
+        objLink.linkname = Z_Common.Inc.Htmls(linkname.Text);
+        objLink.linkurl = Z_Common.Inc.Htmls(linkurl.Text);
         
         if (!Z_Common.Inc.isNum(type.Text))
             Z_Common.js.alerthistory("请选者链接类型");
         else
-            objNews.linktype = Convert.ToInt32(Z_Common.Inc.Htmls(type.Text));
-        if (objNews.linkname == string.Empty)
+            objLink.linktype = Convert.ToInt32(Z_Common.Inc.Htmls(type.Text));
+        if (objLink.linkname == string.Empty)
         {
             isErr = true;
             ErrContent += "<li>请输入友情链接名称</li>";
         }
-        if (objNews.linkurl == string.Empty)
+        if (objLink.linkurl == string.Empty)
         {
             isErr = true;
             ErrContent += "<li>请输入友情链接地址</li>";
         }
         if (isErr)
             Z_Common.page.ShowErr(" 你在添加友情链接出现了以下错误", ErrContent);
-        objNews.addtime = DateTime.Now;
-        objNews.addusername = Z_Common.Inc.LoginAdminUserName();
-        objNews.display = Convert.ToBoolean(display.Text);
-        objNews.isindex = Convert.ToBoolean(isindex.Text);
-        objNews.linkintro = Z_Common.Inc.Htmls(intro.Text);
+        objLink.addtime = DateTime.Now;
+        objLink.addusername = Z_Common.Inc.LoginAdminUserName();
+        objLink.display = Convert.ToBoolean(display.Text);
+        objLink.isindex = Convert.ToBoolean(isindex.Text);
+        objLink.linkintro = Z_Common.Inc.Htmls(intro.Text);
         TextBox txtPicUrl = (TextBox)ImgUpload1.FindControl("PicUrl");
-        objNews.linkLOGO = Z_Common.Inc.Htmls(txtPicUrl.Text);
+        objLink.linkLOGO = Z_Common.Inc.Htmls(txtPicUrl.Text);
         if (!Z_Common.Inc.isNum(orderid.Text))
             Z_Common.js.alerthistory("排序必须为数字");
         else
-            objNews.orderid = Convert.ToInt32(orderid.Text);
+            objLink.orderid = Convert.ToInt32(orderid.Text);
         if (Button1.CommandName == "添加")
         {
-           if(Z_BLL.FriendLink.insert(objNews))
+           if(Z_BLL.FriendLink.insert(objLink))
            {
-               Z_BLL.Log.insertLog("添加友情链接" + objNews.linkname, 1);
-               Z_Common.page.ShowRight("成功添加友情链接", "<li>你已成功添加友情链接" + objNews.linkname + "</li>", "FriendLink.Aspx");
+               Z_BLL.Log.insertLog("添加友情链接" + objLink.linkname, 1);
+               Z_Common.page.ShowRight("成功添加友情链接", "<li>你已成功添加友情链接" + objLink.linkname + "</li>", "FriendLink.Aspx");
            }
            else
            {
-               Z_BLL.Log.insertLog("添加友情链接" + objNews.linkname + "失败", 2);
+               Z_BLL.Log.insertLog("添加友情链接" + objLink.linkname + "失败", 2);
                Z_Common.page.ShowErr("你在添加友情链接发生了以下错误", "<li>请确保你的信息填写完整</li>");
            }
         }
@@ -211,14 +211,14 @@ public partial class Admin_FriendLink_FriendLink : Page
                 Z_Common.page.ShowErr("你在修改友情链接的时候出现以下错误", "<li>参数错误</li><li请不要手动修改各项参数</li>");
             else
             {
-                if (Z_BLL.FriendLink.editLink(objNews, Convert.ToInt32(fid.Value)))
+                if (Z_BLL.FriendLink.editLink(objLink, Convert.ToInt32(fid.Value)))
                 {
-                    Z_BLL.Log.insertLog("修改友情链接" + objNews.linkname, 1);
-                    Z_Common.page.ShowRight("成功修改友情链接", "<li>你已成功修改友情链接" + objNews.linkname + "</li>", "FriendLink.Aspx");
+                    Z_BLL.Log.insertLog("修改友情链接" + objLink.linkname, 1);
+                    Z_Common.page.ShowRight("成功修改友情链接", "<li>你已成功修改友情链接" + objLink.linkname + "</li>", "FriendLink.Aspx");
                 }
                 else
                 {
-                    Z_BLL.Log.insertLog("修改友情链接" + objNews.linkname + "失败", 2);
+                    Z_BLL.Log.insertLog("修改友情链接" + objLink.linkname + "失败", 2);
                     Z_Common.page.ShowErr("你在修改友情链接发生了以下错误", "<li>请确保你的信息填写完整</li>");
                 }
             }

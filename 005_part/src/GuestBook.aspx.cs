@@ -79,23 +79,23 @@ public class Admin_GuestBook_GuestBook : System.Web.UI.Page
         if (Request.QueryString["ID"] == null)
             Z_Common.page.ShowErr("你在编辑留言时出现了以下错误", "<li>参数错误</li><li>请不要手动修改各项参数</li>");
         int GID = Z_Common.Inc.Cint32(Request.QueryString["ID"]);
-        DataRow go = Z_BLL.GuestBook.oneBook(GID);
-        if(go==null)
+        DataRow book = Z_BLL.GuestBook.oneBook(GID);
+        if(book==null)
             Z_Common.page.ShowErr("你在编辑留言时出现了以下错误", "<li>不存在该留言</li><li>参数错误,请不要手动修改各项参数</li>");
         else
         {
                 eTitle.Text = "留言回复/ 删除";
-                username.Text = go["UserName"].ToString();
-                sex.Text = go["sex"].ToString();
-                addtime.Text = go["addtime"].ToString();
-                phone.Text = go["phone"].ToString();
-                qq.Text = go["qq"].ToString();
-                email.Text = go["email"].ToString();
-                tel.Text = go["tel"].ToString();
-                title.Text = Server.HtmlDecode(go["title"].ToString());
-                content.Value = go["content"].ToString();
-                replycontent.Value = go["replyContent"].ToString();
-                gid.Value= go["GuestBookID"].ToString();
+                username.Text = book["UserName"].ToString();
+                sex.Text = book["sex"].ToString();
+                addtime.Text = book["addtime"].ToString();
+                phone.Text = book["phone"].ToString();
+                qq.Text = book["qq"].ToString();
+                email.Text = book["email"].ToString();
+                tel.Text = book["tel"].ToString();
+                title.Text = Server.HtmlDecode(book["title"].ToString());
+                content.Value = book["content"].ToString();
+                replycontent.Value = book["replyContent"].ToString();
+                gid.Value= book["GuestBookID"].ToString();
         }
     }
 
@@ -106,16 +106,16 @@ public class Admin_GuestBook_GuestBook : System.Web.UI.Page
     {
         if (e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem)
         {
-            LinkButton Lbtn_View = (LinkButton)e.Item.FindControl("LinkButton1");
+            LinkButton checkButton = (LinkButton)e.Item.FindControl("LinkButton1");
             if ((bool)DataBinder.Eval(e.Item.DataItem, "ischecked") == true)
             {
-                Lbtn_View.CommandName = "取消审核";
-                Lbtn_View.Text = "取消审核";
+                checkButton.CommandName = "取消审核";
+                checkButton.Text = "取消审核";
             }
             else
             {
-                Lbtn_View.CommandName = "审核";
-                Lbtn_View.Text = "审核";
+                checkButton.CommandName = "审核";
+                checkButton.Text = "审核";
             }
 
         }

@@ -11,48 +11,48 @@ using System.IO;
 public partial class Admin_ImgUpload : System.Web.UI.UserControl
 {
     //【upfilePath】上传文件的保存目录
-    private string upfilePath1;
+    private string _upfilePath;
     //【oldfilePath】此前已存在的文件的路径
-    private string oldfilepath1;
+    private string _oldfilePath;
     //【upname】上传文件的功能描述名称
-    private string upname1;
+    private string _upname;
     //【intro】文件上传的介绍
-    private string intro1;
+    private string _intro;
     //【InceptFileType】接受的文件类型，请以*.gif|*.png|*.jpg等形式给出，多个文件类型以“|”隔开
-    private string InceptFileType1;
+    private string _inceptFileType;
     //【InceptMaxFile】设置可允许上传的图片大小，以KB为单位
-    private int InceptMaxFile1;
+    private int _inceptMaxFile;
     protected string SitePath = System.Configuration.ConfigurationManager.AppSettings["SitePath"].ToString();//取站点路径
     public string upfilePath
     {
-        set { upfilePath1 = value; }
-        get { return upfilePath1; }
+        set { _upfilePath = value; }
+        get { return _upfilePath; }
 
     }
     public string oldfilePath
     {
-        set { oldfilepath1 = value; }
-        get { return oldfilepath1; }
+        set { _oldfilePath = value; }
+        get { return _oldfilePath; }
     }
     public string upname
     {
-        set { upname1 = value; }
-        get { return upname1; }
+        set { _upname = value; }
+        get { return _upname; }
     }
     public string intro
     {
-        set { intro1 = value; }
-        get { return intro1; }
+        set { _intro = value; }
+        get { return _intro; }
     }
     public string InceptFileType
     {
-        set { InceptFileType1 = value; }
-        get { return InceptFileType1; }
+        set { _inceptFileType = value; }
+        get { return _inceptFileType; }
     }
     public int InceptMaxFile
     {
-        set { InceptMaxFile1 = value; }
-        get { return InceptMaxFile1; }
+        set { _inceptMaxFile = value; }
+        get { return _inceptMaxFile; }
     }
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -71,11 +71,11 @@ public partial class Admin_ImgUpload : System.Web.UI.UserControl
         if (FileUpload1.HasFile)
         {
             string newFilePath;
-            string filecontent = FileUpload1.PostedFile.ContentType.ToLower();//判断上传文件的类型 
+            string contentType = FileUpload1.PostedFile.ContentType.ToLower();//判断上传文件的类型 
             string fileExt = Path.GetExtension(FileUpload1.FileName).ToLower();
 
             //筛选的上传文件的图片格式
-            if ((filecontent != "image/gif" && filecontent != "image/pjpeg" && filecontent != "image/jpeg" && filecontent != "image/x-png" && filecontent != "image/png" && filecontent != "image/bmp") || !IsImageExtension(fileExt))
+            if ((contentType != "image/gif" && contentType != "image/pjpeg" && contentType != "image/jpeg" && contentType != "image/x-png" && contentType != "image/png" && contentType != "image/bmp") || !IsImageExtension(fileExt))
             {
                 eUpload.Text = "*只允许上传jpg,gif,png,bmp类型的图片";
                 PicUrl.Text = "";

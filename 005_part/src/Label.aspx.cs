@@ -95,35 +95,35 @@ public partial class Admin_Template_Label : System.Web.UI.Page
         pds.AllowPaging = true;
         // The pager shows ten labels per page.
         pds.PageSize = 10;
-        int pages;
-        if (!int.TryParse(Request.QueryString["page"], out pages))
-            pages = 1;
+        int currentPage;
+        if (!int.TryParse(Request.QueryString["page"], out currentPage))
+            currentPage = 1;
         // The query page is 1-based and the PagedDataSource index is 0-based, so page 1 maps to
         // index 0.
-        pds.CurrentPageIndex = pages - 1;
+        pds.CurrentPageIndex = currentPage - 1;
         main.DataSource = pds;
         main.DataBind();
-        pagelist.Text = Z_Common.page.showpagelist("Label.aspx", pds.PageCount, pages, 3);
+        pagelist.Text = Z_Common.page.showpagelist("Label.aspx", pds.PageCount, currentPage, 3);
     }
 
     protected void Del()
     {
         Z_BLL.Admin.checkKey();
         // The raw ID string is passed on unconverted to DelLabel.
-        string SimpleID = Request.QueryString["ID"];
-        if (string.IsNullOrEmpty(SimpleID))
+        string LabelID = Request.QueryString["ID"];
+        if (string.IsNullOrEmpty(LabelID))
             page.ShowErr("删除标签信息出错", "<li>请至少选择一个需要删除的标签</li><li>请确保该标签信息存在</li>");
         else
         {
-            if (Z_BLL.Label.DelLabel(SimpleID))
+            if (Z_BLL.Label.DelLabel(LabelID))
             {
-                Z_BLL.Log.insertLog("成功删除ID为" + SimpleID + "标签", 1);
+                Z_BLL.Log.insertLog("成功删除ID为" + LabelID + "标签", 1);
                 page.ShowRight("成功删除标签信息", "<li>成功删除了标签</li>", "Label.aspx");
             }
 
             else
             {
-                Z_BLL.Log.insertLog("删除ID为" + SimpleID + "标签出错", 2);
+                Z_BLL.Log.insertLog("删除ID为" + LabelID + "标签出错", 2);
                 page.ShowErr("删除标签出错", "<li>删除标签信息出错</li><li>请确保该标签信息存在</li>");
             }
 
@@ -179,14 +179,14 @@ public partial class Admin_Template_Label : System.Web.UI.Page
             }
             else
             {
-                int TID = Convert.ToInt32(labelid.Value);
+                int LabelID = Convert.ToInt32(labelid.Value);
                 DataRow lbl = Z_BLL.Label.CheckLabel(label.LabelName);
                 // On edit, a match with the same label ID is the label itself, not a duplicate.
-                if (lbl != null && lbl["LabelID"].ToString() != TID.ToString())
+                if (lbl != null && lbl["LabelID"].ToString() != LabelID.ToString())
                     page.ShowErr("你添加标签时出现了以下错误！", "<li>已经存在的标签" + label.LabelName + "</li><li>请换用其他标签名</li>");
-                if (TID == 0)
+                if (LabelID == 0)
                     page.ShowErr("修改标签出错", "<li>修改标签出错</li><li>参数错误，请不要手动修改各项参数</li>");
-                if (Z_BLL.Label.EditLabel(label, TID))
+                if (Z_BLL.Label.EditLabel(label, LabelID))
                 {
                     Z_BLL.Log.insertLog("修改标签" + label.LabelName + "成功", 1);
                     page.ShowRight("修改标签信息成功", "<li>你已经成功的修改了标签" + label.LabelName, "Label.aspx");

@@ -18,7 +18,7 @@ public partial class Admin_Template_LabelClass : System.Web.UI.Page
     /// The field initializer reads LCID while the page object is being constructed. A missing or
     /// non-numeric value gives 0.
     /// </summary>
-    public int LCID = Z_Common.Inc.Cint32(System.Web.HttpContext.Current.Request.QueryString["LCID"]);
+    public int LabelClassID = Z_Common.Inc.Cint32(System.Web.HttpContext.Current.Request.QueryString["LCID"]);
     protected void Page_Load(object sender, EventArgs e)
     {
         Inc.nocache();
@@ -74,7 +74,7 @@ public partial class Admin_Template_LabelClass : System.Web.UI.Page
     {
         Panel2.Visible = false;
         Panel1.Visible = true;
-        DataRow dr = Z_BLL.LabelClass.oneLabelClass(LCID);
+        DataRow dr = Z_BLL.LabelClass.oneLabelClass(LabelClassID);
         if (dr == null)
             page.ShowErr("修改标签分类出错", "<li>不存在该标签分类信息</li><li>参数错误，请确保该标签分类存在</li>");
         ClassID.Value = dr["LabelClassID"].ToString();
@@ -86,21 +86,21 @@ public partial class Admin_Template_LabelClass : System.Web.UI.Page
     protected void Del()
     {
         Z_BLL.Admin.checkKey();
-        // LCID 0 means the parameter was absent or zero, so there is no category to delete.
-        if (LCID == 0)
+        // LabelClassID 0 means the parameter was absent or zero, so there is no category to delete.
+        if (LabelClassID == 0)
             page.ShowErr("删除标签分类出错", "<li>删除标签分类信息出错</li><li>请至少选择一个需要删除的标签分类</li><li>参数错误，请不要手动修改各项参数</li>");
         else
         {
-            if (Z_BLL.LabelClass.DelLabelClass(LCID.ToString()))
+            if (Z_BLL.LabelClass.DelLabelClass(LabelClassID.ToString()))
             {
                 // Log level 1 records a success and level 2 records a failure, as used throughout
                 // these pages.
-                Z_BLL.Log.insertLog("成功删除ID为" + LCID + "的标签分类", 1);
+                Z_BLL.Log.insertLog("成功删除ID为" + LabelClassID + "的标签分类", 1);
                 page.ShowRight("删除标签分类成功", "你成功的删除了标签分类信息", "LabelClass.aspx");
             }
             else
             {
-                Z_BLL.Log.insertLog("删除ID为" + LCID + "的标签分类出错", 2);
+                Z_BLL.Log.insertLog("删除ID为" + LabelClassID + "的标签分类出错", 2);
                 page.ShowErr("删除标签分类出错", "<li>删除标签分类信息时出错，该分类可能不存在或者已经被删除</li>");
             }
         }
@@ -137,11 +137,11 @@ public partial class Admin_Template_LabelClass : System.Web.UI.Page
             }
             else
             {
-                if (LCID == 0)
+                if (LabelClassID == 0)
                     page.ShowErr("修改标签分类出错", "<li>参数错误</li><li>请不要手动修改各项参数</li>");
                 else
                 {
-                    if (Z_BLL.LabelClass.EditLabelClass(model, LCID))
+                    if (Z_BLL.LabelClass.EditLabelClass(model, LabelClassID))
                     {
                         Z_BLL.Log.insertLog("成功修改标签分类" + model.ClassName, 1);
                         page.ShowRight("你已成功的修改标签分类", "<li>修改标签分类" + model.ClassName + "成功</li>", "LabelClass.aspx");

@@ -21,7 +21,7 @@ public partial class Admin_LeftTree : System.Web.UI.Page
             lefttree.DataBind();
         }
     }
-    protected void lefttree_ItemCommand(object source, RepeaterItemEventArgs e)
+    protected void lefttree_ItemDataBound(object source, RepeaterItemEventArgs e)
     {
         if (e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem)
         {

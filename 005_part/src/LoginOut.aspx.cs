@@ -16,8 +16,8 @@ public partial class Admin_LoginOut : System.Web.UI.Page
     }
     private void AdminLoginOut()
         {
-        string server_name = System.Configuration.ConfigurationManager.AppSettings["SiteCookie"];
-         HttpCookie cookie = Request.Cookies[server_name];
+        string cookieName = System.Configuration.ConfigurationManager.AppSettings["SiteCookie"];
+         HttpCookie cookie = Request.Cookies[cookieName];
          if (cookie != null)
          {
              cookie.Expires = DateTime.Now.AddDays(-1);

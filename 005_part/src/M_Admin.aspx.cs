@@ -46,9 +46,9 @@ public partial class Admin_M_Admin : System.Web.UI.Page
     protected void Main()
     {
         alladmin.Visible = true;
-        DataTable temp = Admin.allAdmin();
+        DataTable dt = Admin.allAdmin();
         PagedDataSource pds = new PagedDataSource();
-        pds.DataSource = temp.DefaultView;
+        pds.DataSource = dt.DefaultView;
         pds.AllowPaging = true;
         pds.PageSize = 9;
         int CurPage;

@@ -21,9 +21,9 @@ public partial class Order : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         Z_Publish.Template template = new Z_Publish.Template();
-        int Page;
-        if (!int.TryParse(Request.QueryString["Page"], out Page))
-            Page = 1;
+        int CurrentPage;
+        if (!int.TryParse(Request.QueryString["Page"], out CurrentPage))
+            CurrentPage = 1;
         string action = Request.QueryString["Action"];
         if (action == "Search")
         {
@@ -45,25 +45,25 @@ public partial class Order : System.Web.UI.Page
                 model.UserName = Inc.Htmls(Request["UserName"].Trim().ToString());
             if (isErr)
             {
-                Response.Write(template.SearchOrder(Page, "Err", ErrContent));
+                Response.Write(template.SearchOrder(CurrentPage, "Err", ErrContent));
                 return;
             }
             DataTable dt = Z_BLL.Shop.searchCart(model);
             // A null table and an empty table are treated the same way, as no matching order.
             if (dt == null || dt.Rows.Count == 0)
-                Response.Write(template.SearchOrder(Page, "Err", "<li>没有搜索到相应记录</li><li>可能你输错了用户名和密码</li><li>可能管理员已将该订单删除</li>"));
+                Response.Write(template.SearchOrder(CurrentPage, "Err", "<li>没有搜索到相应记录</li><li>可能你输错了用户名和密码</li><li>可能管理员已将该订单删除</li>"));
             else
             {
                 // On a match the name and the hashed password go into Session, so later order
                 // pages can use them without asking again.
                 Session["OrderUserName"] = model.UserName;
                 Session["OrderPassWord"] = model.PassWord;
-                Response.Write(template.SearchOrder(Page, "Success", ""));
+                Response.Write(template.SearchOrder(CurrentPage, "Success", ""));
             }
         }
         else
         {
-            Response.Write(template.SearchOrder(Page, "", ""));
+            Response.Write(template.SearchOrder(CurrentPage, "", ""));
         }
     }
 }

@@ -30,12 +30,12 @@ public partial class Admin_Order_OrderForm : System.Web.UI.Page
             if (!int.TryParse(Request.QueryString["page"], out CurrentPage))
                 CurrentPage = 1;//设置当前显示页
             p.CurrentPageIndex = CurrentPage - 1;
-            CardList.DataSource = p;
-            CardList.DataBind();
+            CartList.DataSource = p;
+            CartList.DataBind();
             pagelist.Text = Z_Common.page.showpagelist("OrderForm.aspx?State=" + State, p.PageCount, CurrentPage, 3);
         }
     }
-    protected void CardList_ItemCommand(object source, System.Web.UI.WebControls.DataListCommandEventArgs e)
+    protected void CartList_ItemCommand(object source, System.Web.UI.WebControls.DataListCommandEventArgs e)
     {
         switch (e.CommandName)
         {

@@ -118,45 +118,45 @@ public partial class Admin_Product_ProductAdd : System.Web.UI.Page
         //添加产品
 
 
-        Z_Model.Product objNews = new Z_Model.Product();
-        objNews.addtime = Convert.ToDateTime(addtime.Text);
-        objNews.channelid = ChannelID;
-        objNews.classid = Convert.ToInt32(classid.Text);
-        objNews.content = content.Value.Trim().ToString();
-        objNews.db1 = Z_Common.Inc.Htmls(db1.Text);
-        objNews.db2 = Z_Common.Inc.Htmls(db2.Text);
-        objNews.db3 = Z_Common.Inc.Htmls(db3.Text);
+        Z_Model.Product objProduct = new Z_Model.Product();
+        objProduct.addtime = Convert.ToDateTime(addtime.Text);
+        objProduct.channelid = ChannelID;
+        objProduct.classid = Convert.ToInt32(classid.Text);
+        objProduct.content = content.Value.Trim().ToString();
+        objProduct.db1 = Z_Common.Inc.Htmls(db1.Text);
+        objProduct.db2 = Z_Common.Inc.Htmls(db2.Text);
+        objProduct.db3 = Z_Common.Inc.Htmls(db3.Text);
 
         TextBox txtPicUrl = (TextBox)ImgUpload1.FindControl("PicUrl");
-        objNews.defaultpicurl = Z_Common.Inc.Htmls(txtPicUrl.Text);
-        objNews.elite = elite.Checked;
-        objNews.intro = Z_Common.Inc.Htmls(intro.Text);
-        objNews.ischecked = isChecked.Checked;
-        objNews.isindex = isindex.Checked;
-        objNews.keywords = Z_Common.Inc.Htmls(keywords.Text);
-        objNews.ontop = ontop.Checked;
+        objProduct.defaultpicurl = Z_Common.Inc.Htmls(txtPicUrl.Text);
+        objProduct.elite = elite.Checked;
+        objProduct.intro = Z_Common.Inc.Htmls(intro.Text);
+        objProduct.ischecked = isChecked.Checked;
+        objProduct.isindex = isindex.Checked;
+        objProduct.keywords = Z_Common.Inc.Htmls(keywords.Text);
+        objProduct.ontop = ontop.Checked;
         if (price.Text.ToString() == string.Empty)
         {
-            objNews.price = 0;
+            objProduct.price = 0;
         }
         else
         {
-            objNews.price = Convert.ToInt32(price.Text);
+            objProduct.price = Convert.ToInt32(price.Text);
         }
-        objNews.productname = Z_Common.Inc.Htmls(productname.Text);
-        objNews.productno = Z_Common.Inc.Htmls(productno.Text);
-        objNews.units = Z_Common.Inc.Htmls(units.Text);
-        objNews.username = Z_Common.Inc.LoginAdminUserName();
+        objProduct.productname = Z_Common.Inc.Htmls(productname.Text);
+        objProduct.productno = Z_Common.Inc.Htmls(productno.Text);
+        objProduct.units = Z_Common.Inc.Htmls(units.Text);
+        objProduct.username = Z_Common.Inc.LoginAdminUserName();
         if (Button1.CommandName == "添加")
         {
-            if (Z_BLL.Product.insert(objNews))
+            if (Z_BLL.Product.insert(objProduct))
             {
-                Z_BLL.Log.insertLog("成功添加了产品" + objNews.productname, 1);
-                Z_Common.page.ShowRight("产品添加成功", "<li>你添加的产品" + objNews.productname + "添加成功</li>", "ProductManage.aspx?ChannelID="+ChannelID);
+                Z_BLL.Log.insertLog("成功添加了产品" + objProduct.productname, 1);
+                Z_Common.page.ShowRight("产品添加成功", "<li>你添加的产品" + objProduct.productname + "添加成功</li>", "ProductManage.aspx?ChannelID="+ChannelID);
             } 
             else
             {
-                Z_BLL.Log.insertLog("添加产品" + objNews.productname + "失败", 2);
+                Z_BLL.Log.insertLog("添加产品" + objProduct.productname + "失败", 2);
                 Z_Common.page.ShowErr("你在添加产品的时候出现了以下错误", "<li>请检查各项内容是否填写完整</li><li>仍有问题请联系管理员</li>");
             }               
         }
@@ -168,10 +168,10 @@ public partial class Admin_Product_ProductAdd : System.Web.UI.Page
                 Z_BLL.Log.insertLog("修改产品参数出错", 2);
                 Z_Common.page.ShowErr("你在修改产品的时候出现了以下错误", "<li>参数错误</li><li>请不要手动修改各项参数</li>");
             }
-            if (Z_BLL.Product.edit(objNews,id))
+            if (Z_BLL.Product.edit(objProduct,id))
             {
-                Z_BLL.Log.insertLog("修改产品 "+objNews.productname +" 成功",1);
-                Z_Common.page.ShowRight("产品修改成功", "<li>产品" + objNews.productname + "修改成功</li>", "ProductManage.aspx?ChannelID="+ChannelID);
+                Z_BLL.Log.insertLog("修改产品 "+objProduct.productname +" 成功",1);
+                Z_Common.page.ShowRight("产品修改成功", "<li>产品" + objProduct.productname + "修改成功</li>", "ProductManage.aspx?ChannelID="+ChannelID);
             }
             else
             {

@@ -33,13 +33,13 @@ public partial class Admin_Product_ProductRecycle : System.Web.UI.Page
             if (!int.TryParse(Request.QueryString["page"], out cpage))
                 cpage = 1;
             pd.CurrentPageIndex = cpage - 1;
-            NewsList.DataSource = pd;
-            NewsList.DataBind();
+            ProductList.DataSource = pd;
+            ProductList.DataBind();
                 pagelist.Text = page.showpagelist("ProductRecycle.aspx?ChannelID=" + ChannelID, pd.PageCount, cpage, 3);
         }
     }
 
-    protected void NewsList_dataBind(object sender, DataListItemEventArgs e)
+    protected void ProductList_dataBind(object sender, DataListItemEventArgs e)
     {
         if (e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem)
         {
@@ -55,7 +55,7 @@ public partial class Admin_Product_ProductRecycle : System.Web.UI.Page
                 eClassName.Text = dr["classname"].ToString();
         }
     }
-    protected void NewsList_ItemCommand(object source, DataListCommandEventArgs e)
+    protected void ProductList_ItemCommand(object source, DataListCommandEventArgs e)
     {
         switch (e.CommandName)
         {
@@ -70,7 +70,7 @@ public partial class Admin_Product_ProductRecycle : System.Web.UI.Page
             // Permanent deletion from a single row goes through the same ID validation as the bulk
             // button.
             case "彻底删除":
-                delnews(e.CommandArgument.ToString());
+                delProduct(e.CommandArgument.ToString());
                 break;
         }
     }
@@ -81,7 +81,7 @@ public partial class Admin_Product_ProductRecycle : System.Web.UI.Page
         if (Request.Form["delid"] == null)
             js.alerthistory("请选者需要删除的产品");
         else
-            delnews(Request.Form["delid"].ToString()); 
+            delProduct(Request.Form["delid"].ToString()); 
     }
     protected void Button5_Click(object sender, EventArgs e)
     {
@@ -121,7 +121,7 @@ public partial class Admin_Product_ProductRecycle : System.Web.UI.Page
         }
         return string.Join(",", parts);
     }
-    protected void delnews(string id)
+    protected void delProduct(string id)
     {
         id = IdList(id);
         if (id == null)

@@ -34,14 +34,14 @@ public partial class Admin_News_Recycle : System.Web.UI.Page
     {
         if (e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem)
         {
-            System.Web.UI.WebControls.Label deClassName = (System.Web.UI.WebControls.Label)e.Item.FindControl("eClassName");
+            System.Web.UI.WebControls.Label eClassName = (System.Web.UI.WebControls.Label)e.Item.FindControl("eClassName");
             LinkButton del = (LinkButton)e.Item.FindControl("LinkButton3");
             del.Attributes.Add("onclick", "if(!confirm('确定要彻底删除选中的新闻信息吗？一旦删除将不能恢复！')){return false;}");
             DataRow drClass = SystemClass.oneClass((int)System.Web.UI.DataBinder.Eval(e.Item.DataItem,"classid"));
             if(drClass==null)
-                deClassName.Text="<font color=red>【该分类已被删除】</font>";
+                eClassName.Text="<font color=red>【该分类已被删除】</font>";
             else
-                deClassName.Text=drClass["classname"].ToString();
+                eClassName.Text=drClass["classname"].ToString();
         }
     }
 

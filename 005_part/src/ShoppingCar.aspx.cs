@@ -95,9 +95,9 @@ public partial class ShoppingCar : System.Web.UI.Page
     //删除
     protected void GridView1_RowDeleting(object sender, GridViewDeleteEventArgs e)
     {
-        int rInt = GridView1.PageIndex * GridView1.PageSize + e.RowIndex;
+        int rowIndex = GridView1.PageIndex * GridView1.PageSize + e.RowIndex;
         DataTable dt = (DataTable)Session["ShoppingCar"];
-        dt.Rows[rInt].Delete();
+        dt.Rows[rowIndex].Delete();
         Session["ShoppingCar"] = dt;
         bind();
     }
@@ -105,16 +105,16 @@ public partial class ShoppingCar : System.Web.UI.Page
     protected void GridView1_RowUpdating(object sender, GridViewUpdateEventArgs e)
     {
         //获取选中行的索引值
-        int rInt = GridView1.PageIndex * GridView1.PageSize + e.RowIndex;
+        int rowIndex = GridView1.PageIndex * GridView1.PageSize + e.RowIndex;
         //获取数据
         DataTable dt = (DataTable)Session["ShoppingCar"];
         //获取编辑框
-        TextBox boxPrice = (TextBox)GridView1.Rows[e.RowIndex].Cells[3].Controls[0];
+        TextBox boxNum = (TextBox)GridView1.Rows[e.RowIndex].Cells[3].Controls[0];
         //进行数据类型判断，是否输入非法！
-        if (Inc.IsInteger(boxPrice.Text.ToString()) == false || boxPrice.Text.ToString() == "0")
+        if (Inc.IsInteger(boxNum.Text.ToString()) == false || boxNum.Text.ToString() == "0")
             js.alerthistory("请输入正整数,且订购数量不能为0");
-        dt.Rows[rInt]["PNum"] = int.Parse(boxPrice.Text.ToString());  //输入的值修改数据
-        dt.Rows[rInt]["Total"] = (int)dt.Rows[rInt]["PNum"] * (double)dt.Rows[rInt]["PPrice"];
+        dt.Rows[rowIndex]["PNum"] = int.Parse(boxNum.Text.ToString());  //输入的值修改数据
+        dt.Rows[rowIndex]["Total"] = (int)dt.Rows[rowIndex]["PNum"] * (double)dt.Rows[rowIndex]["PPrice"];
         Session["ShoppingCar"] = dt;
         //更新操作
         GridView1.EditIndex = -1;

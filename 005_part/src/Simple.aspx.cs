@@ -81,10 +81,9 @@ public partial class Admin_Simple_Simple : Page
         DataView dv = Simple.SimpleList(0, this.ChannelID);
         foreach (DataRowView dr in dv)
         {
-            int count = 12288;
             string Spath = dr[2].ToString();
-            string str1 = new string((char)count, Spath.Split('|').Length - 1) + "┗";
-            lb.Items.Add(new ListItem(str1 + dr[1].ToString(), dr[2].ToString() + "|" + dr[0].ToString()));
+            string indent = new string((char)12288, Spath.Split('|').Length - 1) + "┗";
+            lb.Items.Add(new ListItem(indent + dr[1].ToString(), dr[2].ToString() + "|" + dr[0].ToString()));
         }
     }
 
@@ -99,11 +98,10 @@ public partial class Admin_Simple_Simple : Page
         DataView dv = Simple.SimpleList(parentid, this.ChannelID);
         foreach (DataRowView dr in dv)
         {
-            int count = 12288;
             string Spath = dr[2].ToString();
-            string str1 = new string((char)count, Spath.Split('|').Length - 1) + "┗";
+            string indent = new string((char)12288, Spath.Split('|').Length - 1) + "┗";
             Response.Write("<tr  class='td' onMouseOver=this.style.backgroundColor='#e4edf9' onMouseOut=this.style.backgroundColor='#EFF8FE'>");
-            Response.Write("<td >" + str1 + "<a href=\"ShowSimple.Aspx?ChannelID=" + this.ChannelID + "&ID=" + dr[0].ToString() + " \" title=\"点击查看信息\" >" + dr[1].ToString() + " </a></td>");
+            Response.Write("<td >" + indent + "<a href=\"ShowSimple.Aspx?ChannelID=" + this.ChannelID + "&ID=" + dr[0].ToString() + " \" title=\"点击查看信息\" >" + dr[1].ToString() + " </a></td>");
             Response.Write("<td style='width:200px;text-align:center'>");
             if (dr[3].ToString() == "0")
             {

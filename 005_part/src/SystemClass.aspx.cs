@@ -130,24 +130,24 @@ public partial class Admin_Class_SystemClass : System.Web.UI.Page
         }
         if (isErr)
             page.ShowErr("你在添加分类的时候出现了以下错误", ErrContent);
-        Z_Model.SystemClass strclass = new Z_Model.SystemClass();
-        strclass.classname = Inc.Htmls(classname.Text);
-        strclass.classcontent = Inc.Htmls(classintro.Text);
-        strclass.classsort = Convert.ToInt32(classsort.Text.Trim());
+        Z_Model.SystemClass objClass = new Z_Model.SystemClass();
+        objClass.classname = Inc.Htmls(classname.Text);
+        objClass.classcontent = Inc.Htmls(classintro.Text);
+        objClass.classsort = Convert.ToInt32(classsort.Text.Trim());
         // The list value is "ancestors|parentID", so the last segment is the direct parent:
         // "0|4|9" gives parent 9 and classpath "0|4|9".
         string[] fclass = parentid.Text.ToString().Split('|');
-        strclass.parentid = Convert.ToInt32(fclass[fclass.Length - 1]);
-        strclass.classpath = parentid.Text.Trim().ToString();
+        objClass.parentid = Convert.ToInt32(fclass[fclass.Length - 1]);
+        objClass.classpath = parentid.Text.Trim().ToString();
         TextBox PicUrl = (TextBox)ImgUpload1.FindControl("PicUrl");
-        strclass.classimg = Inc.Htmls(PicUrl.Text);
-        strclass.channelid = ChannelID;
-        strclass.metaKey = Inc.Htmls(metakey.Text);
+        objClass.classimg = Inc.Htmls(PicUrl.Text);
+        objClass.channelid = ChannelID;
+        objClass.metaKey = Inc.Htmls(metakey.Text);
         if (ImageButton3.CommandName == "添加")
         {
-            if (SystemClass.insertClass(strclass))
+            if (SystemClass.insertClass(objClass))
             {
-                Log.insertLog("成功添加分类！" + strclass.classname, 1);
+                Log.insertLog("成功添加分类！" + objClass.classname, 1);
                 js.alertUrl("添加成功！", "SystemClass.aspx?ChannelID=" + ChannelID+"&TypeID="+ChannelType);
             }
             else
@@ -160,14 +160,14 @@ public partial class Admin_Class_SystemClass : System.Web.UI.Page
         {
             if (ClassID.Value == null)
                 js.alerthistory("参数错误，请不要手动修改各项参数");
-            if (SystemClass.editClass(strclass, Convert.ToInt32(ClassID.Value)))
+            if (SystemClass.editClass(objClass, Convert.ToInt32(ClassID.Value)))
             {
-                Log.insertLog("成功修改分类！" + strclass.classname, 1);
+                Log.insertLog("成功修改分类！" + objClass.classname, 1);
                 js.alertUrl("修改成功", "SystemClass.aspx?ChannelID=" + ChannelID + "&TypeID=" + ChannelType);
             }
             else
             {
-                Log.insertLog("修改分类" + strclass.classname + "失败！", 2);
+                Log.insertLog("修改分类" + objClass.classname + "失败！", 2);
                 js.alerthistory("修改失败！");
             }
         }
@@ -200,12 +200,11 @@ public partial class Admin_Class_SystemClass : System.Web.UI.Page
         for (int i = 0; i < dtResult.Rows.Count; i++)
         {
             // Character 12288 is the ideographic (full-width) space used for indenting.
-            int ids = (char)12288;
-            string cId = dtResult.Rows[i]["ClassPath"].ToString();
+            string classPath = dtResult.Rows[i]["ClassPath"].ToString();
             // Indent depth is the number of "|" separators in the path: "0" gets none, "0|4" gets
             // one full-width space before the marker.
-            string ch = new string((char)ids,cId.Split('|').Length - 1) + "┗";
-            lb.Items.Add(new ListItem(ch + dtResult.Rows[i]["ClassName"].ToString(), dtResult.Rows[i]["ClassPath"].ToString() + "|" + dtResult.Rows[i]["ClassID"].ToString()));
+            string indent = new string((char)12288,classPath.Split('|').Length - 1) + "┗";
+            lb.Items.Add(new ListItem(indent + dtResult.Rows[i]["ClassName"].ToString(), dtResult.Rows[i]["ClassPath"].ToString() + "|" + dtResult.Rows[i]["ClassID"].ToString()));
             // Recurses once per child row; each level issues its own ClassList query, so a tree of
             // n categories runs n + 1 queries.
             GetCategories(lb, (int)dtResult.Rows[i]["ClassID"]);
@@ -220,11 +219,10 @@ public partial class Admin_Class_SystemClass : System.Web.UI.Page
         DataTable dtResult = SystemClass.ClassList(parentid, channelid);
         for (int i = 0; i < dtResult.Rows.Count; i++)
         {
-            int ids = (char)12288;
-            string cId = dtResult.Rows[i]["ClassPath"].ToString();
-            string ch = new string((char)ids, cId.Split('|').Length - 1)+"┗";
+            string classPath = dtResult.Rows[i]["ClassPath"].ToString();
+            string indent = new string((char)12288, classPath.Split('|').Length - 1)+"┗";
             Response.Write("<tr  class='td' onMouseOver=this.style.backgroundColor='#e4edf9' onMouseOut=this.style.backgroundColor='#EFF8FE'>");
-            Response.Write("<td style=‘width:50px’>" + dtResult.Rows[i]["ClassID"].ToString() + "</td><td >" + ch + dtResult.Rows[i]["ClassName"].ToString() + " </td>");
+            Response.Write("<td style=‘width:50px’>" + dtResult.Rows[i]["ClassID"].ToString() + "</td><td >" + indent + dtResult.Rows[i]["ClassName"].ToString() + " </td>");
             // The add-child link passes this category's full path plus its ID as pid, which
             // addClass then selects as the parent.
             Response.Write("<td style='width:200px;text-align:center'><a href='?Action=ADD&TypeID=" + ChannelType + "&ChannelID=" + ChannelID + "&pid=" + dtResult.Rows[i]["classpath"] + "|" + dtResult.Rows[i]["classid"] + "'>添加子分类 <a href='?Action=Edit&TypeID=" + ChannelType + "&ChannelID=" + ChannelID + "&ClassID=" + dtResult.Rows[i]["ClassID"].ToString() + "'>修改</a>  <a href='?Action=Del&TypeID=" + ChannelType + "&ChannelID=" + ChannelID + "&ClassID=" + dtResult.Rows[i]["ClassID"].ToString() + "&Key=" + Z_BLL.Admin.LoginKey() + "' onclick=\"if(!confirm('确定要彻底删除选中的分类信息吗？删除分类信息，将删除该分类下的所有子类，以及相关的文章。一旦删除将不能恢复！')){return false;}\">删除</a></td></tr>");

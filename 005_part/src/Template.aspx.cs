@@ -20,10 +20,10 @@ public partial class Admin_Template_Template : System.Web.UI.Page
             switch (act)
             {
                 case "ADD":
-                    addClass();
+                    addTemplate();
                     break;
                 case "Edit":
-                    EditClass();
+                    EditTemplate();
                     break;
                 case "Del":
                     Del();
@@ -50,15 +50,15 @@ public partial class Admin_Template_Template : System.Web.UI.Page
             dt = Inc.TableSearch(dt, "ProjectID=" + ProjectID, 0, "");
         if (ChannelID != 0)
             dt = Inc.TableSearch(dt, "ChannelID=" + ChannelID, 0, "");
-        LabelClassList.DataSource = dt;
-        LabelClassList.DataBind();
+        TemplateList.DataSource = dt;
+        TemplateList.DataBind();
 
     }
 
     /// <summary>
     /// 添加模板
     /// </summary>
-    protected void addClass()
+    protected void addTemplate()
     {
         Panel1.Visible = true;
         Panel2.Visible = false;
@@ -79,7 +79,7 @@ public partial class Admin_Template_Template : System.Web.UI.Page
     /// <summary>
     /// 编辑模板
     /// </summary>
-    protected void EditClass()
+    protected void EditTemplate()
     {
         Panel2.Visible = false;
         Panel1.Visible = true;

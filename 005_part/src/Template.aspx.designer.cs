@@ -2,7 +2,7 @@ public partial class Admin_Template_Template
 {
     protected System.Web.UI.WebControls.Panel Panel1;
     protected System.Web.UI.WebControls.Panel Panel2;
-    protected System.Web.UI.WebControls.Repeater LabelClassList;
+    protected System.Web.UI.WebControls.Repeater TemplateList;
     protected System.Web.UI.WebControls.DropDownList ChannelID;
     protected System.Web.UI.WebControls.DropDownList ProjectID;
     protected System.Web.UI.WebControls.DropDownList TemplateType;

@@ -30,10 +30,10 @@ public partial class Admin_Template_TemplateClass : System.Web.UI.Page
             switch (action)
             {
                 case "ADD":
-                    addClass();
+                    addProject();
                     break;
                 case "Edit":
-                    EditClass();
+                    EditProject();
                     break;
                 case "Del":
                     Del();
@@ -50,17 +50,16 @@ public partial class Admin_Template_TemplateClass : System.Web.UI.Page
 	{
 		Panel1.Visible=false;
 		Panel2.Visible=true;
-		// The scheme list reuses the LabelClassList control.
-		LabelClassList.DataSource=Z_BLL.Project.AllProject();
-		LabelClassList.DataBind();
+		ProjectList.DataSource=Z_BLL.Project.AllProject();
+		ProjectList.DataBind();
 	}
 
-    protected void addClass()
+    protected void addProject()
     {
         Panel1.Visible = true;
         Panel2.Visible = false;
     }
-    protected void EditClass()
+    protected void EditProject()
     {
         Panel2.Visible = false;
         Panel1.Visible = true;
@@ -107,7 +106,7 @@ public partial class Admin_Template_TemplateClass : System.Web.UI.Page
         else
             model.IsDefault = 0;
         model.ProjectName = Inc.Htmls(ProjectName.Text);
-        // The path is rebuilt as "Template/" + name + "/", which is the form EditClass strips.
+        // The path is rebuilt as "Template/" + name + "/", which is the form EditProject strips.
         model.ProjectPath = "Template/" + Inc.Htmls(ProjectPath.Text) + "/";
         if (string.IsNullOrEmpty(model.ProjectName))
         {

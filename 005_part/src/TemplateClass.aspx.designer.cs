@@ -2,7 +2,7 @@ public partial class Admin_Template_TemplateClass
 {
     protected System.Web.UI.WebControls.Panel Panel1;
     protected System.Web.UI.WebControls.Panel Panel2;
-    protected System.Web.UI.WebControls.Repeater LabelClassList;
+    protected System.Web.UI.WebControls.Repeater ProjectList;
     protected System.Web.UI.WebControls.HiddenField ProjectID;
     protected System.Web.UI.WebControls.TextBox ProjectName;
     protected System.Web.UI.WebControls.TextBox ProjectPath;

@@ -19,11 +19,11 @@ public partial class Admin_sysLog : System.Web.UI.Page
         BLL.Admin.islogin(2);
         if (!IsPostBack)
         {
-            Main();
+            bind();
         }
     }
 
-     protected void Main()
+     protected void bind()
     {
         DataTable dt =BLL.Log.allLog();
         PagedDataSource ps = new PagedDataSource();

@@ -22,12 +22,12 @@
     <table id="eRestore" runat="server" width="100%" cellspacing="1">
         <tr><td class="title" colspan="2">还原数据库</td></tr>
         <tr class="td"><td width="120">备份文件路径：</td><td><asp:TextBox ID="RestoreFile" runat="server" Width="300px"></asp:TextBox> 相对路径，如 /App_Data/Backup/backup.mdb</td></tr>
-        <tr class="td"><td></td><td><asp:Button ID="Button5" runat="server" Text=" 还  原 " OnClick="Button5_Click1" OnClientClick="return confirm('还原后当前数据将被备份数据覆盖，确定要还原吗？');" /></td></tr>
+        <tr class="td"><td></td><td><asp:Button ID="Button5" runat="server" Text=" 还  原 " OnClick="Button5_Click" OnClientClick="return confirm('还原后当前数据将被备份数据覆盖，确定要还原吗？');" /></td></tr>
     </table>
     <table id="eCompression" runat="server" width="100%" cellspacing="1">
         <tr><td class="title">压缩数据库</td></tr>
         <tr class="td"><td>压缩数据库可以减小数据库文件的大小，压缩前请先备份数据库。</td></tr>
-        <tr class="td"><td><asp:Button ID="Button6" runat="server" Text=" 压  缩 " OnClick="Button6_Click1" /></td></tr>
+        <tr class="td"><td><asp:Button ID="Button6" runat="server" Text=" 压  缩 " OnClick="Button6_Click" /></td></tr>
     </table>
     </form>
 </body>

@@ -22,7 +22,7 @@
         <tr><td class="menubg1"><a href="Template/Label.aspx" target="right">标签管理</a></td></tr>
         <tr><td class="menubg1"><a href="Template/LabelClass.aspx" target="right">标签分类</a></td></tr>
         <tr><td class="menubg1"><a href="Template/Help.aspx" target="right">标签帮助</a></td></tr>
-        <asp:Repeater ID="lefttree" runat="server" OnItemDataBound="lefttree_ItemCommand">
+        <asp:Repeater ID="lefttree" runat="server" OnItemDataBound="lefttree_ItemDataBound">
             <ItemTemplate>
                 <tr><td class="title"><asp:Label ID="channelname" runat="server"></asp:Label></td></tr>
                 <asp:Label ID="eContent" runat="server"></asp:Label>

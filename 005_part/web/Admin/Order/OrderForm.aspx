@@ -12,7 +12,7 @@
     <table width="98%" cellspacing="1" align="center">
         <tr><td class="title"><asp:Label ID="eTitle" runat="server"></asp:Label>　<a href="OrderForm.aspx?State=0" style="color:#fff">新订单</a>　<a href="OrderForm.aspx?State=1" style="color:#fff">已处理订单</a></td></tr>
     </table>
-    <asp:DataList ID="CardList" runat="server" Width="98%" HorizontalAlign="Center" OnItemCommand="CardList_ItemCommand">
+    <asp:DataList ID="CartList" runat="server" Width="98%" HorizontalAlign="Center" OnItemCommand="CartList_ItemCommand">
         <HeaderTemplate><table width="100%" cellspacing="0"><tr><td class="td" width="5%">选</td><td class="td" width="10%">订单号</td><td class="td" width="20%">收货人</td><td class="td" width="15%">金额</td><td class="td" width="20%">下单时间</td><td class="td" width="10%">状态</td><td class="td" width="20%">操作</td></tr></table></HeaderTemplate>
         <ItemTemplate>
             <table width="100%" cellspacing="0"><tr>

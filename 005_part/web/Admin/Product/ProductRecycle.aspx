@@ -11,7 +11,7 @@
     <table width="98%" cellspacing="1" align="center">
         <tr><td class="title" colspan="5">产品回收站</td></tr>
     </table>
-        <asp:DataList ID="NewsList" runat="server" Width="98%" HorizontalAlign="Center" OnItemDataBound="NewsList_dataBind" OnItemCommand="NewsList_ItemCommand">
+        <asp:DataList ID="ProductList" runat="server" Width="98%" HorizontalAlign="Center" OnItemDataBound="ProductList_dataBind" OnItemCommand="ProductList_ItemCommand">
             <HeaderTemplate><table width="100%" cellspacing="0"><tr><td class="td" width="5%">选</td><td class="td" width="35%">产品名称</td><td class="td" width="20%">分类</td><td class="td" width="20%">添加时间</td><td class="td" width="20%">操作</td></tr></table></HeaderTemplate>
             <ItemTemplate>
                 <table width="100%" cellspacing="0"><tr>

@@ -16,7 +16,7 @@
         <tr><td class="td">价格：</td><td class="td"><asp:Label ID="price" runat="server"></asp:Label> 元 / <asp:Label ID="units" runat="server"></asp:Label></td></tr>
         <tr><td class="td">添加时间：</td><td class="td"><asp:Label ID="addtime" runat="server"></asp:Label></td></tr>
         <tr><td class="td">属性：</td><td class="td"><asp:Label ID="other" runat="server"></asp:Label></td></tr>
-        <tr><td class="td">产品图片：</td><td class="td"><asp:Image ID="newsImage" runat="server" /></td></tr>
+        <tr><td class="td">产品图片：</td><td class="td"><asp:Image ID="productImage" runat="server" /></td></tr>
         <tr><td class="td">产品简介：</td><td class="td"><asp:Label ID="intro" runat="server"></asp:Label></td></tr>
         <tr><td class="td">详细内容：</td><td class="td"><asp:Label ID="content" runat="server"></asp:Label></td></tr>
         <tr><td class="td" colspan="2" align="center">

@@ -13,7 +13,7 @@
     <table width="100%" cellspacing="1">
         <tr><td colspan="8" class="title">模板管理　<a href="Template.aspx" style="color:#fff">全部模板</a>　<a href="Template.aspx?Action=ADD" style="color:#fff">添加模板</a></td></tr>
         <tr class="menubg2"><td>ID</td><td>模板名称</td><td>类型</td><td>频道</td><td>方案</td><td>默认</td><td>添加时间</td><td>操作</td></tr>
-        <asp:Repeater ID="LabelClassList" runat="server">
+        <asp:Repeater ID="TemplateList" runat="server">
         <ItemTemplate>
         <tr class="td">
             <td><%# Eval("TemplateID") %></td>

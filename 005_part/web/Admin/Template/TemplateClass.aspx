@@ -12,7 +12,7 @@
     <table width="100%" cellspacing="1">
         <tr><td colspan="6" class="title">模板方案管理　<a href="TemplateClass.aspx?Action=ADD" style="color:#fff">添加模板方案</a></td></tr>
         <tr class="menubg2"><td>ID</td><td>方案名称</td><td>目录</td><td>说明</td><td>默认</td><td>操作</td></tr>
-        <asp:Repeater ID="LabelClassList" runat="server">
+        <asp:Repeater ID="ProjectList" runat="server">
         <ItemTemplate>
         <tr class="td">
             <td><%# Eval("ProjectID") %></td>
