@@ -80,17 +80,17 @@ public class Admin_Admin_Channel : System.Web.UI.Page
     /// </summary>
     protected void Button2_Click(object sender, EventArgs e)
     {
-        if (this.channelname.Text.Trim().ToString() == String.Empty)
+        if (this.channelname.Text.Trim() == String.Empty)
         {
             isErr = true;
             ErrContent += "<li>请输入频道标题</li>";
         }
-        if (this.itemname.Text.Trim().ToString() == String.Empty)
+        if (this.itemname.Text.Trim() == String.Empty)
         {
             isErr = true;
             ErrContent += "<li>请输入项目名称</li>";
         }
-        if (this.type.Text.Trim().ToString() == String.Empty)
+        if (this.type.Text.Trim() == String.Empty)
         {
             isErr = true;
             ErrContent += "<li>请选者频道类别</li>";
@@ -100,16 +100,16 @@ public class Admin_Admin_Channel : System.Web.UI.Page
         else
         {
             Z_Model.Channel channel = new Z_Model.Channel();
-            channel.channelname = Z_Common.Inc.Htmls(this.channelname.Text.ToString());
+            channel.channelname = Z_Common.Inc.Htmls(this.channelname.Text);
             channel.display = Convert.ToBoolean(display.Text);
-            channel.intro = Z_Common.Inc.Htmls(this.intro.Text.ToString());
-            channel.itemname = Z_Common.Inc.Htmls(this.itemname.Text.ToString());
-            channel.channelurl = Z_Common.Inc.Htmls(this.ChannelUrl.Text.ToString());
-            if (this.orderid.Text.ToString() == String.Empty) channel.orderid = 0;
+            channel.intro = Z_Common.Inc.Htmls(this.intro.Text);
+            channel.itemname = Z_Common.Inc.Htmls(this.itemname.Text);
+            channel.channelurl = Z_Common.Inc.Htmls(this.ChannelUrl.Text);
+            if (this.orderid.Text == String.Empty) channel.orderid = 0;
             else channel.orderid = Convert.ToInt32(this.orderid.Text);
             channel.showclass = Convert.ToBoolean(showclass.Text);
             channel.type = Convert.ToInt32(this.type.Text);
-            channel.target = Target.SelectedValue.ToString();
+            channel.target = Target.SelectedValue;
             channel.metakey = Z_Common.Inc.Htmls(MetaKey.Text);
             if (Button2.CommandName == "添加")
             {

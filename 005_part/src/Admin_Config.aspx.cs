@@ -138,7 +138,7 @@ public class Admin_Admin_Config : System.Web.UI.Page
                         xe.SetAttribute("value", Server.HtmlEncode(HtmlName.Text));
                         break;
                     case "isHtml":
-                        xe.SetAttribute("value", Server.HtmlEncode(isHtml.SelectedValue.ToString()));
+                        xe.SetAttribute("value", Server.HtmlEncode(isHtml.SelectedValue));
                         break;
                     case "MetaKey":
                         xe.SetAttribute("value", Server.HtmlEncode(MetaKey.Text));

@@ -41,23 +41,23 @@ public partial class Admin_Admin_Database : System.Web.UI.Page
     }
     protected void Button4_Click(object sender, EventArgs e)
     {
-        if (backupName.Text.Trim().ToString() == string.Empty)
+        if (backupName.Text.Trim() == string.Empty)
             Z_Common.page.ShowErr("你在备份数据库的时候出现了一下错误", "<li>你还没有输入数据库备份后的名字</li>");
         else
         {
             string newFilePath;
-            if (backupFile.Text.Trim().ToString() == String.Empty)
+            if (backupFile.Text.Trim() == String.Empty)
                 newFilePath = "/";
             else
             {
-                newFilePath = backupFile.Text.Trim().ToString();
+                newFilePath = backupFile.Text.Trim();
                 if (!Directory.Exists(Server.MapPath(newFilePath)))
                     Directory.CreateDirectory(Server.MapPath(newFilePath));
             }
 
             if (newFilePath.Substring(newFilePath.Length - 1, 1) != "/")
                 newFilePath += "/";
-            newFilePath += backupName.Text.Trim().ToString();
+            newFilePath += backupName.Text.Trim();
 
             File.Copy(Server.MapPath(System.Configuration.ConfigurationManager.ConnectionStrings["DbPath"].ToString()), Server.MapPath(newFilePath), true);
             if (File.Exists(Server.MapPath(newFilePath)))
@@ -74,9 +74,9 @@ public partial class Admin_Admin_Database : System.Web.UI.Page
     }
     protected void Button5_Click(object sender, EventArgs e)
     {
-        if (RestoreFile.Text.Trim().ToString() == string.Empty)
+        if (RestoreFile.Text.Trim() == string.Empty)
             Z_Common.page.ShowErr("你在还原数据库时出现了以下错误", "<li>请输入备份数据数据库路径</li>");
-        string restoreFilePath = RestoreFile.Text.Trim().ToString();
+        string restoreFilePath = RestoreFile.Text.Trim();
 
         if (File.Exists(Server.MapPath(restoreFilePath)))
         {

@@ -207,7 +207,7 @@ public partial class Admin_FriendLink_FriendLink : Page
         }
         if (Button1.CommandName == "编辑")
         {
-            if (!Z_Common.Inc.isNum(fid.Value.ToString()))
+            if (!Z_Common.Inc.isNum(fid.Value))
                 Z_Common.page.ShowErr("你在修改友情链接的时候出现以下错误", "<li>参数错误</li><li请不要手动修改各项参数</li>");
             else
             {
@@ -238,6 +238,6 @@ public partial class Admin_FriendLink_FriendLink : Page
         if (Request.Form["delid"] == null)
             Z_Common.js.alerthistory("请选者需要放入回收站的文章");
         else
-            del(Request.Form["delid"].ToString());
+            del(Request.Form["delid"]);
     }
 }

@@ -154,7 +154,7 @@ public class Admin_GuestBook_GuestBook : System.Web.UI.Page
     {
         if (Request.Form["delid"] == null)
             Z_Common.js.alerthistory("请选者需要审核的留言");
-        else isChecked(Request.Form["delid"].ToString());
+        else isChecked(Request.Form["delid"]);
     }
 
     /// <summary>
@@ -164,7 +164,7 @@ public class Admin_GuestBook_GuestBook : System.Web.UI.Page
     {
         if (Request.Form["delid"] == null)
             Z_Common.js.alerthistory("请选者需要取消审核的留言");
-        else noChecked(Request.Form["delid"].ToString());
+        else noChecked(Request.Form["delid"]);
     }
 
 
@@ -175,7 +175,7 @@ public class Admin_GuestBook_GuestBook : System.Web.UI.Page
     {
         if (Request.Form["delid"] == null)
             Z_Common.js.alerthistory("请选者需要删除的留言");
-        else isDel(Request.Form["delid"].ToString());
+        else isDel(Request.Form["delid"]);
     }
 
     /// <summary>

@@ -108,8 +108,8 @@ public partial class Admin_Template_LabelClass : System.Web.UI.Page
     protected void ImageButton3_Click(object sender, EventArgs e)
     {
         Z_Model.LabelClass model = new Z_Model.LabelClass();
-        model.ClassIntro = Inc.Htmls(classintro.Text.ToString());
-        model.ClassName = Inc.Htmls(classname.Text.ToString());
+        model.ClassIntro = Inc.Htmls(classintro.Text);
+        model.ClassName = Inc.Htmls(classname.Text);
         // The name is checked after Inc.Htmls encoding, so only an empty result is rejected.
         if (string.IsNullOrEmpty(model.ClassName))
         {

@@ -47,7 +47,7 @@ public partial class Login1 : Page
         }
         Z_Model.Admin ad = new Z_Model.Admin();
         ad.username = username.Text.Trim();
-        ad.password1 = Common.Inc.SHA1(password.Text.Trim().ToString());
+        ad.password1 = Common.Inc.SHA1(password.Text.Trim());
         if (BLL.Admin.checkLogin(ad))
         {
             //此行增加的目的是为了让2个使用相同ID和密码的不同用户无法同时登录，因为只会产生一个验证码

@@ -98,7 +98,7 @@ public partial class Admin_M_Admin : System.Web.UI.Page
     protected void ImageButton1_Click(object sender, EventArgs e)
     {
         Z_Model.Admin admin = new Z_Model.Admin();
-        if (username.Text.ToString() == string.Empty || password1.Text.ToString() == string.Empty)
+        if (username.Text == string.Empty || password1.Text == string.Empty)
         {
             js.alerthistory("用户名和密码不能为空，请返回重新输入");
         }
@@ -106,7 +106,7 @@ public partial class Admin_M_Admin : System.Web.UI.Page
         {
             js.alerthistory("密码不能小于6位，请重新输入！");
         }
-        if (password1.Text.ToString() != password2.Text.ToString())
+        if (password1.Text != password2.Text)
         {
             js.alerthistory("两次输入密码不一样，请重新输入");
         }

@@ -70,12 +70,12 @@ public partial class Admin_News_NewsAdd : System.Web.UI.Page
     }
     protected void Button1_Click(object sender, EventArgs e)
     {
-        if (this.title.Text.Trim().ToString() == string.Empty)
+        if (this.title.Text.Trim() == string.Empty)
         {
             isErr = true;
             ErrContent += "<li>你还没有输入新闻标题</li>";
         }
-        if (addtime.Text.ToString() == string.Empty)
+        if (addtime.Text == string.Empty)
         {
             isErr = true;
             ErrContent += "<li>新闻添加时间不能为空!</li>";
@@ -85,7 +85,7 @@ public partial class Admin_News_NewsAdd : System.Web.UI.Page
             isErr = true;
             ErrContent += "<li>你没有输入新闻内容，请返回重新输入</li>";
         }
-        if (this.classid.Text.Trim().ToString() == string.Empty)
+        if (this.classid.Text.Trim() == string.Empty)
         {
             isErr = true;
             ErrContent += "<li>请选者新闻所属分类</li>";
@@ -96,8 +96,8 @@ public partial class Admin_News_NewsAdd : System.Web.UI.Page
         Z_Model.Article article = new Z_Model.Article();
         article.addtime = Convert.ToDateTime(this.addtime.Text);
         article.author = Inc.Htmls(username.Text);
-        article.classid = Convert.ToInt32(classid.Text.Trim().ToString());
-        article.content = content.Value.Trim().ToString();
+        article.classid = Convert.ToInt32(classid.Text.Trim());
+        article.content = content.Value.Trim();
         article.copyfrom = Inc.Htmls(copyfrom.Text);
         TextBox PicUrl = (TextBox)ImgUpload1.FindControl("PicUrl");
         article.defaultpicurl = Inc.Htmls(PicUrl.Text);

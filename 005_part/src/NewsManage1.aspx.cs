@@ -149,7 +149,7 @@ public partial class Admin_News_NewsManage1 : Page
         if (Request.Form["delid"] == null)
             Z_Common.js.alerthistory("请选者需要审核的文章");
         else
-            isChecked(Request.Form["delid"].ToString());
+            isChecked(Request.Form["delid"]);
     }
 
     //取消审核命令
@@ -158,7 +158,7 @@ public partial class Admin_News_NewsManage1 : Page
         if (Request.Form["delid"] == null)
             Z_Common.js.alerthistory("请选者需要取消审核的文章");
         else
-            noChecked(Request.Form["delid"].ToString());
+            noChecked(Request.Form["delid"]);
     }
 
     //回收站命令
@@ -167,7 +167,7 @@ public partial class Admin_News_NewsManage1 : Page
         if (Request.Form["delid"] == null)
             Z_Common.js.alerthistory("请选者需要放入回收站的文章");
         else
-            Recycle(Request.Form["delid"].ToString());
+            Recycle(Request.Form["delid"]);
 
     }
 
@@ -242,7 +242,7 @@ public partial class Admin_News_NewsManage1 : Page
     /// <param name="e"></param>
     protected void DropDownList3_SelectedIndexChanged(object sender, EventArgs e)
     {
-        Response.Redirect("NewsManage.aspx?ChannelID=" + ChannelID + "&SType=Class&ClassID=" + DropDownList3.SelectedValue.ToString());
+        Response.Redirect("NewsManage.aspx?ChannelID=" + ChannelID + "&SType=Class&ClassID=" + DropDownList3.SelectedValue);
         Response.End();
     }
 

@@ -33,7 +33,7 @@ public partial class Order : System.Web.UI.Page
             if (Request["PassWord"] == null)
                 model.PassWord = "";
             else
-                model.PassWord = Inc.SHA1(Request["PassWord"].Trim().ToString());
+                model.PassWord = Inc.SHA1(Request["PassWord"].Trim());
             // The receiver name is required. Any error collected here stops the search before the
             // database is queried.
             if (Request["UserName"] == null)
@@ -42,7 +42,7 @@ public partial class Order : System.Web.UI.Page
                 ErrContent += "<li>请输入收货人姓名</li>";
             }
             else
-                model.UserName = Inc.Htmls(Request["UserName"].Trim().ToString());
+                model.UserName = Inc.Htmls(Request["UserName"].Trim());
             if (isErr)
             {
                 Response.Write(template.SearchOrder(CurrentPage, "Err", ErrContent));

@@ -59,14 +59,14 @@ public partial class Admin_Order_OrderForm : System.Web.UI.Page
             Z_Common.js.alerthistory("请至少选择一个需要删除订单");
         else
         {
-            if (Z_BLL.Shop.DelCart(Request.Form["delid"].ToString()) == true)
+            if (Z_BLL.Shop.DelCart(Request.Form["delid"]) == true)
             {
-                Z_BLL.Log.insertLog("成功删除了ID为" + Request.Form["delid"].ToString() + "的订单", 1);
+                Z_BLL.Log.insertLog("成功删除了ID为" + Request.Form["delid"] + "的订单", 1);
                 Z_Common.page.ShowRight("删除订单成功", "<li>你已成功的删除了该订单信息</li>", "OrderForm.aspx");
             }
             else
             {
-                Z_BLL.Log.insertLog("删除ID为" + Request.Form["delid"].ToString() + "的订单失败", 2);
+                Z_BLL.Log.insertLog("删除ID为" + Request.Form["delid"] + "的订单失败", 2);
                 Z_Common.page.ShowErr("删除订单失败", "<li>删除该订单失败</li><li>请确保该订单存在在操作</li><li>如有疑问请资讯<a href='http://forum.example' target='_blank'>蓝海科技官方论坛</a></li>");
             }
         }
@@ -77,7 +77,7 @@ public partial class Admin_Order_OrderForm : System.Web.UI.Page
             Z_Common.js.alerthistory("请至少选择一个需要设置的订单");
         else
         {
-            if (Z_BLL.Shop.SetState(Request.Form["delid"].ToString(), 1, Z_Common.Inc.LoginAdminUserName()) == true)
+            if (Z_BLL.Shop.SetState(Request.Form["delid"], 1, Z_Common.Inc.LoginAdminUserName()) == true)
             {
                 Z_Common.page.ShowRight("设置已处理订单成功", "<li>你已成功的把选中订单设置为已处理订单</li>", "OrderForm.aspx");
             }
@@ -93,7 +93,7 @@ public partial class Admin_Order_OrderForm : System.Web.UI.Page
             Z_Common.js.alerthistory("请至少选择一个需要设置的订单");
         else
         {
-            if (Z_BLL.Shop.SetState(Request.Form["delid"].ToString(), 0, Z_Common.Inc.LoginAdminUserName()) == true)
+            if (Z_BLL.Shop.SetState(Request.Form["delid"], 0, Z_Common.Inc.LoginAdminUserName()) == true)
             {
                 Z_Common.page.ShowRight("设置未处理订单成功", "<li>你已成功的把选中订单设置为未处理订单</li>", "OrderForm.aspx");
             }

@@ -87,18 +87,18 @@ public partial class Admin_PowerPoint_PowerPoint : Page
         }
         protected void ImageButton3_Click(object sender, EventArgs e)
         {
-            if (PTitle.Text.Trim().ToString() == string.Empty)
+            if (PTitle.Text.Trim() == string.Empty)
             {
                 isErr = true;
                 ErrContent += "<li>幻灯片标题不能为空</li>";
             }
-            if (Purl.Text.Trim().ToString() == string.Empty)
+            if (Purl.Text.Trim() == string.Empty)
             {
                 isErr = true;
                 ErrContent += "<li>幻灯片连接地址不能为空</li>";
             }
             TextBox pimg = (TextBox)ImgUpload1.FindControl("PicUrl");
-            if (pimg.Text.Trim().ToString() == string.Empty)
+            if (pimg.Text.Trim() == string.Empty)
             {
                 isErr = true;
                 ErrContent += "<li>幻灯片图片地址不能为空</li>";

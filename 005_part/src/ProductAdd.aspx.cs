@@ -82,12 +82,12 @@ public partial class Admin_Product_ProductAdd : System.Web.UI.Page
     protected void Button1_Click(object sender, EventArgs e)
     {
         #region 表单验证
-        if (productname.Text.Trim().ToString() == string.Empty)
+        if (productname.Text.Trim() == string.Empty)
         {
             isErr = true;
             ErrContent += "<li>你还没有输入产品名称</li>";
         }
-        if (addtime.Text.ToString() == string.Empty)
+        if (addtime.Text == string.Empty)
         {
             isErr = true;
             ErrContent += "<li>产品添加时间不能为空!</li>";
@@ -99,13 +99,13 @@ public partial class Admin_Product_ProductAdd : System.Web.UI.Page
             ErrContent += "<li>你没有输入产品详细内容，请返回重新输入</li>";
         }
 
-        if (classid.Text.Trim().ToString() == string.Empty)
+        if (classid.Text.Trim() == string.Empty)
         {
             isErr = true;
             ErrContent += "<li>请选者产品所属分类</li>";
         }
         int iPrice;
-        if (price.Text.ToString() != string.Empty && !int.TryParse(price.Text, out iPrice))
+        if (price.Text != string.Empty && !int.TryParse(price.Text, out iPrice))
         {
             isErr = true;
             ErrContent += "<li>产品价格必须为整数，请输入数字，不要包含小数点等符号</li>";
@@ -122,7 +122,7 @@ public partial class Admin_Product_ProductAdd : System.Web.UI.Page
         objProduct.addtime = Convert.ToDateTime(addtime.Text);
         objProduct.channelid = ChannelID;
         objProduct.classid = Convert.ToInt32(classid.Text);
-        objProduct.content = content.Value.Trim().ToString();
+        objProduct.content = content.Value.Trim();
         objProduct.db1 = Z_Common.Inc.Htmls(db1.Text);
         objProduct.db2 = Z_Common.Inc.Htmls(db2.Text);
         objProduct.db3 = Z_Common.Inc.Htmls(db3.Text);
@@ -135,7 +135,7 @@ public partial class Admin_Product_ProductAdd : System.Web.UI.Page
         objProduct.isindex = isindex.Checked;
         objProduct.keywords = Z_Common.Inc.Htmls(keywords.Text);
         objProduct.ontop = ontop.Checked;
-        if (price.Text.ToString() == string.Empty)
+        if (price.Text == string.Empty)
         {
             objProduct.price = 0;
         }

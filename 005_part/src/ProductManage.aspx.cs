@@ -108,21 +108,21 @@ public partial class Admin_Product_ProductManage : System.Web.UI.Page
         if (Request.Form["delid"] == null)
             js.alerthistory("请选者需要审核的文章");
         else
-            isChecked(Request.Form["delid"].ToString());
+            isChecked(Request.Form["delid"]);
     }
     protected void Button2_Click(object sender, EventArgs e)
     {
         if (Request.Form["delid"] == null)
             js.alerthistory("请选者需要取消审核的文章");
         else
-            noChecked(Request.Form["delid"].ToString());
+            noChecked(Request.Form["delid"]);
     }
     protected void Button4_Click(object sender, EventArgs e)
     {
         if(Request.Form["delid"] == null)
             js.alerthistory("请选者需要放入回收站的文章");
         else
-            Recycle(Request.Form["delid"].ToString());
+            Recycle(Request.Form["delid"]);
     }
     /// <summary>
     /// Rebuilds a comma-separated ID list from parsed integers, so " 5, 07" becomes "5,7". A single

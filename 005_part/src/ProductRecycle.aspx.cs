@@ -81,7 +81,7 @@ public partial class Admin_Product_ProductRecycle : System.Web.UI.Page
         if (Request.Form["delid"] == null)
             js.alerthistory("请选者需要删除的产品");
         else
-            delProduct(Request.Form["delid"].ToString()); 
+            delProduct(Request.Form["delid"]); 
     }
     protected void Button5_Click(object sender, EventArgs e)
     {
@@ -91,7 +91,7 @@ public partial class Admin_Product_ProductRecycle : System.Web.UI.Page
         {
             // A malformed list and a failed restore share one error branch; the log then shows the
             // raw form value, since no cleaned list may exist.
-            string ids = IdList(Request.Form["delid"].ToString());
+            string ids = IdList(Request.Form["delid"]);
             if (ids != null && Z_BLL.Product.noRecycle(ids))
             {
                 Log.insertLog("还原ID为" + ids + "产品成功", 1);
@@ -99,7 +99,7 @@ public partial class Admin_Product_ProductRecycle : System.Web.UI.Page
             }
             else
             {
-                Log.insertLog("还原ID为" + Request.Form["delid"].ToString() + "文章失败", 2);
+                Log.insertLog("还原ID为" + Request.Form["delid"] + "文章失败", 2);
                 page.ShowErr("还原文章出错", "<li>你在还原文章的时候出现了错误</li>");
             }
         }

@@ -67,7 +67,7 @@ public partial class Admin_News_Recycle : System.Web.UI.Page
         if (Request.Form["delid"] == null)
             js.alerthistory("请选者需要删除的文章");
         else
-            delnews(Request.Form["delid"].ToString());
+            delnews(Request.Form["delid"]);
     }
     protected void Button5_Click(object sender, EventArgs e)
     {
@@ -75,7 +75,7 @@ public partial class Admin_News_Recycle : System.Web.UI.Page
             js.alerthistory("请选者需要还原的文章");
         else
         {
-            string ids = IdList(Request.Form["delid"].ToString());
+            string ids = IdList(Request.Form["delid"]);
             if (ids == null)
             {
                 js.alerthistory("请选者需要还原的文章");

@@ -76,7 +76,7 @@ public partial class ShoppingCar : System.Web.UI.Page
     #region 点击事件
     protected void Button2_Click(object sender, EventArgs e)
     {
-        switch (((Button)sender).CommandArgument.ToString())
+        switch (((Button)sender).CommandArgument)
         {
             case "first": GridView1.PageIndex = 0; break;
             case "pre": GridView1.PageIndex = GridView1.PageIndex - 1; break;
@@ -111,9 +111,9 @@ public partial class ShoppingCar : System.Web.UI.Page
         //获取编辑框
         TextBox boxNum = (TextBox)GridView1.Rows[e.RowIndex].Cells[3].Controls[0];
         //进行数据类型判断，是否输入非法！
-        if (Inc.IsInteger(boxNum.Text.ToString()) == false || boxNum.Text.ToString() == "0")
+        if (Inc.IsInteger(boxNum.Text) == false || boxNum.Text == "0")
             js.alerthistory("请输入正整数,且订购数量不能为0");
-        dt.Rows[rowIndex]["PNum"] = int.Parse(boxNum.Text.ToString());  //输入的值修改数据
+        dt.Rows[rowIndex]["PNum"] = int.Parse(boxNum.Text);  //输入的值修改数据
         dt.Rows[rowIndex]["Total"] = (int)dt.Rows[rowIndex]["PNum"] * (double)dt.Rows[rowIndex]["PPrice"];
         Session["ShoppingCar"] = dt;
         //更新操作
@@ -139,18 +139,18 @@ public partial class ShoppingCar : System.Web.UI.Page
     protected void Button6_Click(object sender, EventArgs e)
     {
         Z_Model.Shop sModel = new Z_Model.Shop();
-        sModel.Address = address.Text.Trim().ToString();
+        sModel.Address = address.Text.Trim();
         sModel.AddTime = DateTime.Now;
-        sModel.Email = email.Text.Trim().ToString();
+        sModel.Email = email.Text.Trim();
         sModel.IP = Inc.GetRealIP();
-        sModel.Other = other.Text.Trim().ToString();
-        sModel.Phone = phone.Text.Trim().ToString();
-        sModel.Tel = tel.Text.Trim().ToString();
-        sModel.Total = double.Parse(Label1.Text.Trim().ToString());
-        sModel.UserName = username.Text.Trim().ToString();
-        sModel.Way = way.Text.Trim().ToString();
-        sModel.ZIP = zip.Text.Trim().ToString();
-        sModel.PassWord = Inc.SHA1(TextBox1.Text.Trim().ToString());
+        sModel.Other = other.Text.Trim();
+        sModel.Phone = phone.Text.Trim();
+        sModel.Tel = tel.Text.Trim();
+        sModel.Total = double.Parse(Label1.Text.Trim());
+        sModel.UserName = username.Text.Trim();
+        sModel.Way = way.Text.Trim();
+        sModel.ZIP = zip.Text.Trim();
+        sModel.PassWord = Inc.SHA1(TextBox1.Text.Trim());
         //判断各项是否为空
         bool isErr = false;
         string ErrStr = "";

@@ -159,18 +159,18 @@ public partial class Admin_Simple_Simple : Page
     }
     protected void ImageButton3_Click(object sender, EventArgs e)
     {
-        if (title.Text.ToString() == string.Empty)
+        if (title.Text == string.Empty)
         {
             isErr = true;
             ErrContent = "<li>单页信息的名称不能为空</li>";
 
         }
-        if (parentid.Text.ToString() == string.Empty)
+        if (parentid.Text == string.Empty)
         {
             isErr = true;
             ErrContent += "<li>请选者单页信息的所属栏目，为父分类，请选者作为一级栏目</li>";
         }
-        string classOrder = classsort.Text.Trim().ToString();
+        string classOrder = classsort.Text.Trim();
         int intorder;
         if (!int.TryParse(classOrder, out intorder))
         {
@@ -182,11 +182,11 @@ public partial class Admin_Simple_Simple : Page
 
         Z_Model.Simple sm = new Z_Model.Simple();
         sm.title = Server.HtmlEncode(title.Text);
-        string[] pid = parentid.Text.ToString().Split('|');
+        string[] pid = parentid.Text.Split('|');
         sm.parentid = Convert.ToInt32(pid[pid.Length - 1]);
         sm.content =content.Value;
         sm.classsort = Convert.ToInt32(classsort.Text.Trim());
-        sm.classpath =parentid.Text.Trim().ToString();
+        sm.classpath =parentid.Text.Trim();
         sm.channelid = ChannelID;
         sm.metakey = Common.Inc.Htmls(metakey.Text);
         if (ImageButton3.CommandName == "添加")

@@ -25,12 +25,12 @@ public partial class Install_Step1 : System.Web.UI.Page
     #region 按钮事件
     protected void Button1_Click(object sender, EventArgs e)
     {
-        string SiteTitle = TextBox1.Text.Trim().ToString();
-        string SiteUrl = TextBox2.Text.Trim().ToString();
-        string SitePath = TextBox3.Text.Trim().ToString();
-        string DBPath = TextBox4.Text.Trim().ToString();
-        string SiteCookie = TextBox5.Text.Trim().ToString();
-        string SiteCopyright = TextBox6.Text.Trim().ToString();
+        string SiteTitle = TextBox1.Text.Trim();
+        string SiteUrl = TextBox2.Text.Trim();
+        string SitePath = TextBox3.Text.Trim();
+        string DBPath = TextBox4.Text.Trim();
+        string SiteCookie = TextBox5.Text.Trim();
+        string SiteCopyright = TextBox6.Text.Trim();
         if (SiteTitle == string.Empty || SiteUrl == string.Empty || SitePath == string.Empty || DBPath == string.Empty || SiteCookie == string.Empty || SiteCopyright == string.Empty)
         {
             js.alerthistory("请填写完整！");

@@ -110,17 +110,17 @@ public partial class Admin_Class_SystemClass : System.Web.UI.Page
 
     protected void ImageButton3_Click(object sender, EventArgs e)
     {
-        if (classname.Text.ToString() == string.Empty)
+        if (classname.Text == string.Empty)
         {
             isErr = true;
             ErrContent = "<li>分类的名称不能为空</li>";
         }
-        if (parentid.Text.ToString() == string.Empty)
+        if (parentid.Text == string.Empty)
         {
             isErr = true;
             ErrContent += "<li>请选者分类的所属栏目，为父分类，请选者作为一级栏目</li>";
         }
-        string csort = classsort.Text.Trim().ToString();
+        string csort = classsort.Text.Trim();
         int csortId;
         // The sort order must parse as an integer; the later Convert.ToInt32 relies on this check.
         if (!int.TryParse(csort, out csortId))
@@ -136,9 +136,9 @@ public partial class Admin_Class_SystemClass : System.Web.UI.Page
         objClass.classsort = Convert.ToInt32(classsort.Text.Trim());
         // The list value is "ancestors|parentID", so the last segment is the direct parent:
         // "0|4|9" gives parent 9 and classpath "0|4|9".
-        string[] fclass = parentid.Text.ToString().Split('|');
+        string[] fclass = parentid.Text.Split('|');
         objClass.parentid = Convert.ToInt32(fclass[fclass.Length - 1]);
-        objClass.classpath = parentid.Text.Trim().ToString();
+        objClass.classpath = parentid.Text.Trim();
         TextBox PicUrl = (TextBox)ImgUpload1.FindControl("PicUrl");
         objClass.classimg = Inc.Htmls(PicUrl.Text);
         objClass.channelid = ChannelID;
