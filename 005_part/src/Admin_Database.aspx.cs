@@ -12,7 +12,7 @@ public partial class Admin_Admin_Database : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (Z_BLL.Admin.islogin(2)) { }
+        Z_BLL.Admin.islogin(2);
         if (!IsPostBack)
         {
             Z_Common.Inc.nocache();

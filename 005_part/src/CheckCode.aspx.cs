@@ -11,9 +11,6 @@ using System.Web.UI.WebControls.WebParts;
 
 public class A_CheckCode : System.Web.UI.Page
 {
-    protected HtmlHead Head1;
-    protected HtmlForm form1;
-
     protected void Page_Load(object sender, EventArgs e)
     {
         Z_Common.Inc.nocache();
@@ -30,11 +27,11 @@ public class A_CheckCode : System.Web.UI.Page
             {
                 random.GetBytes(buffer);
                 int number = BitConverter.ToInt32(buffer, 0) & int.MaxValue;
-                char code = (char)('0' + (char)(number % 10));
+                char code = (char)('0' + number % 10);
                 checkCode += code.ToString();
             }
         Session["CheckCode"] = checkCode;
-        return Session["CheckCode"].ToString();
+        return checkCode;
     }
 
     //画出验证码的图像

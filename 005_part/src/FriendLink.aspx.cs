@@ -9,25 +9,6 @@ using System;
     using System.Web.UI.HtmlControls;
 public partial class Admin_FriendLink_FriendLink : Page
 {
-    protected System.Web.Profile.DefaultProfile Profile
-    {
-        get
-        {
-            return (System.Web.Profile.DefaultProfile)Context.Profile;
-        }
-    }
-
-    
-
-    protected new HttpApplication ApplicationInstance
-    {
-        get
-        {
-            return this.Context.ApplicationInstance;
-        }
-    }
-
-
     protected void Page_Load(object sender, EventArgs e)
     {
         Z_Common.Inc.nocache();

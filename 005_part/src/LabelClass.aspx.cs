@@ -27,7 +27,6 @@ public partial class Admin_Template_LabelClass : System.Web.UI.Page
         Z_BLL.Admin.islogin(2);
         if (!IsPostBack)
         {
-            Z_BLL.Admin.islogin(2);
             string action = Request.QueryString["Action"];
             // The Action query value picks the view. Unknown or absent values fall through to the
             // list.

@@ -15,7 +15,7 @@ public partial class Admin_M_Admin : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (Admin.islogin(2)) { }
+        Admin.islogin(2);
         if (!IsPostBack)
         {
             Inc.nocache();

@@ -15,8 +15,7 @@ public partial class Admin_M_Default : System.Web.UI.Page
         if (!IsPostBack)
         {
             Inc.nocache();
-            if (Z_BLL.Admin.islogin(1))
-            { }
+            Z_BLL.Admin.islogin(1);
         }
     }
 }

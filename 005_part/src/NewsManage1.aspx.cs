@@ -9,21 +9,6 @@ using System;
     using System.Web.UI.HtmlControls;
 public partial class Admin_News_NewsManage1 : Page
 {
-    protected System.Web.Profile.DefaultProfile Profile
-    {
-        get
-        {
-            return (System.Web.Profile.DefaultProfile)Context.Profile;
-        }
-    }
-
-    protected new HttpApplication ApplicationInstance
-    {
-        get
-        {
-            return this.Context.ApplicationInstance;
-        }
-    }
     public int ChannelID = Z_Common.Inc.Cint32(HttpContext.Current.Request.QueryString["ChannelID"]);
 
     protected void Page_Load(object sender, EventArgs e)

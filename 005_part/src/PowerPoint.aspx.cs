@@ -14,7 +14,6 @@ using BLL = Z_BLL;
 public partial class Admin_PowerPoint_PowerPoint : Page
     {
         
-        XmlDocument xml = new XmlDocument();
         protected bool isErr = false;
         protected string ErrContent = "";
         protected void Page_Load(object sender, EventArgs e)
@@ -112,8 +111,7 @@ public partial class Admin_PowerPoint_PowerPoint : Page
             pt.title = Common.Inc.Htmls(PTitle.Text );
             if (ImageButton3.CommandName == "添加")
             {
-                string strpid = System.DateTime.Now.ToString("yyyyMMddHHmmss") + Common.Inc.RndNum(6);
-                pt.pid = strpid;
+                pt.pid = System.DateTime.Now.ToString("yyyyMMddHHmmss") + Common.Inc.RndNum(6);
                 PPT.insertPPT(pt);
                 Common.page.ShowRight("添加成功", "<li>成功添加幻灯片</li>", "PowerPoint.aspx");
             }

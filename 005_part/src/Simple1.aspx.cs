@@ -33,8 +33,7 @@ public partial class Simple1 : System.Web.UI.Page
 
 
             Z_Publish.Template template = new Z_Publish.Template();
-            string temp = template.SimpleContent(SimpleID);
-            Response.Write(temp);
+            Response.Write(template.SimpleContent(SimpleID));
         }
 
     }
