@@ -1,13 +1,13 @@
 #!/bin/bash
 # Builds the site if needed, creates its database when missing, and serves it on 127.0.0.1:$PORT
 # (default 8080) with fastcgi-mono-server4 behind nginx. SITE_ROOT may name another copy of
-# 005_part/web to serve. Stops both servers when it is stopped (Ctrl-C).
+# Web/web to serve. Stops both servers when it is stopped (Ctrl-C).
 set -e
 here=$(cd "$(dirname "$0")" && pwd)
 PORT=${PORT:-8080}
 FCGI_PORT=${FCGI_PORT:-$((PORT + 1000))}
-SITE_ROOT=$(cd "${SITE_ROOT:-$here/005_part/web}" && pwd)
-RUN=${RUN_DIR:-$here/005_part/run/$PORT}
+SITE_ROOT=$(cd "${SITE_ROOT:-$here/Web/web}" && pwd)
+RUN=${RUN_DIR:-$here/Web/run/$PORT}
 
 if [ ! -f "$SITE_ROOT/bin/Z_Web.dll" ] || [ -n "$(find "$here" -name '*.cs' -newer "$SITE_ROOT/bin/Z_Web.dll" -not -path '*/obj/*' -not -path '*/tests/*' | head -1)" ]; then
     dotnet build "$here/Site.slnx" -nologo -v q

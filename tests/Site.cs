@@ -15,7 +15,7 @@ using Mono.Data.Sqlite;
 using Xunit;
 
 /// <summary>
-/// The site as the README starts it, on a copy of 005_part/web with a fresh database, on a free
+/// The site as the README starts it, on a copy of Web/web with a fresh database, on a free
 /// loopback port. One instance serves every test class of the collection "site".
 /// </summary>
 public class Site : IDisposable
@@ -28,7 +28,7 @@ public class Site : IDisposable
     public Site()
     {
         Root = Path.Combine(Path.GetTempPath(), "sitetest-" + Guid.NewGuid().ToString("N"));
-        Copy(Path.Combine(Repo, "005_part", "web"), Root);
+        Copy(Path.Combine(Repo, "Web", "web"), Root);
         System.IO.File.Delete(Path.Combine(Root, "App_Data", "site.db"));
         Port = FreePort();
         ProcessStartInfo psi = new ProcessStartInfo("bash", "\"" + Path.Combine(Repo, "start.sh") + "\"")
