@@ -224,7 +224,7 @@ public class PagesBookLinksTests
     [Fact]
     public void SlidesAreAddedEditedAndDeletedInTheXmlFile()
     {
-        string xml = site.InRoot("XMl/viewerData.xml");
+        string xml = site.InRoot("XML/viewerData.xml");
         Browser b = site.Admin();
         Assert.Contains("PowerPoint.aspx?Action=ADD", b.Get("Admin/PowerPoint/PowerPoint.aspx"));
         string page = "Admin/PowerPoint/PowerPoint.aspx?Action=ADD";

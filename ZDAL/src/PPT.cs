@@ -11,7 +11,7 @@ namespace Z_DAL
     public class PPT
     {
         protected static string SitePath = ConfigurationManager.AppSettings["SitePath"].ToString();     //站点根目录
-        protected static string xmlPath = HttpContext.Current.Server.MapPath(SitePath + "XMl/viewerData.xml");
+        protected static string xmlPath = HttpContext.Current.Server.MapPath(SitePath + "XML/viewerData.xml");
         protected static XmlDocument xmlDoc;
         //查询幻灯列表（读写文件的方法一次只运行一个，同时的修改不会互相覆盖）
         [MethodImpl(MethodImplOptions.Synchronized)]
