@@ -775,14 +775,14 @@ public class Template
 
                     foreach (DataRow dr in dt.Rows)
                     {
-                        string b = LoopText;
-                        b = Replace(b, "\\[Z:Channel_ID\\]", dr["ChannelID"].ToString());
-                        b = Replace(b, "\\[Z:Channel_Name\\]", Z_Common.Inc.LenStr(dr["ChannelName"].ToString(), NameLen, NameSuffix));
-                        b = Replace(b, "\\[Z:Channel_ItemName\\]", dr["ItemName"].ToString());
-                        b = Replace(b, "\\[Z:Channel_Target\\]", dr["Target"].ToString());
-                        b = Replace(b, "\\[Z:Channel_Url\\]", ChannelUrl(Convert.ToInt32(dr["ChannelID"])));
-                        b = Replace(b, "\\[Z:Channel_Intro\\]", dr["Intro"].ToString());
-                        MatchValue = MatchValue + b;
+                        string ItemText = LoopText;
+                        ItemText = Replace(ItemText, "\\[Z:Channel_ID\\]", dr["ChannelID"].ToString());
+                        ItemText = Replace(ItemText, "\\[Z:Channel_Name\\]", Z_Common.Inc.LenStr(dr["ChannelName"].ToString(), NameLen, NameSuffix));
+                        ItemText = Replace(ItemText, "\\[Z:Channel_ItemName\\]", dr["ItemName"].ToString());
+                        ItemText = Replace(ItemText, "\\[Z:Channel_Target\\]", dr["Target"].ToString());
+                        ItemText = Replace(ItemText, "\\[Z:Channel_Url\\]", ChannelUrl(Convert.ToInt32(dr["ChannelID"])));
+                        ItemText = Replace(ItemText, "\\[Z:Channel_Intro\\]", dr["Intro"].ToString());
+                        MatchValue = MatchValue + ItemText;
                     }
 
                 }
@@ -867,12 +867,12 @@ public class Template
                 else
                 {
                     //分类树
-                    string[] sp;
-                    string ss = ClassDr["ClassPath"].ToString();
-                    sp = ss.Split('|');
-                    for (int i = 1; i < sp.Length; i++)
+                    string[] ParentIDs;
+                    string ClassPath = ClassDr["ClassPath"].ToString();
+                    ParentIDs = ClassPath.Split('|');
+                    for (int i = 1; i < ParentIDs.Length; i++)
                     {
-                        DataRow clsDr = DBFun.GetDataRow("Select ClassID,ClassName From SystemClass Where ClassID=" + sp[i] + " ");
+                        DataRow clsDr = DBFun.GetDataRow("Select ClassID,ClassName From SystemClass Where ClassID=" + ParentIDs[i] + " ");
                         PageNav = PageNav + @" - <a href='" + ClassUrl( Convert.ToInt32(clsDr["ClassID"])) + "'>" + clsDr["ClassName"].ToString() + "</a> ";
                         PageTitle = clsDr["ClassName"].ToString() + " - " + PageTitle;
                     }
@@ -906,13 +906,13 @@ public class Template
             dt = Z_Common.Inc.TableSearch(dt, "", 0, OrderBy);
             foreach (DataRow dr in dt.Rows)
             {
-                string b = LoopText;
-                b = Replace(b, "\\[Z:Class_ID\\]", dr["ClassID"].ToString());
-                b = Replace(b, "\\[Z:Class_Name\\]", Z_Common.Inc.LenStr(dr["ClassName"].ToString(),NameLen,NameSuffix));
-                b = Replace(b, @"\[Z:Class_Content\]", dr["ClassContent"].ToString());
-                b = Replace(b, @"\[Z:Class_ImageUrl\]", dr["ClassImg"].ToString());
-                b = Replace(b, @"\[Z:Class_Url\]", ClassUrl(Convert.ToInt32(dr["ClassID"])));
-                LoopValue = LoopValue + b;
+                string ItemText = LoopText;
+                ItemText = Replace(ItemText, "\\[Z:Class_ID\\]", dr["ClassID"].ToString());
+                ItemText = Replace(ItemText, "\\[Z:Class_Name\\]", Z_Common.Inc.LenStr(dr["ClassName"].ToString(),NameLen,NameSuffix));
+                ItemText = Replace(ItemText, @"\[Z:Class_Content\]", dr["ClassContent"].ToString());
+                ItemText = Replace(ItemText, @"\[Z:Class_ImageUrl\]", dr["ClassImg"].ToString());
+                ItemText = Replace(ItemText, @"\[Z:Class_Url\]", ClassUrl(Convert.ToInt32(dr["ClassID"])));
+                LoopValue = LoopValue + ItemText;
                 if (WithSubClass == 1)
                     LoopValue = ClassLoop(LoopText, LoopValue, ChanID, dr["ClassID"].ToString(), WithSubClass, OrderBy, NameLen, NameSuffix);
             }
@@ -1077,18 +1077,18 @@ public class Template
                 }
                 foreach (DataRowView drv in Lsdv)
                 {
-                    string b = LoopText;
-                    b = Replace(b, "\\[Z:Simple_Title\\]", drv["Title"].ToString());
-                    b = Replace(b, "\\[Z:Simple_ID\\]", drv["SimpleID"].ToString());
-                    b = Replace(b, "\\[Z:Simple_Content\\]", drv["Content"].ToString());
+                    string ItemText = LoopText;
+                    ItemText = Replace(ItemText, "\\[Z:Simple_Title\\]", drv["Title"].ToString());
+                    ItemText = Replace(ItemText, "\\[Z:Simple_ID\\]", drv["SimpleID"].ToString());
+                    ItemText = Replace(ItemText, "\\[Z:Simple_Content\\]", drv["Content"].ToString());
                     if (isHtml == "1")
                     {
-                        b = Replace(b, "\\[Z:Simple_Url\\]", "Simple_" + drv["SimpleID"] + "." + HtmlName + "");
+                        ItemText = Replace(ItemText, "\\[Z:Simple_Url\\]", "Simple_" + drv["SimpleID"] + "." + HtmlName + "");
                     }
                     else
-                        b = Replace(b, "\\[Z:Simple_Url\\]", "Simple.aspx?ID=" + drv["SimpleID"] + "");
+                        ItemText = Replace(ItemText, "\\[Z:Simple_Url\\]", "Simple.aspx?ID=" + drv["SimpleID"] + "");
 
-                    MatchValue += b;
+                    MatchValue += ItemText;
                 }
                 template = template.Replace(MatchString, MatchValue);
             }
@@ -2416,8 +2416,8 @@ public class Template
             {
                 string str;
                 int i;
-                Boolean ch =_url.IndexOf('?')>0;
-                if (ch == false)
+                Boolean HasQuery =_url.IndexOf('?')>0;
+                if (HasQuery == false)
                     _url = _url + "?";
            
                 template = Replace(template, @"\[Z:PageSize\]", pageSize.ToString());
@@ -2586,14 +2586,14 @@ public class Template
                         Regex r = new Regex(@"(\[Z:Field\((?<attributes>[^\)]*?)\)\])", RegexOptions.IgnoreCase | RegexOptions.Compiled);
                         foreach (Match m1 in r.Matches(newText))
                         {
-                            string s = m1.Groups["attributes"].ToString();
-                            String[] ss = s.Split(',');
-                            string fieldName = ss[0];
+                            string FieldAttribute = m1.Groups["attributes"].ToString();
+                            String[] FieldAtt = FieldAttribute.Split(',');
+                            string fieldName = FieldAtt[0];
                             try
                             {
                                 string RegString = dr[fieldName].ToString();
-                                int len = Convert.ToInt32(ss[1]);
-                                RegString = Z_Common.Inc.LenStr(RegString, len, ss[2]);
+                                int len = Convert.ToInt32(FieldAtt[1]);
+                                RegString = Z_Common.Inc.LenStr(RegString, len, FieldAtt[2]);
                                 newText = newText.Replace(m1.Groups[0].Value, RegString.Replace("\\", "/"));
                             }
                             catch
