@@ -62,17 +62,17 @@ public class Admin_Admin_Channel : System.Web.UI.Page
     {
         allchannel.Visible = true;
         DataTable dt = Z_BLL.Channel.allchannel();
-        PagedDataSource objPds1 = new PagedDataSource();
-        objPds1.DataSource = dt.DefaultView;
-        objPds1.AllowPaging = true;
-        objPds1.PageSize = 9;
+        PagedDataSource objPds = new PagedDataSource();
+        objPds.DataSource = dt.DefaultView;
+        objPds.AllowPaging = true;
+        objPds.PageSize = 9;
         int currentPage;
         if (!int.TryParse(Request.QueryString["page"], out currentPage))
         { currentPage = 1; }
-        objPds1.CurrentPageIndex = currentPage - 1;
-        allchannel.DataSource = objPds1;
+        objPds.CurrentPageIndex = currentPage - 1;
+        allchannel.DataSource = objPds;
         allchannel.DataBind();
-        pagelist.Text = Z_Common.page.showpagelist("admin_Channel.aspx", objPds1.PageCount, currentPage, 3);
+        pagelist.Text = Z_Common.page.showpagelist("admin_Channel.aspx", objPds.PageCount, currentPage, 3);
     }
 
     /// <summary>

@@ -20,8 +20,8 @@ public partial class Admin_Admin_Edit : Page
         {
             Common.Inc.nocache();
             string cookieName = System.Configuration.ConfigurationManager.AppSettings["SiteCookie"].ToString();
-            HttpCookie rf = Request.Cookies[cookieName];
-            DataRow dr = Admin.AdminInfo(rf.Values["AdminUserName"], (string)Session["AdminPassWord"]);
+            HttpCookie cookie = Request.Cookies[cookieName];
+            DataRow dr = Admin.AdminInfo(cookie.Values["AdminUserName"], (string)Session["AdminPassWord"]);
             username.Text = dr["UserName"].ToString();
             multilogin.SelectedValue = dr["multilogin"].ToString();
             purview.Items.Clear();
@@ -39,8 +39,8 @@ public partial class Admin_Admin_Edit : Page
             Common.js.alerthistory("参数错误");
         }
         string cookieName = System.Configuration.ConfigurationManager.AppSettings["SiteCookie"].ToString();
-        HttpCookie rf = Request.Cookies[cookieName];
-        DataRow dr = rf == null ? null : Admin.AdminInfo(rf.Values["AdminUserName"], (string)Session["AdminPassWord"]);
+        HttpCookie cookie = Request.Cookies[cookieName];
+        DataRow dr = cookie == null ? null : Admin.AdminInfo(cookie.Values["AdminUserName"], (string)Session["AdminPassWord"]);
         if (dr == null)
         {
             Common.js.alerthistory("参数错误");

@@ -15,8 +15,8 @@ public partial class Friendlinks : System.Web.UI.Page
         {
             int CurrentPageIndex;
             if (!int.TryParse(Request.QueryString["Page"], out CurrentPageIndex)) CurrentPageIndex = 1;
-            Template T = new Template();
-            Response.Write(T.FriendLinkContent(CurrentPageIndex));
+            Template template = new Template();
+            Response.Write(template.FriendLinkContent(CurrentPageIndex));
         }
     }
 }

@@ -57,17 +57,17 @@ public class Admin_GuestBook_GuestBook : System.Web.UI.Page
         BookList.Visible = true;
         eTitle.Text = "留言管理";
         DataTable dt = Z_BLL.GuestBook.BookList();
-        PagedDataSource objPds1 = new PagedDataSource();
-        objPds1.DataSource = dt.DefaultView;
-        objPds1.AllowPaging = true;
-        objPds1.PageSize = 10;
+        PagedDataSource objPds = new PagedDataSource();
+        objPds.DataSource = dt.DefaultView;
+        objPds.AllowPaging = true;
+        objPds.PageSize = 10;
         int currentPage;
         if (!int.TryParse(Request.QueryString["page"], out currentPage))
             currentPage = 1;
-            objPds1.CurrentPageIndex = currentPage - 1;
-            BookList.DataSource = objPds1;
+            objPds.CurrentPageIndex = currentPage - 1;
+            BookList.DataSource = objPds;
             BookList.DataBind();
-            pagelist.Text = Z_Common.page.showpagelist("GuestBook.aspx", objPds1.PageCount, currentPage, 3);
+            pagelist.Text = Z_Common.page.showpagelist("GuestBook.aspx", objPds.PageCount, currentPage, 3);
     }
 
     /// <summary>

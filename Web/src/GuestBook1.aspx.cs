@@ -16,8 +16,8 @@ public partial class GuestBook1 : System.Web.UI.Page
         {
             int CurrentPageIndex;
             if (!int.TryParse(Request.QueryString["Page"], out CurrentPageIndex)) CurrentPageIndex = 1;
-            Template T = new Template();
-            Response.Write(T.GuestBookContent(CurrentPageIndex));
+            Template template = new Template();
+            Response.Write(template.GuestBookContent(CurrentPageIndex));
         }
     }
 }

@@ -53,17 +53,17 @@ public partial class Login1 : Page
             //此行增加的目的是为了让2个使用相同ID和密码的不同用户无法同时登录，因为只会产生一个验证码
             string RndPassWord = Common.Inc.RndNum(16);
             string cookieName = System.Configuration.ConfigurationManager.AppSettings["SiteCookie"].ToString();
-            HttpCookie rf = new HttpCookie(cookieName);
-            rf.Values.Add("AdminUserName", ad.username);
+            HttpCookie cookie = new HttpCookie(cookieName);
+            cookie.Values.Add("AdminUserName", ad.username);
             Session["AdminPassWord"] = ad.password1; //密码只留在服务器端的Session里，不写入COOKIE
-            rf.Values.Add("AdminCheckCode", (string)Session["CheckCode"]);
+            cookie.Values.Add("AdminCheckCode", (string)Session["CheckCode"]);
             //设置Session时间
             Session.Timeout = 120;
-            rf.Values.Add("RndPassWord", RndPassWord);
-            rf.HttpOnly = true;
-            rf.Secure = Request.IsSecureConnection;
-            Response.AppendCookie(rf);
-            Request.Cookies.Set(rf); //本次请求的日志从Request读取登录用户（Mono不会把Response新加的COOKIE放入Request）
+            cookie.Values.Add("RndPassWord", RndPassWord);
+            cookie.HttpOnly = true;
+            cookie.Secure = Request.IsSecureConnection;
+            Response.AppendCookie(cookie);
+            Request.Cookies.Set(cookie); //本次请求的日志从Request读取登录用户（Mono不会把Response新加的COOKIE放入Request）
             //增加管理员登录时间和登录IP
             BLL.Admin.updateLogin(ad.username, DateTime.Now, Common.Inc.GetRealIP(), RndPassWord);
              BLL.Log.insertLog("登陆成功", 1);
